@@ -1,0 +1,8 @@
+using UnityUtilities.Communication.Signals.impl;
+
+namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Signals
+{
+    public class PauseBotsSignal : Signal<CodeStage.AntiCheat.ObscuredTypes.ObscuredBool>
+    {
+    }
+}

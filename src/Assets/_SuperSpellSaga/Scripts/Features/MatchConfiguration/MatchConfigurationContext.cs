@@ -1,0 +1,11 @@
+using Assets._SuperSpellSaga.Scripts.Features.Matchmaking.Commands;
+using Assets._SuperSpellSaga.Scripts.Features.Matchmaking.Services;
+using GameUtilities.Communication.Registries.api;
+
+namespace Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration {
+    /// <summary>
+    /// Contains no members.
+    /// </summary>
+    public class MatchConfigurationContext {
+    }
+}

@@ -1,0 +1,16 @@
+namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Helpers
+{
+	/// <summary>
+	/// Kinds of effect.
+	/// </summary>
+	public enum EEffectTypes
+	{
+		Damage,
+		Buff,
+		Debuff,
+		Shield,
+		Defensive,
+		Heal,
+		StatusEffectGain,
+	}
+}

@@ -1,0 +1,9 @@
+namespace Assets._SuperSpellSaga.Scripts.Features.Tracking {
+    /// <summary>
+    /// Tracking event for signals with four payload values; TrackingEventBinder has no overload for
+    /// it.
+    /// </summary>
+    public abstract class ABaseTrackingEvent<T1, T2, T3, T4> : ABaseTrackingEvent {
+        public abstract void EventReceived(T1 t1, T2 t2, T3 t3, T4 t4);
+    }
+}

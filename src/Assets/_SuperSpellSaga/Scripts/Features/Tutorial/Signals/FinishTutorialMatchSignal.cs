@@ -1,0 +1,11 @@
+using UnityUtilities.Communication.Signals.impl;
+
+namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Signals
+{
+    /// <summary>
+    /// Carries a single TutorialLevelDefinition as its payload to every listener.
+    /// </summary>
+    public class FinishTutorialMatchSignal : Signal<TutorialLevelDefinition>
+    {
+    }
+}

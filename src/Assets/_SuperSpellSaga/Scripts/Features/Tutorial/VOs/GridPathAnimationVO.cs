@@ -1,0 +1,22 @@
+using System.Collections.Generic;
+
+namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.VOs
+{
+    public class GridPathAnimationVO
+    {
+        public IEnumerable<GridCoordinateVO> Coordinates;
+        public float Duration;
+        public readonly float Delay;
+
+        /// <summary>
+        /// Delay defaults to 0, and it cannot be changed after construction, unlike the other
+        /// fields.
+        /// </summary>
+        public GridPathAnimationVO(IEnumerable<GridCoordinateVO> coordinates, float duration, float delay = 0.0f)
+        {
+            Coordinates = coordinates;
+            Duration = duration;
+            Delay = delay;
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using UnityUtilities.Communication.Signals.impl;
+
+namespace Assets._SuperSpellSaga.Scripts.Game.Match.Signals
+{
+    public class StopMatchSignal : Signal
+    {
+    }
+}

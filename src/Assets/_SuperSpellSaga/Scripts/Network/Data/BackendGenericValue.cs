@@ -1,0 +1,8 @@
+using System;
+
+namespace Assets._SuperSpellSaga.Scripts.Network.Data {
+    [Serializable]
+    public class BackendGenericValue<T> {
+        public T value;
+    }
+}

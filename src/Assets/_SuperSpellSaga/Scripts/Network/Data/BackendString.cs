@@ -1,0 +1,8 @@
+using System;
+
+namespace Assets._SuperSpellSaga.Scripts.Network.Data {
+    [Serializable]
+    public class BackendString {
+        public string value;
+    }
+}

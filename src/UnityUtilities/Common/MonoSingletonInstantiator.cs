@@ -1,0 +1,12 @@
+using UnityEngine;
+using Debug = UnityEngine.Debug;
+
+namespace UnityUtilities.Common
+{
+    /// <summary>
+    /// Empty marker component.
+    /// </summary>
+    public class MonoSingletonInstantiator : MonoBehaviour
+    {
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+namespace UnityUtilities.UI.impl
+{
+    public class RectTransformProgressBar : ProgressBar
+    {
+        #region Fields
+
+        [SerializeField]
+        private RectTransform progressBar;
+
+        [SerializeField]
+        private RectTransform container;
+
+        [SerializeField]
+        private float minimalBarWidth;
+
+        [SerializeField]
+        private RectTransform.Axis axis;
+
+        #endregion
+
+        #region Methods
+
+        protected override void OnProgressUpdated()
+        {
+            base.OnProgressUpdated();
+
+            // The width runs from minimalBarWidth at 0 to the full container width at 1. A
+            // 200-wide container with a minimum of 20 at 0.5 gives 180 * 0.5 + 20 = 110.
+            var maxWidth = container.rect.width - minimalBarWidth;
+
+            var barWidth = maxWidth*Progress + minimalBarWidth;
+
+            progressBar.SetSizeWithCurrentAnchors(axis, barWidth);
+        }
+
+        #endregion
+    }
+}
