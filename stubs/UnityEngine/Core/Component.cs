@@ -1,0 +1,130 @@
+// Stand-in for the Unity engine's Component: something attached to a GameObject, reaching its object,
+// its transform and its sibling components.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public class Component : Object
+    {
+        private GameObject owner;
+
+        /// <summary>Makes a component of the type for the object, running the type's constructor as the engine does.</summary>
+        internal static Component Create(Type type, GameObject owner)
+        {
+            if (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract)
+            {
+                throw new ArgumentException("Cannot add a component of type " + type.FullName);
+            }
+            var component = (Component)Activator.CreateInstance(type, true);
+            component.owner = owner;
+            return component;
+        }
+
+        public GameObject gameObject => owner;
+
+        public Transform transform => owner.transform;
+
+        public override string name
+        {
+            get => owner != null ? owner.name : base.name;
+            set
+            {
+                if (owner != null)
+                {
+                    owner.name = value;
+                }
+                else
+                {
+                    base.name = value;
+                }
+            }
+        }
+
+        public string tag
+        {
+            get => owner.tag;
+            set => owner.tag = value;
+        }
+
+        public bool CompareTag(string tag)
+        {
+            return owner.CompareTag(tag);
+        }
+
+        public T GetComponent<T>()
+        {
+            return owner.GetComponent<T>();
+        }
+
+        public Component GetComponent(Type type)
+        {
+            return owner.GetComponent(type);
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return owner.GetComponents<T>();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return owner.GetComponents(type);
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return owner.GetComponentInChildren<T>();
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return owner.GetComponentInChildren<T>(includeInactive);
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return owner.GetComponentsInChildren<T>();
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return owner.GetComponentsInChildren<T>(includeInactive);
+        }
+
+        public void GetComponentsInChildren<T>(List<T> results)
+        {
+            owner.GetComponentsInChildren(results);
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+        {
+            owner.GetComponentsInChildren(includeInactive, results);
+        }
+
+        public Component[] GetComponentsInChildren(Type type)
+        {
+            return owner.GetComponentsInChildren(type);
+        }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            return owner.GetComponentsInChildren(type, includeInactive);
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return owner.GetComponentInParent<T>();
+        }
+
+        public T[] GetComponentsInParent<T>()
+        {
+            return owner.GetComponentsInParent<T>();
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            return owner.GetComponentsInParent<T>(includeInactive);
+        }
+    }
+}

@@ -1,0 +1,386 @@
+// Stand-in for the Unity engine's GameObject: holds its components (always a Transform first), its own
+// active state and tag/layer; lifecycle messages of its components follow its active state in the
+// hierarchy, as in the engine.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public sealed class GameObject : Object
+    {
+        /// <summary>Every GameObject alive, in creation order.</summary>
+        internal static readonly List<GameObject> All = new List<GameObject>();
+
+        internal readonly List<Component> ComponentList = new List<Component>();
+
+        private bool selfActive = true;
+        private SceneData sceneData;
+
+        public GameObject() : this("New Game Object")
+        {
+        }
+
+        public GameObject(string name) : this(name, new Type[0])
+        {
+        }
+
+        public GameObject(string name, params Type[] components)
+        {
+            this.name = name;
+            tag = "Untagged";
+            IsAsset = Host.CreatingAssets;
+            sceneData = IsAsset ? null : SceneManager.TargetScene;
+            All.Add(this);
+            AddComponentInternal(typeof(Transform));
+            foreach (var componentType in components)
+            {
+                AddComponent(componentType);
+            }
+        }
+
+        /// <summary>Asset objects (prefabs registered by the host) belong to no scene and get no lifecycle messages.</summary>
+        internal bool IsAsset { get; set; }
+
+        internal SceneData SceneData => transform.parent == null ? sceneData : transform.root.gameObject.sceneData;
+
+        public Transform transform { get; private set; }
+
+        public GameObject gameObject => this;
+
+        public string tag { get; set; }
+
+        public int layer { get; set; }
+
+        public bool activeSelf => selfActive;
+
+        public bool activeInHierarchy
+        {
+            get
+            {
+                if (!selfActive || IsDestroyed)
+                {
+                    return false;
+                }
+                var parent = transform.parent;
+                return parent == null || parent.gameObject.activeInHierarchy;
+            }
+        }
+
+        public Scene scene => new Scene(SceneData);
+
+        public bool CompareTag(string otherTag)
+        {
+            return tag == otherTag;
+        }
+
+        public void SetActive(bool value)
+        {
+            if (selfActive == value)
+            {
+                return;
+            }
+            var wasActive = activeInHierarchy;
+            selfActive = value;
+            var isActive = activeInHierarchy;
+            if (wasActive != isActive)
+            {
+                Lifecycle.HierarchyActiveChanged(this, isActive);
+            }
+        }
+
+        /// <summary>The place of this root object among the roots of its scene.</summary>
+        internal int SceneRootIndex()
+        {
+            return Array.IndexOf(scene.GetRootGameObjects(), this);
+        }
+
+        internal void MoveToScene(SceneData target)
+        {
+            sceneData = target;
+        }
+
+        public T AddComponent<T>() where T : Component
+        {
+            return (T)AddComponent(typeof(T));
+        }
+
+        public Component AddComponent(Type componentType)
+        {
+            foreach (var required in componentType.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>())
+            {
+                foreach (var requiredType in required.Types)
+                {
+                    if (requiredType != null && GetComponent(requiredType) == null)
+                    {
+                        AddComponent(requiredType);
+                    }
+                }
+            }
+            var component = AddComponentInternal(componentType);
+            Lifecycle.ComponentAdded(component);
+            return component;
+        }
+
+        /// <summary>Adds the component with no RequireComponent handling and no messages.</summary>
+        internal Component AddComponentInternal(Type componentType)
+        {
+            var component = Component.Create(componentType, this);
+            if (component is Transform newTransform)
+            {
+                var old = transform;
+                transform = newTransform;
+                if (old != null)
+                {
+                    newTransform.TakeOver(old);
+                    ComponentList[ComponentList.IndexOf(old)] = newTransform;
+                    return component;
+                }
+            }
+            ComponentList.Add(component);
+            return component;
+        }
+
+        internal void RemoveComponent(Component component)
+        {
+            ComponentList.Remove(component);
+        }
+
+        public T GetComponent<T>()
+        {
+            return (T)(object)GetComponent(typeof(T));
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (var component in ComponentList)
+            {
+                if (component && type.IsInstanceOfType(component))
+                {
+                    return component;
+                }
+            }
+            return null;
+        }
+
+        public T[] GetComponents<T>()
+        {
+            return ComponentList.Where(c => c && c is T).Cast<T>().ToArray();
+        }
+
+        public Component[] GetComponents(Type type)
+        {
+            return ComponentList.Where(c => c && type.IsInstanceOfType(c)).ToArray();
+        }
+
+        public void GetComponents<T>(List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponents<T>());
+        }
+
+        public T GetComponentInChildren<T>()
+        {
+            return GetComponentInChildren<T>(false);
+        }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
+        }
+
+        public Component GetComponentInChildren(Type type)
+        {
+            return GetComponentInChildren(type, false);
+        }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+        }
+
+        public T[] GetComponentsInChildren<T>()
+        {
+            return GetComponentsInChildren<T>(false);
+        }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
+        {
+            return GetComponentsInChildren(typeof(T), includeInactive).Cast<T>().ToArray();
+        }
+
+        public void GetComponentsInChildren<T>(List<T> results)
+        {
+            GetComponentsInChildren(false, results);
+        }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+        {
+            results.Clear();
+            results.AddRange(GetComponentsInChildren<T>(includeInactive));
+        }
+
+        public Component[] GetComponentsInChildren(Type type)
+        {
+            return GetComponentsInChildren(type, false);
+        }
+
+        /// <summary>Depth first, this object first; inactive objects are skipped unless asked for.</summary>
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        {
+            var found = new List<Component>();
+            CollectInChildren(type, includeInactive, found);
+            return found.ToArray();
+        }
+
+        private void CollectInChildren(Type type, bool includeInactive, List<Component> found)
+        {
+            if (!includeInactive && !activeInHierarchy)
+            {
+                return;
+            }
+            found.AddRange(GetComponents(type));
+            foreach (var child in transform.Children.ToList())
+            {
+                child.gameObject.CollectInChildren(type, includeInactive, found);
+            }
+        }
+
+        public T GetComponentInParent<T>()
+        {
+            return (T)(object)GetComponentInParent(typeof(T));
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            return GetComponentsInParent(type, false).FirstOrDefault();
+        }
+
+        public T[] GetComponentsInParent<T>()
+        {
+            return GetComponentsInParent<T>(false);
+        }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive)
+        {
+            return GetComponentsInParent(typeof(T), includeInactive).Cast<T>().ToArray();
+        }
+
+        /// <summary>This object first, then up the parent chain.</summary>
+        public Component[] GetComponentsInParent(Type type, bool includeInactive)
+        {
+            var found = new List<Component>();
+            for (var current = transform; current != null; current = current.parent)
+            {
+                if (includeInactive || current.gameObject.activeInHierarchy)
+                {
+                    found.AddRange(current.gameObject.GetComponents(type));
+                }
+            }
+            return found.ToArray();
+        }
+
+        /// <summary>The first active object of that name (or path "a/b"), among all loaded scenes.</summary>
+        public static GameObject Find(string name)
+        {
+            foreach (var gameObject in All.ToList())
+            {
+                if (!gameObject || gameObject.IsAsset || !gameObject.activeInHierarchy)
+                {
+                    continue;
+                }
+                if (gameObject.transform.parent == null)
+                {
+                    var found = name.StartsWith("/") ? (gameObject.name == name.Substring(1) ? gameObject.transform : null) : FindBelow(gameObject.transform, name);
+                    if (found != null)
+                    {
+                        return found.gameObject;
+                    }
+                }
+            }
+            return null;
+        }
+
+        private static Transform FindBelow(Transform root, string path)
+        {
+            if (root.name == path && root.gameObject.activeInHierarchy)
+            {
+                return root;
+            }
+            var slash = path.IndexOf('/');
+            if (slash > 0 && root.name == path.Substring(0, slash))
+            {
+                var found = root.Find(path.Substring(slash + 1));
+                if (found != null && found.gameObject.activeInHierarchy)
+                {
+                    return found;
+                }
+            }
+            foreach (var child in root.Children)
+            {
+                var found = FindBelow(child, path);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            return FindGameObjectsWithTag(tag).FirstOrDefault();
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag)
+        {
+            return FindWithTag(tag);
+        }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return All.Where(g => g && !g.IsAsset && g.activeInHierarchy && g.tag == tag).ToArray();
+        }
+
+        public void SendMessage(string methodName)
+        {
+            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value)
+        {
+            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
+        }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            var received = false;
+            foreach (var component in ComponentList.ToList())
+            {
+                if (component is MonoBehaviour behaviour && behaviour)
+                {
+                    received |= Messages.Send(behaviour, methodName, value);
+                }
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            }
+        }
+
+        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        {
+            var received = false;
+            foreach (var behaviour in GetComponentsInChildren<MonoBehaviour>())
+            {
+                received |= Messages.Send(behaviour, methodName, parameter);
+            }
+            if (!received && options == SendMessageOptions.RequireReceiver)
+            {
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+            }
+        }
+    }
+}

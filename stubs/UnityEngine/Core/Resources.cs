@@ -1,0 +1,121 @@
+// Stand-in for the Unity engine's Resources: assets by path. Objects the host registered in code
+// (prefabs) come first; else ScriptableObject assets are read from "<path>.json" under
+// Host.ResourcesRoot (through JsonUtility). A path gives the same object each time.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine.StandIn;
+
+namespace UnityEngine
+{
+    public static class Resources
+    {
+        private static readonly Dictionary<string, Object> Registered = new Dictionary<string, Object>();
+        private static readonly Dictionary<string, Object> LoadedFromFiles = new Dictionary<string, Object>();
+
+        internal static void Register(string path, Object asset)
+        {
+            Registered[Normalize(path)] = asset;
+        }
+
+        internal static void Reset()
+        {
+            Registered.Clear();
+            LoadedFromFiles.Clear();
+        }
+
+        internal static Object FindLoaded(int instanceId, Type type)
+        {
+            return Registered.Values.Concat(LoadedFromFiles.Values).FirstOrDefault(o => o && o.GetInstanceID() == instanceId && type.IsInstanceOfType(o));
+        }
+
+        public static T Load<T>(string path) where T : Object
+        {
+            return (T)Load(path, typeof(T));
+        }
+
+        public static Object Load(string path)
+        {
+            return Load(path, typeof(Object));
+        }
+
+        /// <summary>The asset at the path, as the type; a component type asks for that component of a prefab.</summary>
+        public static Object Load(string path, Type type)
+        {
+            var key = Normalize(path);
+            if (Registered.TryGetValue(key, out var registered) && registered)
+            {
+                return AsType(registered, type);
+            }
+            if (LoadedFromFiles.TryGetValue(key, out var loaded) && loaded)
+            {
+                return AsType(loaded, type);
+            }
+            loaded = LoadFile(key, type);
+            if (loaded != null)
+            {
+                LoadedFromFiles[key] = loaded;
+            }
+            return loaded;
+        }
+
+        public static ResourceRequest LoadAsync(string path)
+        {
+            return LoadAsync(path, typeof(Object));
+        }
+
+        public static ResourceRequest LoadAsync<T>(string path) where T : Object
+        {
+            return LoadAsync(path, typeof(T));
+        }
+
+        public static ResourceRequest LoadAsync(string path, Type type)
+        {
+            return new ResourceRequest(() => Load(path, type));
+        }
+
+        /// <summary>Nothing is unloaded here; the operation completes on the next frame.</summary>
+        public static AsyncOperation UnloadUnusedAssets()
+        {
+            return new AsyncOperation(null, false);
+        }
+
+        private static string Normalize(string path)
+        {
+            return path.Replace('\\', '/').Trim('/');
+        }
+
+        private static Object AsType(Object asset, Type type)
+        {
+            if (type.IsInstanceOfType(asset))
+            {
+                return asset;
+            }
+            if (asset is GameObject prefab && typeof(Component).IsAssignableFrom(type))
+            {
+                return prefab.GetComponent(type);
+            }
+            return null;
+        }
+
+        private static Object LoadFile(string key, Type type)
+        {
+            if (string.IsNullOrEmpty(Host.ResourcesRoot) || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
+            {
+                return null;
+            }
+            var file = Path.Combine(Host.ResourcesRoot, key + ".json");
+            if (!File.Exists(file))
+            {
+                return null;
+            }
+            var asset = (ScriptableObject)Activator.CreateInstance(type, true);
+            asset.name = Path.GetFileName(key);
+            JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
+            Messages.Call(asset, "Awake");
+            Messages.Call(asset, "OnEnable");
+            return asset;
+        }
+    }
+}

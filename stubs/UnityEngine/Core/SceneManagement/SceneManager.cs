@@ -1,0 +1,172 @@
+// Stand-in for the Unity engine's SceneManager: named scenes that the host registers with what each
+// creates when loaded (Host.RegisterScene). Loads and unloads happen on the host's next frame, as in
+// the engine; a Single load destroys the objects of the other scenes except DontDestroyOnLoad ones.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+using UnityEngine.StandIn;
+
+namespace UnityEngine.SceneManagement
+{
+    public static class SceneManager
+    {
+        private static readonly List<string> RegisteredNames = new List<string>();
+        private static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
+        private static readonly List<SceneData> Loaded = new List<SceneData>();
+
+        private static SceneData active;
+        private static SceneData building;
+        private static SceneData dontDestroyOnLoad;
+
+        static SceneManager()
+        {
+            Reset();
+        }
+
+        public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
+
+        public static event UnityAction<Scene> sceneUnloaded;
+
+        public static event UnityAction<Scene, Scene> activeSceneChanged;
+
+        public static int sceneCount => Loaded.Count;
+
+        /// <summary>The scene that new objects go to: the one being built, else the active one.</summary>
+        internal static SceneData TargetScene => building ?? active;
+
+        internal static SceneData DontDestroyOnLoadScene => dontDestroyOnLoad ?? (dontDestroyOnLoad = new SceneData("DontDestroyOnLoad", -1) { IsLoaded = true });
+
+        internal static void Reset()
+        {
+            RegisteredNames.Clear();
+            Builders.Clear();
+            Loaded.Clear();
+            sceneLoaded = null;
+            sceneUnloaded = null;
+            activeSceneChanged = null;
+            building = null;
+            dontDestroyOnLoad = null;
+            active = new SceneData("Untitled", -1) { IsLoaded = true };
+            Loaded.Add(active);
+        }
+
+        internal static void Register(string name, Action build)
+        {
+            if (!Builders.ContainsKey(name))
+            {
+                RegisteredNames.Add(name);
+            }
+            Builders[name] = build;
+        }
+
+        public static Scene GetActiveScene()
+        {
+            return new Scene(active);
+        }
+
+        public static bool SetActiveScene(Scene scene)
+        {
+            if (scene.Data == null || !scene.Data.IsLoaded || !Loaded.Contains(scene.Data))
+            {
+                return false;
+            }
+            var previous = active;
+            active = scene.Data;
+            if (previous != active)
+            {
+                activeSceneChanged?.Invoke(new Scene(previous), scene);
+            }
+            return true;
+        }
+
+        public static Scene GetSceneAt(int index)
+        {
+            return new Scene(Loaded[index]);
+        }
+
+        public static Scene GetSceneByName(string name)
+        {
+            return new Scene(Loaded.FirstOrDefault(s => s.Name == name));
+        }
+
+        /// <summary>Loads the scene on the host's next frame.</summary>
+        public static void LoadScene(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            LoadSceneAsync(sceneName, mode);
+        }
+
+        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode = LoadSceneMode.Single)
+        {
+            if (!Builders.ContainsKey(sceneName))
+            {
+                Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings.");
+                return null;
+            }
+            return new AsyncOperation(() => Load(sceneName, mode), true);
+        }
+
+        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        {
+            if (scene.Data == null || !scene.Data.IsLoaded || !Loaded.Contains(scene.Data) || Loaded.Count == 1)
+            {
+                return null;
+            }
+            return new AsyncOperation(() => Unload(scene.Data), false);
+        }
+
+        public static AsyncOperation UnloadSceneAsync(string sceneName)
+        {
+            return UnloadSceneAsync(GetSceneByName(sceneName));
+        }
+
+        private static void Load(string name, LoadSceneMode mode)
+        {
+            if (mode == LoadSceneMode.Single)
+            {
+                foreach (var old in Loaded.ToList())
+                {
+                    Unload(old);
+                }
+            }
+            var scene = new SceneData(name, RegisteredNames.IndexOf(name));
+            Loaded.Add(scene);
+            var previousActive = active;
+            if (mode == LoadSceneMode.Single)
+            {
+                active = scene;
+            }
+            building = scene;
+            try
+            {
+                Builders[name]?.Invoke();
+            }
+            finally
+            {
+                building = null;
+            }
+            scene.IsLoaded = true;
+            if (mode == LoadSceneMode.Single)
+            {
+                activeSceneChanged?.Invoke(new Scene(previousActive), new Scene(scene));
+            }
+            sceneLoaded?.Invoke(new Scene(scene), mode);
+        }
+
+        private static void Unload(SceneData scene)
+        {
+            if (!Loaded.Contains(scene))
+            {
+                return;
+            }
+            Lifecycle.DestroyScene(scene);
+            Loaded.Remove(scene);
+            scene.IsLoaded = false;
+            if (active == scene)
+            {
+                active = Loaded.FirstOrDefault() ?? active;
+            }
+            sceneUnloaded?.Invoke(new Scene(scene));
+        }
+    }
+}

@@ -1,0 +1,23 @@
+// Part of the Unity engine stand-in: one loaded scene, as the SceneManager keeps it; Scene values refer to it.
+namespace UnityEngine.StandIn
+{
+    internal sealed class SceneData
+    {
+        private static int nextHandle = 1;
+
+        internal SceneData(string name, int buildIndex)
+        {
+            Name = name;
+            BuildIndex = buildIndex;
+            Handle = nextHandle++;
+        }
+
+        internal string Name { get; }
+
+        internal int BuildIndex { get; }
+
+        internal int Handle { get; }
+
+        internal bool IsLoaded { get; set; }
+    }
+}
