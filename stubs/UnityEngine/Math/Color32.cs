@@ -1,0 +1,49 @@
+// Stand-in for the Unity engine's Color32: an RGBA colour of bytes, convertible to and from Color.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// RGBA colour with byte channels.
+    /// </summary>
+    [Serializable]
+    public struct Color32
+    {
+        public byte r;
+        public byte g;
+        public byte b;
+        public byte a;
+
+        public Color32(byte r, byte g, byte b, byte a)
+        {
+            this.r = r;
+            this.g = g;
+            this.b = b;
+            this.a = a;
+        }
+
+        /// <summary>
+        /// Each channel clamped to [0, 1], scaled to 255 and rounded.
+        /// </summary>
+        public static implicit operator Color32(Color c)
+        {
+            return new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
+        }
+
+        public static implicit operator Color(Color32 c)
+        {
+            return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
+        }
+
+        private static byte ToByte(float channel)
+        {
+            return (byte)Math.Round(Mathf.Clamp01(channel) * 255f);
+        }
+
+        public override string ToString()
+        {
+            return string.Format(CultureInfo.InvariantCulture, "RGBA({0}, {1}, {2}, {3})", r, g, b, a);
+        }
+    }
+}
