@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's AnimationCurve: keys in time order, evaluated by cubic Hermite
 // interpolation between neighbouring keys' tangents, clamped to the first and last key outside them.
+// JSON (Newtonsoft) sees the fields only, as Unity's serializer does, not the computed properties.
 using System;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -8,6 +10,7 @@ namespace UnityEngine
     /// A curve through keyframes.
     /// </summary>
     [Serializable]
+    [JsonObject(MemberSerialization.Fields)]
     public class AnimationCurve
     {
         /// <summary>The keys; kept in time order.</summary>

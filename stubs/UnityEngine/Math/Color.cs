@@ -24,14 +24,6 @@ namespace UnityEngine
             this.a = a;
         }
 
-        public Color(float r, float g, float b)
-        {
-            this.r = r;
-            this.g = g;
-            this.b = b;
-            a = 1f;
-        }
-
         public static Color white => new Color(1f, 1f, 1f, 1f);
 
         public static Color black => new Color(0f, 0f, 0f, 1f);
@@ -45,44 +37,6 @@ namespace UnityEngine
         public static Color cyan => new Color(0f, 1f, 1f, 1f);
 
         public static Color gray => new Color(0.5f, 0.5f, 0.5f, 1f);
-
-        public static Color clear => new Color(0f, 0f, 0f, 0f);
-
-        public static Color Lerp(Color a, Color b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
-        }
-
-        public static Color operator +(Color a, Color b)
-        {
-            return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-        }
-
-        public static Color operator -(Color a, Color b)
-        {
-            return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-        }
-
-        public static Color operator *(Color a, Color b)
-        {
-            return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
-        }
-
-        public static Color operator *(Color a, float d)
-        {
-            return new Color(a.r * d, a.g * d, a.b * d, a.a * d);
-        }
-
-        public static Color operator *(float d, Color a)
-        {
-            return new Color(a.r * d, a.g * d, a.b * d, a.a * d);
-        }
-
-        public static Color operator /(Color a, float d)
-        {
-            return new Color(a.r / d, a.g / d, a.b / d, a.a / d);
-        }
 
         /// <summary>
         /// Equal when the four channels are within Unity's vector tolerance of each other.

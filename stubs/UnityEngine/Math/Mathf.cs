@@ -8,16 +8,6 @@ namespace UnityEngine
     /// </summary>
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
-
-        public const float Deg2Rad = PI / 180f;
-
-        public const float Rad2Deg = 180f / PI;
-
-        public const float Infinity = float.PositiveInfinity;
-
-        public const float NegativeInfinity = float.NegativeInfinity;
-
         /// <summary>Smallest positive float (the same as Unity's on platforms without denormal flushing).</summary>
         public static readonly float Epsilon = float.Epsilon;
 
@@ -36,43 +26,9 @@ namespace UnityEngine
             return a < b ? a : b;
         }
 
-        public static float Min(params float[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0f;
-            }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
         public static int Min(int a, int b)
         {
             return a < b ? a : b;
-        }
-
-        public static int Min(params int[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] < m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
         }
 
         public static float Max(float a, float b)
@@ -80,43 +36,9 @@ namespace UnityEngine
             return a > b ? a : b;
         }
 
-        public static float Max(params float[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0f;
-            }
-            float m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
-        }
-
         public static int Max(int a, int b)
         {
             return a > b ? a : b;
-        }
-
-        public static int Max(params int[] values)
-        {
-            if (values.Length == 0)
-            {
-                return 0;
-            }
-            int m = values[0];
-            for (int i = 1; i < values.Length; i++)
-            {
-                if (values[i] > m)
-                {
-                    m = values[i];
-                }
-            }
-            return m;
         }
 
         public static float Clamp(float value, float min, float max)

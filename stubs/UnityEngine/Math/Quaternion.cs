@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's Quaternion: a rotation with real math (Euler angles in Unity's
 // Z, then X, then Y order, rotation of vectors, composition, inverse, look rotation).
+// JSON (Newtonsoft) sees the fields only, as Unity's serializer does, not the computed properties.
 using System;
 using System.Globalization;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -9,6 +11,7 @@ namespace UnityEngine
     /// Rotation stored as a unit quaternion.
     /// </summary>
     [Serializable]
+    [JsonObject(MemberSerialization.Fields)]
     public struct Quaternion : IEquatable<Quaternion>
     {
         /// <summary>Dot product above which two rotations count as equal (as Unity's ==).</summary>
@@ -76,11 +79,6 @@ namespace UnityEngine
         public static float Dot(Quaternion a, Quaternion b)
         {
             return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-        }
-
-        public static Quaternion LookRotation(Vector3 forward)
-        {
-            return LookRotation(forward, Vector3.up);
         }
 
         /// <summary>
@@ -185,7 +183,8 @@ namespace UnityEngine
             {
                 wrapped += 360f;
             }
-            return wrapped >= 360f ? 0f : wrapped;
+            // Adding 0 turns a negative zero into zero.
+            return wrapped >= 360f ? 0f : wrapped + 0f;
         }
 
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)

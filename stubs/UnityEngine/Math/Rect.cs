@@ -1,6 +1,8 @@
 // Stand-in for the Unity engine's Rect: an axis-aligned 2D rectangle given by its corner and size.
+// JSON (Newtonsoft) sees the fields only, as Unity's serializer does, not the computed properties.
 using System;
 using System.Globalization;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -8,6 +10,7 @@ namespace UnityEngine
     /// Axis-aligned rectangle: x and y are its minimum corner.
     /// </summary>
     [Serializable]
+    [JsonObject(MemberSerialization.Fields)]
     public struct Rect : IEquatable<Rect>
     {
         public float x;

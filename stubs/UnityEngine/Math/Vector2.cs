@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's Vector2: a two-component float vector with real math,
 // Unity's approximate equality, its "(x, y)" text form and the conversions to and from Vector3.
+// JSON (Newtonsoft) sees the fields only, as Unity's serializer does, not the computed properties.
 using System;
 using System.Globalization;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -9,6 +11,7 @@ namespace UnityEngine
     /// Two-component float vector.
     /// </summary>
     [Serializable]
+    [JsonObject(MemberSerialization.Fields)]
     public struct Vector2 : IEquatable<Vector2>
     {
         /// <summary>Squared distance under which two vectors count as equal (as Unity's ==).</summary>
@@ -26,14 +29,6 @@ namespace UnityEngine
         public static Vector2 zero => new Vector2(0f, 0f);
 
         public static Vector2 one => new Vector2(1f, 1f);
-
-        public static Vector2 up => new Vector2(0f, 1f);
-
-        public static Vector2 down => new Vector2(0f, -1f);
-
-        public static Vector2 left => new Vector2(-1f, 0f);
-
-        public static Vector2 right => new Vector2(1f, 0f);
 
         public float this[int index]
         {
@@ -61,51 +56,9 @@ namespace UnityEngine
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
-        public Vector2 normalized
-        {
-            get
-            {
-                float mag = magnitude;
-                return mag > 1E-05f ? this / mag : zero;
-            }
-        }
-
-        public void Set(float newX, float newY)
-        {
-            x = newX;
-            y = newY;
-        }
-
-        public static float Dot(Vector2 a, Vector2 b)
-        {
-            return a.x * b.x + a.y * b.y;
-        }
-
         public static float Distance(Vector2 a, Vector2 b)
         {
             return (a - b).magnitude;
-        }
-
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
-        {
-            t = Mathf.Clamp01(t);
-            return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-        }
-
-        public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
-        {
-            Vector2 delta = target - current;
-            float dist = delta.magnitude;
-            if (dist <= maxDistanceDelta || dist == 0f)
-            {
-                return target;
-            }
-            return current + delta / dist * maxDistanceDelta;
-        }
-
-        public static Vector2 Scale(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x * b.x, a.y * b.y);
         }
 
         public static Vector2 operator +(Vector2 a, Vector2 b)
@@ -131,11 +84,6 @@ namespace UnityEngine
         public static Vector2 operator *(float d, Vector2 a)
         {
             return new Vector2(a.x * d, a.y * d);
-        }
-
-        public static Vector2 operator *(Vector2 a, Vector2 b)
-        {
-            return new Vector2(a.x * b.x, a.y * b.y);
         }
 
         public static Vector2 operator /(Vector2 a, float d)

@@ -1,7 +1,9 @@
 // Stand-in for the Unity engine's Vector3: a three-component float vector with real math,
 // Unity's approximate equality and its "(x, y, z)" text form.
+// JSON (Newtonsoft) sees the fields only, as Unity's serializer does, not the computed properties.
 using System;
 using System.Globalization;
+using Newtonsoft.Json;
 
 namespace UnityEngine
 {
@@ -9,6 +11,7 @@ namespace UnityEngine
     /// Three-component float vector.
     /// </summary>
     [Serializable]
+    [JsonObject(MemberSerialization.Fields)]
     public struct Vector3 : IEquatable<Vector3>
     {
         /// <summary>Squared distance under which two vectors count as equal (as Unity's ==).</summary>
@@ -25,28 +28,15 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public Vector3(float x, float y)
-        {
-            this.x = x;
-            this.y = y;
-            z = 0f;
-        }
-
         public static Vector3 zero => new Vector3(0f, 0f, 0f);
 
         public static Vector3 one => new Vector3(1f, 1f, 1f);
 
         public static Vector3 up => new Vector3(0f, 1f, 0f);
 
-        public static Vector3 down => new Vector3(0f, -1f, 0f);
-
-        public static Vector3 left => new Vector3(-1f, 0f, 0f);
-
         public static Vector3 right => new Vector3(1f, 0f, 0f);
 
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
-
-        public static Vector3 back => new Vector3(0f, 0f, -1f);
 
         public float this[int index]
         {
@@ -78,13 +68,6 @@ namespace UnityEngine
 
         public Vector3 normalized => Normalize(this);
 
-        public void Set(float newX, float newY, float newZ)
-        {
-            x = newX;
-            y = newY;
-            z = newZ;
-        }
-
         public void Normalize()
         {
             this = Normalize(this);
@@ -94,11 +77,6 @@ namespace UnityEngine
         {
             float mag = value.magnitude;
             return mag > 1E-05f ? value / mag : zero;
-        }
-
-        public static float Dot(Vector3 a, Vector3 b)
-        {
-            return a.x * b.x + a.y * b.y + a.z * b.z;
         }
 
         public static Vector3 Cross(Vector3 a, Vector3 b)
@@ -116,20 +94,9 @@ namespace UnityEngine
             return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
         }
 
-        public void Scale(Vector3 scale)
-        {
-            x *= scale.x;
-            y *= scale.y;
-            z *= scale.z;
-        }
-
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
-            return LerpUnclamped(a, b, Mathf.Clamp01(t));
-        }
-
-        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t)
-        {
+            t = Mathf.Clamp01(t);
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
         }
 
@@ -142,16 +109,6 @@ namespace UnityEngine
                 return target;
             }
             return current + delta / dist * maxDistanceDelta;
-        }
-
-        public static Vector3 Min(Vector3 a, Vector3 b)
-        {
-            return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z));
-        }
-
-        public static Vector3 Max(Vector3 a, Vector3 b)
-        {
-            return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z));
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b)
@@ -214,12 +171,5 @@ namespace UnityEngine
             return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
         }
 
-        public string ToString(string format)
-        {
-            return string.Format(CultureInfo.InvariantCulture, "({0}, {1}, {2})",
-                x.ToString(format, CultureInfo.InvariantCulture),
-                y.ToString(format, CultureInfo.InvariantCulture),
-                z.ToString(format, CultureInfo.InvariantCulture));
-        }
     }
 }
