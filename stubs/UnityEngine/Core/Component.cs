@@ -67,6 +67,11 @@ namespace UnityEngine
             return owner.GetComponents<T>();
         }
 
+        public void GetComponents<T>(List<T> results)
+        {
+            owner.GetComponents(results);
+        }
+
         public Component[] GetComponents(Type type)
         {
             return owner.GetComponents(type);
