@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         private readonly Action finish;
         private readonly bool waitsForActivation;
-        private Action<AsyncOperation> completedHandlers;
 
         internal AsyncOperation(Action finish, bool waitsForActivation)
         {
@@ -22,24 +21,7 @@ namespace UnityEngine
 
         public float progress { get; private set; }
 
-        public int priority { get; set; }
-
         public bool allowSceneActivation { get; set; }
-
-        /// <summary>Raised when the work is done; a handler added after that is called at once.</summary>
-        public event Action<AsyncOperation> completed
-        {
-            add
-            {
-                if (isDone)
-                {
-                    value?.Invoke(this);
-                    return;
-                }
-                completedHandlers += value;
-            }
-            remove => completedHandlers -= value;
-        }
 
         /// <summary>Does the work itself.</summary>
         internal virtual void Finish()
@@ -58,8 +40,6 @@ namespace UnityEngine
             Finish();
             progress = 1f;
             isDone = true;
-            completedHandlers?.Invoke(this);
-            completedHandlers = null;
             return true;
         }
     }

@@ -25,6 +25,7 @@ namespace UnityEngine
 
         public Transform transform => owner.transform;
 
+        /// <summary>A component's name is its object's name.</summary>
         public override string name
         {
             get => owner != null ? owner.name : base.name;
@@ -41,17 +42,6 @@ namespace UnityEngine
             }
         }
 
-        public string tag
-        {
-            get => owner.tag;
-            set => owner.tag = value;
-        }
-
-        public bool CompareTag(string tag)
-        {
-            return owner.CompareTag(tag);
-        }
-
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
@@ -62,29 +52,14 @@ namespace UnityEngine
             return owner.GetComponent(type);
         }
 
-        public T[] GetComponents<T>()
-        {
-            return owner.GetComponents<T>();
-        }
-
         public void GetComponents<T>(List<T> results)
         {
             owner.GetComponents(results);
         }
 
-        public Component[] GetComponents(Type type)
-        {
-            return owner.GetComponents(type);
-        }
-
         public T GetComponentInChildren<T>()
         {
             return owner.GetComponentInChildren<T>();
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return owner.GetComponentInChildren<T>(includeInactive);
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -107,29 +82,9 @@ namespace UnityEngine
             owner.GetComponentsInChildren(includeInactive, results);
         }
 
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return owner.GetComponentsInChildren(type);
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            return owner.GetComponentsInChildren(type, includeInactive);
-        }
-
         public T GetComponentInParent<T>()
         {
             return owner.GetComponentInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return owner.GetComponentsInParent<T>();
-        }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive)
-        {
-            return owner.GetComponentsInParent<T>(includeInactive);
         }
     }
 }

@@ -19,26 +19,13 @@ namespace UnityEngine
         private bool selfActive = true;
         private SceneData sceneData;
 
-        public GameObject() : this("New Game Object")
-        {
-        }
-
-        public GameObject(string name) : this(name, new Type[0])
-        {
-        }
-
-        public GameObject(string name, params Type[] components)
+        public GameObject(string name)
         {
             this.name = name;
-            tag = "Untagged";
             IsAsset = Host.CreatingAssets;
             sceneData = IsAsset ? null : SceneManager.TargetScene;
             All.Add(this);
             AddComponentInternal(typeof(Transform));
-            foreach (var componentType in components)
-            {
-                AddComponent(componentType);
-            }
         }
 
         /// <summary>Asset objects (prefabs registered by the host) belong to no scene and get no lifecycle messages.</summary>
@@ -49,8 +36,6 @@ namespace UnityEngine
         public Transform transform { get; private set; }
 
         public GameObject gameObject => this;
-
-        public string tag { get; set; }
 
         public int layer { get; set; }
 
@@ -71,11 +56,6 @@ namespace UnityEngine
 
         public Scene scene => new Scene(SceneData);
 
-        public bool CompareTag(string otherTag)
-        {
-            return tag == otherTag;
-        }
-
         public void SetActive(bool value)
         {
             if (selfActive == value)
@@ -94,7 +74,8 @@ namespace UnityEngine
         /// <summary>The place of this root object among the roots of its scene.</summary>
         internal int SceneRootIndex()
         {
-            return Array.IndexOf(scene.GetRootGameObjects(), this);
+            var data = SceneData;
+            return All.Where(g => g && !g.IsAsset && g.transform.parent == null && g.SceneData == data).ToList().IndexOf(this);
         }
 
         internal void MoveToScene(SceneData target)
@@ -107,7 +88,9 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        public Component AddComponent(Type componentType)
+        /// <summary>Adds the component, and first the ones its RequireComponent attributes name; it gets
+        /// Awake and OnEnable at once if the object is active.</summary>
+        private Component AddComponent(Type componentType)
         {
             foreach (var required in componentType.GetCustomAttributes(typeof(RequireComponent), true).Cast<RequireComponent>())
             {
@@ -165,12 +148,7 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponents<T>()
-        {
-            return ComponentList.Where(c => c && c is T).Cast<T>().ToArray();
-        }
-
-        public Component[] GetComponents(Type type)
+        internal Component[] GetComponents(Type type)
         {
             return ComponentList.Where(c => c && type.IsInstanceOfType(c)).ToArray();
         }
@@ -178,27 +156,12 @@ namespace UnityEngine
         public void GetComponents<T>(List<T> results)
         {
             results.Clear();
-            results.AddRange(GetComponents<T>());
+            results.AddRange(ComponentList.Where(c => c && c is T).Cast<T>());
         }
 
         public T GetComponentInChildren<T>()
         {
-            return GetComponentInChildren<T>(false);
-        }
-
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-        }
-
-        public Component GetComponentInChildren(Type type)
-        {
-            return GetComponentInChildren(type, false);
-        }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+            return (T)(object)GetComponentsInChildren(typeof(T), false).FirstOrDefault();
         }
 
         public T[] GetComponentsInChildren<T>()
@@ -222,13 +185,8 @@ namespace UnityEngine
             results.AddRange(GetComponentsInChildren<T>(includeInactive));
         }
 
-        public Component[] GetComponentsInChildren(Type type)
-        {
-            return GetComponentsInChildren(type, false);
-        }
-
         /// <summary>Depth first, this object first; inactive objects are skipped unless asked for.</summary>
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
+        private Component[] GetComponentsInChildren(Type type, bool includeInactive)
         {
             var found = new List<Component>();
             CollectInChildren(type, includeInactive, found);
@@ -253,14 +211,9 @@ namespace UnityEngine
             return (T)(object)GetComponentInParent(typeof(T));
         }
 
-        public Component GetComponentInParent(Type type)
+        private Component GetComponentInParent(Type type)
         {
             return GetComponentsInParent(type, false).FirstOrDefault();
-        }
-
-        public T[] GetComponentsInParent<T>()
-        {
-            return GetComponentsInParent<T>(false);
         }
 
         public T[] GetComponentsInParent<T>(bool includeInactive)
@@ -269,7 +222,7 @@ namespace UnityEngine
         }
 
         /// <summary>This object first, then up the parent chain.</summary>
-        public Component[] GetComponentsInParent(Type type, bool includeInactive)
+        private Component[] GetComponentsInParent(Type type, bool includeInactive)
         {
             var found = new List<Component>();
             for (var current = transform; current != null; current = current.parent)
@@ -282,105 +235,5 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        /// <summary>The first active object of that name (or path "a/b"), among all loaded scenes.</summary>
-        public static GameObject Find(string name)
-        {
-            foreach (var gameObject in All.ToList())
-            {
-                if (!gameObject || gameObject.IsAsset || !gameObject.activeInHierarchy)
-                {
-                    continue;
-                }
-                if (gameObject.transform.parent == null)
-                {
-                    var found = name.StartsWith("/") ? (gameObject.name == name.Substring(1) ? gameObject.transform : null) : FindBelow(gameObject.transform, name);
-                    if (found != null)
-                    {
-                        return found.gameObject;
-                    }
-                }
-            }
-            return null;
-        }
-
-        private static Transform FindBelow(Transform root, string path)
-        {
-            if (root.name == path && root.gameObject.activeInHierarchy)
-            {
-                return root;
-            }
-            var slash = path.IndexOf('/');
-            if (slash > 0 && root.name == path.Substring(0, slash))
-            {
-                var found = root.Find(path.Substring(slash + 1));
-                if (found != null && found.gameObject.activeInHierarchy)
-                {
-                    return found;
-                }
-            }
-            foreach (var child in root.Children)
-            {
-                var found = FindBelow(child, path);
-                if (found != null)
-                {
-                    return found;
-                }
-            }
-            return null;
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            return FindGameObjectsWithTag(tag).FirstOrDefault();
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return All.Where(g => g && !g.IsAsset && g.activeInHierarchy && g.tag == tag).ToArray();
-        }
-
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value)
-        {
-            SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        }
-
-        public void SendMessage(string methodName, object value, SendMessageOptions options)
-        {
-            var received = false;
-            foreach (var component in ComponentList.ToList())
-            {
-                if (component is MonoBehaviour behaviour && behaviour)
-                {
-                    received |= Messages.Send(behaviour, methodName, value);
-                }
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-            }
-        }
-
-        public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            var received = false;
-            foreach (var behaviour in GetComponentsInChildren<MonoBehaviour>())
-            {
-                received |= Messages.Send(behaviour, methodName, parameter);
-            }
-            if (!received && options == SendMessageOptions.RequireReceiver)
-            {
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-            }
-        }
     }
 }

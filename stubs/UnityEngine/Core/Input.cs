@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's Input: key and touch state that the host sets between frames
-// (SetKey, SetTouchCount); a key is "down" or "up" during the frame after it changed.
+// (Host.SetKey, Host.SetTouchCount); a key is "down" or "up" during the frame after it changed.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -24,8 +24,7 @@ namespace UnityEngine
             return Released.Contains(key);
         }
 
-        /// <summary>Host hook: presses or releases a key before the next frame.</summary>
-        public static void SetKey(KeyCode key, bool down)
+        internal static void SetKey(KeyCode key, bool down)
         {
             if (down && Held.Add(key))
             {
@@ -37,8 +36,7 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Host hook: how many fingers touch the screen.</summary>
-        public static void SetTouchCount(int count)
+        internal static void SetTouchCount(int count)
         {
             touchCount = count;
         }

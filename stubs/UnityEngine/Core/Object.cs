@@ -97,11 +97,6 @@ namespace UnityEngine
             return Cloner.Clone(original, null, true, Tuple.Create(position, rotation));
         }
 
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-        {
-            return Cloner.Clone(original, parent, true, Tuple.Create(position, rotation));
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original, null, false, null);
@@ -122,11 +117,6 @@ namespace UnityEngine
             return (T)Cloner.Clone(original, null, true, Tuple.Create(position, rotation));
         }
 
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return (T)Cloner.Clone(original, parent, true, Tuple.Create(position, rotation));
-        }
-
         /// <summary>Destroys the object at the end of the current frame.</summary>
         public static void Destroy(Object obj)
         {
@@ -141,15 +131,6 @@ namespace UnityEngine
                 return;
             }
             Lifecycle.ScheduleDestroy(obj, t);
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            if (!obj)
-            {
-                return;
-            }
-            Lifecycle.DestroyNow(obj);
         }
 
         public static void DontDestroyOnLoad(Object target)
@@ -171,7 +152,7 @@ namespace UnityEngine
             return (T)FindObjectOfType(typeof(T));
         }
 
-        public static Object FindObjectOfType(Type type)
+        private static Object FindObjectOfType(Type type)
         {
             return FindObjectsOfType(type).FirstOrDefault();
         }
@@ -182,7 +163,7 @@ namespace UnityEngine
         }
 
         /// <summary>Active scene objects of the type (and its subtypes); assets and inactive objects are left out.</summary>
-        public static Object[] FindObjectsOfType(Type type)
+        private static Object[] FindObjectsOfType(Type type)
         {
             var found = new List<Object>();
             foreach (var gameObject in GameObject.All.ToList())

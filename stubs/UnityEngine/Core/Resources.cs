@@ -35,13 +35,8 @@ namespace UnityEngine
             return (T)Load(path, typeof(T));
         }
 
-        public static Object Load(string path)
-        {
-            return Load(path, typeof(Object));
-        }
-
         /// <summary>The asset at the path, as the type; a component type asks for that component of a prefab.</summary>
-        public static Object Load(string path, Type type)
+        internal static Object Load(string path, Type type)
         {
             var key = Normalize(path);
             if (Registered.TryGetValue(key, out var registered) && registered)
@@ -70,7 +65,7 @@ namespace UnityEngine
             return LoadAsync(path, typeof(T));
         }
 
-        public static ResourceRequest LoadAsync(string path, Type type)
+        private static ResourceRequest LoadAsync(string path, Type type)
         {
             return new ResourceRequest(() => Load(path, type));
         }

@@ -10,13 +10,10 @@ namespace UnityEngine
 
         public static float dpi { get; set; } = 440f;
 
-        public static bool fullScreen { get; set; } = true;
-
         public static void SetResolution(int width, int height, bool fullscreen)
         {
             Screen.width = width;
             Screen.height = height;
-            fullScreen = fullscreen;
         }
     }
 }

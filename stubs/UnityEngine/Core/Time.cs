@@ -9,10 +9,6 @@ namespace UnityEngine
 
         public static float deltaTime { get; internal set; }
 
-        public static float unscaledTime { get; internal set; }
-
-        public static float unscaledDeltaTime { get; internal set; }
-
         public static float smoothDeltaTime { get; internal set; }
 
         public static float realtimeSinceStartup { get; internal set; }
@@ -29,8 +25,6 @@ namespace UnityEngine
         internal static void Advance(float realDelta)
         {
             frameCount++;
-            unscaledDeltaTime = realDelta;
-            unscaledTime += realDelta;
             realtimeSinceStartup += realDelta;
             deltaTime = realDelta * scale;
             time += deltaTime;
@@ -42,8 +36,6 @@ namespace UnityEngine
             scale = 1f;
             time = 0f;
             deltaTime = 0f;
-            unscaledTime = 0f;
-            unscaledDeltaTime = 0f;
             smoothDeltaTime = 0f;
             realtimeSinceStartup = 0f;
             frameCount = 0;

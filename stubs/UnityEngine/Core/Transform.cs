@@ -40,7 +40,7 @@ namespace UnityEngine
             set => SetParent(value, true);
         }
 
-        public Transform root
+        internal Transform root
         {
             get
             {
@@ -61,7 +61,7 @@ namespace UnityEngine
             set => localPositionValue = value;
         }
 
-        public Quaternion localRotation
+        internal Quaternion localRotation
         {
             get => localRotationValue;
             set => localRotationValue = value;
@@ -71,12 +71,6 @@ namespace UnityEngine
         {
             get => localScaleValue;
             set => localScaleValue = value;
-        }
-
-        public Vector3 localEulerAngles
-        {
-            get => localRotationValue.eulerAngles;
-            set => localRotationValue = Quaternion.Euler(value);
         }
 
         public Vector3 position
@@ -91,19 +85,9 @@ namespace UnityEngine
             set => localRotationValue = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => rotation.eulerAngles;
-            set => rotation = Quaternion.Euler(value);
-        }
-
-        public Vector3 lossyScale => parentTransform == null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue);
+        internal Vector3 lossyScale => parentTransform == null ? localScaleValue : Vector3.Scale(parentTransform.lossyScale, localScaleValue);
 
         public Vector3 up => rotation * Vector3.up;
-
-        public Vector3 right => rotation * Vector3.right;
-
-        public Vector3 forward => rotation * Vector3.forward;
 
         /// <summary>From this transform's local space to world space.</summary>
         public Vector3 TransformPoint(Vector3 point)
@@ -217,11 +201,6 @@ namespace UnityEngine
             siblings.Insert(index > siblings.Count ? siblings.Count : index, this);
         }
 
-        public void SetAsFirstSibling()
-        {
-            SetSiblingIndex(0);
-        }
-
         public void SetAsLastSibling()
         {
             SetSiblingIndex(int.MaxValue);
@@ -237,30 +216,6 @@ namespace UnityEngine
                 }
             }
             return false;
-        }
-
-        /// <summary>Finds a child by name, or a descendant by a path of names split by '/'; inactive ones too.</summary>
-        public Transform Find(string path)
-        {
-            var current = this;
-            foreach (var part in path.Split('/'))
-            {
-                Transform next = null;
-                foreach (var child in current.Children)
-                {
-                    if (child.name == part)
-                    {
-                        next = child;
-                        break;
-                    }
-                }
-                if (next == null)
-                {
-                    return null;
-                }
-                current = next;
-            }
-            return current;
         }
 
         public IEnumerator GetEnumerator()

@@ -3,24 +3,13 @@ namespace UnityEngine.Profiling
 {
     public sealed class CustomSampler
     {
-        private CustomSampler(string name)
+        private CustomSampler()
         {
-            this.name = name;
         }
-
-        public string name { get; }
 
         public static CustomSampler Create(string name)
         {
-            return new CustomSampler(name);
-        }
-
-        public void Begin()
-        {
-        }
-
-        public void End()
-        {
+            return new CustomSampler();
         }
     }
 }

@@ -1,5 +1,4 @@
 // Stand-in for the Unity engine's Scene: a handle to a loaded (or once loaded) scene of the SceneManager.
-using System.Linq;
 using UnityEngine.StandIn;
 
 namespace UnityEngine.SceneManagement
@@ -14,24 +13,6 @@ namespace UnityEngine.SceneManagement
         }
 
         public string name => Data?.Name;
-
-        public int buildIndex => Data?.BuildIndex ?? -1;
-
-        public bool isLoaded => Data != null && Data.IsLoaded;
-
-        public int handle => Data?.Handle ?? 0;
-
-        public bool IsValid()
-        {
-            return Data != null;
-        }
-
-        /// <summary>The scene's objects that have no parent, in creation order.</summary>
-        public GameObject[] GetRootGameObjects()
-        {
-            var data = Data;
-            return GameObject.All.Where(g => g && !g.IsAsset && g.transform.parent == null && g.SceneData == data).ToArray();
-        }
 
         public static bool operator ==(Scene a, Scene b)
         {
@@ -50,7 +31,7 @@ namespace UnityEngine.SceneManagement
 
         public override int GetHashCode()
         {
-            return handle;
+            return Data?.Handle ?? 0;
         }
     }
 }

@@ -11,7 +11,6 @@ namespace UnityEngine.SceneManagement
 {
     public static class SceneManager
     {
-        private static readonly List<string> RegisteredNames = new List<string>();
         private static readonly Dictionary<string, Action> Builders = new Dictionary<string, Action>();
         private static readonly List<SceneData> Loaded = new List<SceneData>();
 
@@ -28,35 +27,25 @@ namespace UnityEngine.SceneManagement
 
         public static event UnityAction<Scene> sceneUnloaded;
 
-        public static event UnityAction<Scene, Scene> activeSceneChanged;
-
-        public static int sceneCount => Loaded.Count;
-
         /// <summary>The scene that new objects go to: the one being built, else the active one.</summary>
         internal static SceneData TargetScene => building ?? active;
 
-        internal static SceneData DontDestroyOnLoadScene => dontDestroyOnLoad ?? (dontDestroyOnLoad = new SceneData("DontDestroyOnLoad", -1) { IsLoaded = true });
+        internal static SceneData DontDestroyOnLoadScene => dontDestroyOnLoad ?? (dontDestroyOnLoad = new SceneData("DontDestroyOnLoad") { IsLoaded = true });
 
         internal static void Reset()
         {
-            RegisteredNames.Clear();
             Builders.Clear();
             Loaded.Clear();
             sceneLoaded = null;
             sceneUnloaded = null;
-            activeSceneChanged = null;
             building = null;
             dontDestroyOnLoad = null;
-            active = new SceneData("Untitled", -1) { IsLoaded = true };
+            active = new SceneData("Untitled") { IsLoaded = true };
             Loaded.Add(active);
         }
 
         internal static void Register(string name, Action build)
         {
-            if (!Builders.ContainsKey(name))
-            {
-                RegisteredNames.Add(name);
-            }
             Builders[name] = build;
         }
 
@@ -71,18 +60,8 @@ namespace UnityEngine.SceneManagement
             {
                 return false;
             }
-            var previous = active;
             active = scene.Data;
-            if (previous != active)
-            {
-                activeSceneChanged?.Invoke(new Scene(previous), scene);
-            }
             return true;
-        }
-
-        public static Scene GetSceneAt(int index)
-        {
-            return new Scene(Loaded[index]);
         }
 
         public static Scene GetSceneByName(string name)
@@ -115,11 +94,6 @@ namespace UnityEngine.SceneManagement
             return new AsyncOperation(() => Unload(scene.Data), false);
         }
 
-        public static AsyncOperation UnloadSceneAsync(string sceneName)
-        {
-            return UnloadSceneAsync(GetSceneByName(sceneName));
-        }
-
         private static void Load(string name, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single)
@@ -129,9 +103,8 @@ namespace UnityEngine.SceneManagement
                     Unload(old);
                 }
             }
-            var scene = new SceneData(name, RegisteredNames.IndexOf(name));
+            var scene = new SceneData(name);
             Loaded.Add(scene);
-            var previousActive = active;
             if (mode == LoadSceneMode.Single)
             {
                 active = scene;
@@ -146,10 +119,6 @@ namespace UnityEngine.SceneManagement
                 building = null;
             }
             scene.IsLoaded = true;
-            if (mode == LoadSceneMode.Single)
-            {
-                activeSceneChanged?.Invoke(new Scene(previousActive), new Scene(scene));
-            }
             sceneLoaded?.Invoke(new Scene(scene), mode);
         }
 

@@ -121,7 +121,6 @@ namespace UnityEngine.StandIn
         {
             var copy = new GameObject(source.name);
             map[source] = copy;
-            copy.tag = source.tag;
             copy.layer = source.layer;
             copy.hideFlags = source.hideFlags;
             if (!source.activeSelf)

@@ -72,6 +72,18 @@ namespace UnityEngine.StandIn
             }
         }
 
+        /// <summary>Presses or releases a key; Input reports it as down or up during the next frame.</summary>
+        public static void SetKey(KeyCode key, bool down)
+        {
+            Input.SetKey(key, down);
+        }
+
+        /// <summary>Sets how many fingers touch the screen.</summary>
+        public static void SetTouchCount(int count)
+        {
+            Input.SetTouchCount(count);
+        }
+
         /// <summary>Registers a loaded object (a prefab, an asset) under a Resources path.</summary>
         public static void RegisterResource(string path, Object asset)
         {

@@ -5,16 +5,13 @@ namespace UnityEngine.StandIn
     {
         private static int nextHandle = 1;
 
-        internal SceneData(string name, int buildIndex)
+        internal SceneData(string name)
         {
             Name = name;
-            BuildIndex = buildIndex;
             Handle = nextHandle++;
         }
 
         internal string Name { get; }
-
-        internal int BuildIndex { get; }
 
         internal int Handle { get; }
 
