@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine's Camera: keeps its settings; Camera.main is the first enabled camera on an active object tagged "MainCamera". Nothing is rendered.
+namespace UnityEngine
+{
+    public class Camera : Behaviour
+    {
+        [SerializeField]
+        private DepthTextureMode m_DepthTextureMode;
+
+        public static Camera main
+        {
+            get
+            {
+                foreach (Camera camera in FindObjectsOfType<Camera>())
+                {
+                    if (camera.isActiveAndEnabled && camera.CompareTag("MainCamera"))
+                    {
+                        return camera;
+                    }
+                }
+                return null;
+            }
+        }
+
+        public DepthTextureMode depthTextureMode
+        {
+            get { return m_DepthTextureMode; }
+            set { m_DepthTextureMode = value; }
+        }
+    }
+}
