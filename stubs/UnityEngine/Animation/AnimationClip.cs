@@ -1,7 +1,22 @@
-// Stand-in for the Unity engine's AnimationClip: the animation clip asset; nothing is drawn or played, it keeps the values set on it.
+// Stand-in for the Unity engine's AnimationClip: a clip asset with its length and whether it loops; nothing is animated.
 namespace UnityEngine
 {
     public class AnimationClip : Object
     {
+        [SerializeField]
+        private float m_Length;
+
+        [SerializeField]
+        private bool m_Loop;
+
+        public float length
+        {
+            get { return m_Length; }
+        }
+
+        public bool isLooping
+        {
+            get { return m_Loop; }
+        }
     }
 }

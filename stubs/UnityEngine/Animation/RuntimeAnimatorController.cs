@@ -1,7 +1,14 @@
-// Stand-in for the Unity engine's RuntimeAnimatorController: the animator controller asset; nothing is drawn or played, it keeps the values set on it.
+// Stand-in for the Unity engine's RuntimeAnimatorController: an animator controller asset with its clips; it holds no state machine.
 namespace UnityEngine
 {
     public class RuntimeAnimatorController : Object
     {
+        [SerializeField]
+        private AnimationClip[] m_AnimationClips = new AnimationClip[0];
+
+        public AnimationClip[] animationClips
+        {
+            get { return m_AnimationClips; }
+        }
     }
 }

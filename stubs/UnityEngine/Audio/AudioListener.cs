@@ -1,7 +1,8 @@
-// Stand-in for the Unity engine's AudioListener: the audio listener; nothing is drawn or played, it keeps the values set on it.
+// Stand-in for the Unity engine's AudioListener: keeps whether all audio is paused; nothing is heard.
 namespace UnityEngine
 {
     public class AudioListener : Behaviour
     {
+        public static bool pause { get; set; }
     }
 }

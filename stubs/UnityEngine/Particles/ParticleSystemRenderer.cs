@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's ParticleSystemRenderer: the particle system's renderer; nothing is drawn or played, it keeps the values set on it.
+// Stand-in for the Unity engine's ParticleSystemRenderer: a renderer that keeps its settings; nothing is drawn.
 namespace UnityEngine
 {
     public class ParticleSystemRenderer : Renderer

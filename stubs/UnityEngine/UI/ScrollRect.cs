@@ -75,10 +75,10 @@ namespace UnityEngine.UI
             {
                 return 0f;
             }
-            float viewMin = ViewRect.rect.min[axis];
+            float viewMin = GetMin(ViewRect.rect, axis);
             float contentMin = GetContentMin(axis);
             float hiddenLength = GetContentSize(axis) - ViewRect.rect.size[axis];
-            if (Mathf.Approximately(hiddenLength, 0f) || hiddenLength < 0f)
+            if (hiddenLength <= 0f)
             {
                 return viewMin > contentMin ? 1f : 0f;
             }
@@ -92,7 +92,7 @@ namespace UnityEngine.UI
                 return;
             }
             float hiddenLength = GetContentSize(axis) - ViewRect.rect.size[axis];
-            float newContentMin = ViewRect.rect.min[axis] - value * hiddenLength;
+            float newContentMin = GetMin(ViewRect.rect, axis) - value * hiddenLength;
             float offset = newContentMin - GetContentMin(axis);
             if (Mathf.Abs(offset) > 0.01f)
             {
@@ -104,7 +104,12 @@ namespace UnityEngine.UI
 
         private float GetContentMin(int axis)
         {
-            return m_Content.localPosition[axis] + m_Content.rect.min[axis] * m_Content.localScale[axis];
+            return m_Content.localPosition[axis] + GetMin(m_Content.rect, axis) * m_Content.localScale[axis];
+        }
+
+        private static float GetMin(Rect area, int axis)
+        {
+            return axis == 0 ? area.x : area.y;
         }
 
         private float GetContentSize(int axis)
