@@ -1,6 +1,7 @@
-// Stand-in for the Unity engine's Animator: nothing is animated. It keeps the parameters set on it and, per layer, the state that Play asked for; a trigger enters the state of the trigger's name. The current state's clip is the controller's clip of that name, when it has one.
+// Stand-in for the Unity engine's Animator: nothing is animated. It keeps the parameters set on it and, per layer, the state that Play asked for; a trigger enters the state of the trigger's name. The current state's clip is the controller's clip of that name, when it has one. Entering a state, while the animator is initialized, runs the controller's state-machine behaviours (OnStateExit for the state left, OnStateEnter for the new one).
 using System.Collections.Generic;
 using System.Text;
+using UnityEngine.Animations;
 
 namespace UnityEngine
 {
@@ -193,8 +194,32 @@ namespace UnityEngine
                 Debug.LogWarning("Animator: layer " + layer + " does not exist.");
                 return;
             }
+            bool notify = isInitialized && m_Controller != null;
+            if (notify && stateHashes[layer] != 0)
+            {
+                AnimatorStateInfo left = GetCurrentAnimatorStateInfo(layer);
+                foreach (StateMachineBehaviour behaviour in m_Controller.StateMachineBehaviours)
+                {
+                    if (behaviour != null)
+                    {
+                        behaviour.OnStateExit(this, left, layer, new AnimatorControllerPlayable());
+                    }
+                }
+            }
             stateHashes[layer] = stateHash;
             stateNames[layer] = stateName;
+            if (notify)
+            {
+                AnimatorStateInfo entered = GetCurrentAnimatorStateInfo(layer);
+                foreach (StateMachineBehaviour behaviour in m_Controller.StateMachineBehaviours)
+                {
+                    if (behaviour != null)
+                    {
+                        behaviour.OnStateEnter(this, entered, layer);
+                        behaviour.OnStateEnter(this, entered, layer, new AnimatorControllerPlayable());
+                    }
+                }
+            }
         }
 
         private AnimationClip FindClip(int layerIndex)
