@@ -1,0 +1,7 @@
+// Stand-in for the multiplayer service's ConnectionState: whether the client is connected.
+public enum ConnectionState
+{
+    Disconnected,
+    Connecting,
+    Connected
+}
