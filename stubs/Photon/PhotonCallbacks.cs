@@ -24,6 +24,7 @@ internal static class PhotonCallbacks
             var host = new GameObject("PhotonCallbackPump");
             pump = host.AddComponent<PhotonCallbackPump>();
             UnityEngine.Object.DontDestroyOnLoad(host);
+            pump.Begin();
         }
 
         pending.Add(new KeyValuePair<int, Action>(Time.frameCount, action));
@@ -35,14 +36,15 @@ internal static class PhotonCallbacks
         Enqueue(() => SendNow(methodName, args));
     }
 
-    /// <summary>Runs, in order, the entries queued before this frame.</summary>
+    /// <summary>Runs, in order, the entries queued on other frames than this one.</summary>
     internal static void RunDue()
     {
         var frame = Time.frameCount;
         var due = new List<Action>();
         for (var i = 0; i < pending.Count; i++)
         {
-            if (pending[i].Key < frame)
+            // "Other" rather than "earlier": after the host resets its time, older entries carry higher numbers.
+            if (pending[i].Key != frame)
             {
                 due.Add(pending[i].Value);
                 pending.RemoveAt(i);
@@ -64,7 +66,8 @@ internal static class PhotonCallbacks
         }
     }
 
-    private static void SendNow(string methodName, object[] args)
+    /// <summary>Sends the callback now to every MonoBehaviour that has a method of that name.</summary>
+    public static void SendNow(string methodName, params object[] args)
     {
         foreach (var behaviour in UnityEngine.Object.FindObjectsOfType<UnityEngine.MonoBehaviour>())
         {

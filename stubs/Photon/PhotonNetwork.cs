@@ -207,7 +207,7 @@ public static class PhotonNetwork
 
         isConnecting = false;
         Debug.LogWarning("No connection to the multiplayer service can be made.");
-        PhotonCallbacks.Send("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
+        PhotonCallbacks.SendNow("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
     }
 
     private static void LeaveOfflineMode()

@@ -125,11 +125,6 @@ public class PhotonView : MonoBehaviour
         return null;
     }
 
-    private void OnDestroy()
-    {
-        Unregister();
-    }
-
     private void Unregister()
     {
         if (id != 0 && viewsById.TryGetValue(id, out var view) && ReferenceEquals(view, this))
