@@ -1,0 +1,11 @@
+namespace GameUtilities.StateMachines.Enums
+{
+    /// <summary>
+    /// Whether a state machine is running.
+    /// </summary>
+    public enum EStateMachineStates
+    {
+        Stopped,
+        Running
+    }
+}

@@ -1,0 +1,7 @@
+namespace GameUtilities.StateMachines.api
+{
+    /// <summary>
+    /// Raised by a state when it has finished.
+    /// </summary>
+    public delegate void StateFinishedEventDelegate();
+}
