@@ -53,6 +53,7 @@ namespace GameUtilities.StateMachines.Linear
                 // Set to -1 because NextState increments before use, making the first state index
                 // 0.
                 currentIndex = -1;
+                State = EStateMachineStates.Running;
                 NextState();
             }
         }
