@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's Camera: keeps its settings; Camera.main is the first enabled camera on an active object tagged "MainCamera". Nothing is rendered.
+// Stand-in for the Unity engine's Camera: keeps its settings; Camera.main is the first enabled camera on an active object (the stand-in keeps no tags). Nothing is rendered.
 namespace UnityEngine
 {
     public class Camera : Behaviour
@@ -12,7 +12,7 @@ namespace UnityEngine
             {
                 foreach (Camera camera in FindObjectsOfType<Camera>())
                 {
-                    if (camera.isActiveAndEnabled && camera.CompareTag("MainCamera"))
+                    if (camera.isActiveAndEnabled)
                     {
                         return camera;
                     }

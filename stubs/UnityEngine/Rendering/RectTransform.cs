@@ -101,7 +101,9 @@ namespace UnityEngine
             anchoredPosition = anchored;
             if (rect.size != oldSize)
             {
-                foreach (UIBehaviour behaviour in GetComponents<UIBehaviour>())
+                var behaviours = new System.Collections.Generic.List<UIBehaviour>();
+                GetComponents(behaviours);
+                foreach (UIBehaviour behaviour in behaviours)
                 {
                     behaviour.RaiseRectTransformDimensionsChange();
                 }

@@ -14,7 +14,8 @@ namespace UnityEngine.StandIn
 
         private static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> Cache = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
 
-        /// <summary>The method of that name on the script's type or its script bases, taking that many arguments.</summary>
+        /// <summary>The method of that name on the script's type or its bases above MonoBehaviour (the other
+        /// stand-ins' components included), taking that many arguments.</summary>
         internal static MethodInfo Find(Type type, string name, int argumentCount)
         {
             var key = Tuple.Create(type, name, argumentCount);
@@ -22,7 +23,7 @@ namespace UnityEngine.StandIn
             {
                 return found;
             }
-            for (var current = type; current != null && current.Assembly != typeof(Object).Assembly; current = current.BaseType)
+            for (var current = type; current != null && current != typeof(MonoBehaviour) && current != typeof(Behaviour) && current != typeof(Component) && current != typeof(Object); current = current.BaseType)
             {
                 found = current.GetMethods(Declared).FirstOrDefault(m => m.Name == name && m.GetParameters().Length == argumentCount && !m.IsGenericMethodDefinition);
                 if (found != null)
