@@ -2,9 +2,11 @@ using Assets._SuperSpellSaga.Scripts.Tools;
 
 using Galbezo.Network.Connection;
 using Galbezo.Network.ConnectionProvider;
+using Galbezo.Network.DevTest;
 using Galbezo.Network.Serializer;
 
 using SuperSpellSaga.Network.ConnectionProvider;
+using SuperSpellSaga.Network.DevTest;
 
 using UnityEngine;
 
@@ -22,10 +24,13 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         private float requestDelay = 0.5f;
         
         /// <summary>
-        /// Always returns null, so the fail and delay settings above have no effect here.
+        /// Creates the offline connection: a JsonRequestHandler answers its requests, with the fail
+        /// and delay settings above.
         /// </summary>
         public override IBackendConnetion RequestConnection() {
-            return null;
+            return new DevOfflineBackendConnection(new JsonRequestHandler(), new UnityJsonSerializer()) {
+                FailConnection = failConnection, ConnectionDelay = connectionDelay, RequestDelay = requestDelay
+            };
         }
     }
 }

@@ -1,8 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 using Assets._SuperSpellSaga.Scripts.Tools;
 
-using Galbezo.Network.Data;
-
 using System;
 using System.Collections.Generic;
 
