@@ -1,5 +1,3 @@
-using GameUtilities.Extensions.ObjectExt;
-
 using System;
 using System.Collections.Generic;
 
