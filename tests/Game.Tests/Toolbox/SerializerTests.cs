@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using UnityUtilities.Persistence.Serializers.impl;
 using Xunit;
 
@@ -9,16 +10,14 @@ namespace Game.Tests.Toolbox
         [Fact]
         public void SerializerRoundTrip()
         {
-            var serializer = new DelegatedSerializer<string>((writer, value) => writer.Write(value), reader => reader.ReadString());
+            var serializer = new IEnumerableSerializer<string>(
+                new DelegatedSerializer<string>((writer, value) => writer.Write(value), reader => reader.ReadString()));
             var stream = new MemoryStream();
 
-            serializer.Serialize(new BinaryWriter(stream), "spell");
-            serializer.Serialize(new BinaryWriter(stream), "saga");
+            serializer.Serialize(new BinaryWriter(stream), new[] { "spell", "saga" });
             stream.Position = 0;
-            var reader = new BinaryReader(stream);
 
-            Assert.Equal("spell", serializer.Deserialize(reader));
-            Assert.Equal("saga", serializer.Deserialize(reader));
+            Assert.Equal(new[] { "spell", "saga" }, serializer.Deserialize(new BinaryReader(stream)).ToList());
         }
     }
 }
