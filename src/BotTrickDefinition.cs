@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.HexGridSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using UnityEngine;
 using UnityEngine.Serialization;

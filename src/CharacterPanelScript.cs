@@ -6,13 +6,11 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Game.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication;
-using GameUtilities.Communication.Api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using System;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
-using Assets._SuperSpellSaga.Scripts.Common.Data;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using HedgehogTeam.EasyTouch;
 

@@ -19,9 +19,6 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
     using Common.VOs;
 
     using Features.PlayerSystem.Entities;
-
-    using GameUtilities.Collections.Filtering.api;
-
     using GameUtilities.Communication.Registries.impl;
 
     using UnityUtilities.Persistence.Serializers.api;

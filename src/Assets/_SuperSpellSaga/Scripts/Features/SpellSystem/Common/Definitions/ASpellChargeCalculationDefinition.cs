@@ -1,5 +1,4 @@
 #region using
-using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Helpers.Feedbackers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;

@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.Common.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;

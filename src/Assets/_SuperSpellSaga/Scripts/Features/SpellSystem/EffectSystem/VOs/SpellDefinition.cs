@@ -3,8 +3,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using UtilityTester.CardDeckSystem.api;
 using Assets._SuperSpellSaga.Scripts.Features.Common.Definitions;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Cards.Views;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Cards.Views.Impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Helpers;
 using Random = UnityEngine.Random;

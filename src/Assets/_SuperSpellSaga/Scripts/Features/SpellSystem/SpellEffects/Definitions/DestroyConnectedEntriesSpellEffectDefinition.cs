@@ -1,15 +1,12 @@
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Selectors.EntrySelectors.impl;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Selectors.EntrySelectors.validation;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors.api;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntryValidators;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
-using Assets._SuperSpellSaga.Scripts.Persistency.Collections.Filtering.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Selectors.EntrySelectors.impl;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Validation.EntryValidators.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors.api;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntryValidators;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
@@ -11,7 +9,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.a
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
-using Assets._SuperSpellSaga.Scripts.Persistency.Collections.Filtering.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 

@@ -1,6 +1,3 @@
-using Assets._SerializationHelpers.Serialization.GoogleSheetsScribeBridge.api;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Collection.api;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Collection.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Selectors.EntrySelectors.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Collection.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors.api;

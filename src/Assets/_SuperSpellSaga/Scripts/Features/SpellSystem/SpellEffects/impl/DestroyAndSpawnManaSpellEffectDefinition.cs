@@ -1,9 +1,7 @@
 using System.Collections.Generic;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Collections;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Selectors.EntrySelectors.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors.api;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntryValidators;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
@@ -14,7 +12,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.S
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial;
-using Assets._SuperSpellSaga.Scripts.Persistency.Collections.Filtering.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 using ObscuredFloat = CodeStage.AntiCheat.ObscuredTypes.ObscuredFloat;

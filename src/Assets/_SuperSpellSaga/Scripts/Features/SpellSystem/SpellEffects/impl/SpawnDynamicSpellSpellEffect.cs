@@ -7,7 +7,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using GameUtilities.Communication.Registries.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.DamageSystem.DamageSources;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Features.TutorialOld.MetaStructure;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Api;

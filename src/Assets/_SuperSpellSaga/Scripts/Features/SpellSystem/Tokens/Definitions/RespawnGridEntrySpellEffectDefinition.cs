@@ -11,10 +11,8 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl.Decorators;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.TargetSelection.TargetSelectors.impl;
 using Assets.GameToolBox.Collections.Filtering;
-using Assets.GameToolBox.Collections.Filtering.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 

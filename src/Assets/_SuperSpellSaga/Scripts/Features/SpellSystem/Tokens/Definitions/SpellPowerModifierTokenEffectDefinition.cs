@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ContextualEffectMetaInformation.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellPowerModifiers.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Tokens.TokenEffects;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Tokens.TokenEffects.api;

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.impl;
 using Assets.GameToolBox.Collections.Filtering;
-using Assets.GameToolBox.Collections.Filtering.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Models.api;
 

@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.FigureSystem.Figures.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.ActiveSpells.SpellEffects.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.DamageSystem.Helpers;

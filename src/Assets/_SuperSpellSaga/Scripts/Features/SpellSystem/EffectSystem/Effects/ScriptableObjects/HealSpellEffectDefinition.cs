@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Assets._SuperSpellSaga.Scripts.Features.AudioSystem;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.EffectImpl;

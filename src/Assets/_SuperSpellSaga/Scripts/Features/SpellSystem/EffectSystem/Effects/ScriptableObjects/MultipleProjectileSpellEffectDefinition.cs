@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Character.Colliders;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.EffectImpl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.impl;

@@ -1,0 +1,7 @@
+/// <summary>
+/// A bool held by reference, so a coroutine can set it for its caller.
+/// </summary>
+public class BoolObject
+{
+    public bool Value { get; set; }
+}
