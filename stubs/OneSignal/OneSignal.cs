@@ -50,7 +50,7 @@ public static class OneSignal
         };
         if (onFailure != null)
         {
-            OneSignalCallbackRunner.RunLater(() => onFailure(response));
+            UnityEngine.StandIn.Host.RunNextFrame(() => onFailure(response));
         }
     }
 

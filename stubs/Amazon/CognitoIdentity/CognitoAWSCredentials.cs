@@ -20,7 +20,7 @@ namespace Amazon.CognitoIdentity
             var error = new InvalidOperationException(string.Format(
                 "The identity service is not available in this build (pool {0}, region {1}).", identityPoolId, region));
             var result = new AmazonCognitoIdentityResult<string>(default(string), error);
-            AmazonCallbackRunner.RunLater(() => callback(result));
+            UnityEngine.StandIn.Host.RunNextFrame(() => callback(result));
         }
     }
 }

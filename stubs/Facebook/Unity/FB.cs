@@ -23,7 +23,7 @@ namespace Facebook.Unity
         /// </summary>
         internal static void Init(Action onInitComplete)
         {
-            FacebookCallbackRunner.RunLater(() =>
+            UnityEngine.StandIn.Host.RunNextFrame(() =>
             {
                 IsInitialized = true;
                 if (onInitComplete != null)
@@ -55,7 +55,7 @@ namespace Facebook.Unity
         {
             if (callback != null)
             {
-                FacebookCallbackRunner.RunLater(() => callback(result));
+                UnityEngine.StandIn.Host.RunNextFrame(() => callback(result));
             }
         }
     }

@@ -32,7 +32,7 @@ namespace VoxelBusters.NativePlugins
 
         public void Synchronise()
         {
-            NativePluginsCallbackRunner.RunLater(() => KeyValueStoreDidSynchroniseEvent?.Invoke(false));
+            UnityEngine.StandIn.Host.RunNextFrame(() => KeyValueStoreDidSynchroniseEvent?.Invoke(false));
         }
 
         public string GetString(string key)

@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in: the hooks of the program that plays the engine's part. It drives
 // the frame loop (Step), clears everything (Reset), and registers scenes, prefabs and resources.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.SceneManagement;
 
@@ -19,6 +20,9 @@ namespace UnityEngine.StandIn
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
+            var due = NextFrame.ToList();
+            NextFrame.Clear();
+            due.ForEach(action => action());
             AsyncOperations.RunFrame();
             Lifecycle.RunStarts();
             Lifecycle.RunMessage("Update");
@@ -27,6 +31,15 @@ namespace UnityEngine.StandIn
             Coroutines.RunEndOfFrame();
             Lifecycle.RunDestroyQueue();
             Input.EndFrame();
+        }
+
+        private static readonly List<Action> NextFrame = new List<Action>();
+
+        /// <summary>Runs the action at the start of the next frame, as an outside library's answer arrives:
+        /// for the stand-ins of libraries that call back later.</summary>
+        public static void RunNextFrame(Action action)
+        {
+            NextFrame.Add(action);
         }
 
         /// <summary>Clears all objects, scenes, registrations, pending work, input and time.</summary>
@@ -41,6 +54,7 @@ namespace UnityEngine.StandIn
                 }
             }
             GameObject.All.Clear();
+            NextFrame.Clear();
             Lifecycle.Reset();
             Coroutines.Running.Clear();
             AsyncOperations.Pending.Clear();
