@@ -3,6 +3,7 @@ using Assets._SuperSpellSaga.Scripts.Features.GridSystem;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.EntrySelectors.api;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors.impl;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridHelpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Modifiers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
