@@ -18,6 +18,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
 
     using Common.VOs;
 
+    using global::Collections.Filtering.api;
+
     using Features.PlayerSystem.Entities;
     using GameUtilities.Communication.Registries.impl;
 

@@ -1,3 +1,4 @@
+using Collections.Filtering.impl;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Filters;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
