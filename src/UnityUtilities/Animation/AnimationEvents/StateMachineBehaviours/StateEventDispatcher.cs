@@ -5,8 +5,6 @@ using UnityEngine.Animations;
 using UnityEngine.Events;
 using UnityEngine.Serialization;
 using UnityUtilities.Animation.AnimationEvents.Helpers;
-using UnityUtilities.Communication.Registries.api;
-using UnityUtilities.Flows;
 
 namespace UnityUtilities.Animation.AnimationEvents.StateMachineBehaviours
 {
