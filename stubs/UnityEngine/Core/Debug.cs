@@ -16,6 +16,11 @@ namespace UnityEngine
             Write("Warning", message);
         }
 
+        public static void LogWarning(object message, Object context)
+        {
+            Write("Warning", message);
+        }
+
         public static void LogWarningFormat(string format, params object[] args)
         {
             Write("Warning", string.Format(format, args));

@@ -47,7 +47,7 @@ namespace GameUtilities.AttributeSystem.impl
 				var value = flatValue.Value * percentualValue.Value;
 
 				// Round to the nearest whole number, and do not let it fall below 0
-				return (float)Math.Round(Math.Max(0, value));
+				return (float)System.Math.Round(System.Math.Max(0, value));
 			}
 		}
 	}
