@@ -45,6 +45,16 @@ namespace UnityEngine
             return Values.TryGetValue(key, out var value) && value is string stored ? stored : defaultValue;
         }
 
+        public static void DeleteKey(string key)
+        {
+            Values.Remove(key);
+        }
+
+        public static void DeleteAll()
+        {
+            Values.Clear();
+        }
+
         /// <summary>Writes all preferences to PlayerPrefs.json in the persistent data folder.</summary>
         public static void Save()
         {
