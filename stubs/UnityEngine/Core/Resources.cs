@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Resources: assets by path. Objects the host registered in code
 // (prefabs) come first; else ScriptableObject assets are read from "<path>.json" under
-// Host.ResourcesRoot (through JsonUtility). A path gives the same object each time.
+// Host.ResourcesRoot (through JsonUtility), and a TextAsset from the file "<path>.<any extension>" there.
+// A path gives the same object each time.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -96,6 +97,10 @@ namespace UnityEngine
 
         private static Object LoadFile(string key, Type type)
         {
+            if (type == typeof(TextAsset))
+            {
+                return LoadTextFile(key);
+            }
             if (string.IsNullOrEmpty(Host.ResourcesRoot) || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
             {
                 return null;
@@ -111,6 +116,30 @@ namespace UnityEngine
             Messages.Call(asset, "Awake");
             Messages.Call(asset, "OnEnable");
             return asset;
+        }
+
+        /// <summary>The file named after the path's last part, whatever its extension, read as it is.</summary>
+        private static TextAsset LoadTextFile(string key)
+        {
+            if (string.IsNullOrEmpty(Host.ResourcesRoot))
+            {
+                return null;
+            }
+            var folder = Path.GetDirectoryName(Path.Combine(Host.ResourcesRoot, key));
+            var fileName = Path.GetFileName(key);
+            if (!Directory.Exists(folder))
+            {
+                return null;
+            }
+            var file = Directory.GetFiles(folder, fileName + ".*")
+                .Where(f => Path.GetFileNameWithoutExtension(f) == fileName)
+                .OrderBy(f => f, StringComparer.Ordinal)
+                .FirstOrDefault();
+            if (file == null)
+            {
+                return null;
+            }
+            return new TextAsset(File.ReadAllBytes(file)) { name = fileName };
         }
     }
 }
