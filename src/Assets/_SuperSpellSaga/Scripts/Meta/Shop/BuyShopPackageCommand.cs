@@ -1,0 +1,58 @@
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Meta.HeroKeys;
+using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
+using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
+using Assets._SuperSpellSaga.Scripts.Network;
+using Assets._SuperSpellSaga.Scripts.Network.Data;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
+using GameUtilities.Communication.Commands.api;
+using GameUtilities.Communication.Registries.impl;
+
+namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
+{
+	/// <summary>
+	/// Buys a package the shop shows. The free idle reward and free hero keys are collected through
+	/// their own signals; a package priced in game currency is bought from the backend, and the
+	/// profile and reward it answers with are handed on.
+	/// </summary>
+	public class BuyShopPackageCommand : ICommand<IShopPackage>
+	{
+		public void Execute(IShopPackage shopPackage)
+		{
+			if (shopPackage is IdleRewardDefinition)
+			{
+				GlobalContext.GetSignal<CollectIdleRewardSignal>().Dispatch((IdleRewardDefinition) shopPackage);
+				return;
+			}
+
+			if (shopPackage is FreeHeroKeysDefinition)
+			{
+				GlobalContext.GetSignal<CollectHeroKeysSignal>().Dispatch();
+				return;
+			}
+
+			var shopPackageDefinition = shopPackage as ShopPackageDefinition;
+			if (shopPackageDefinition == null)
+			{
+				return;
+			}
+
+			GlobalContext.GetSignal<BoughtShopPackageSignal>().Dispatch(shopPackage);
+			BuyShopPackageBackendRequest.SendRequest<BackendRewardResult>(shopPackageDefinition, true)
+										.Then(rewardResult =>
+										      {
+											      var playerProfile = GlobalContext.GetModel<IGameState>().Profile;
+											      NetworkParser.UpdateUserProfile(playerProfile, rewardResult.user);
+
+											      var items = NetworkParser.ParseBackendRewardResult(rewardResult, playerProfile);
+											      var reward = new Reward(EConditionType.SHOP, items);
+
+											      GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().Dispatch(playerProfile);
+											      GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(reward);
+											      GlobalContext.GetSignal<ReceivedBoughtShopPackageSignal>().Dispatch(shopPackage, reward);
+										      });
+		}
+	}
+}
