@@ -1,7 +1,6 @@
 namespace Assets._SuperSpellSaga.Scripts {
     using Assets._SuperSpellSaga.Scripts.Facebook;
     using Assets._SuperSpellSaga.Scripts.FlareSDK;
-    using Assets._SuperSpellSaga.Scripts.Features.Core.Contracts;
     using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
     using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
     using Assets._SuperSpellSaga.Scripts.Native;
@@ -26,8 +25,8 @@ namespace Assets._SuperSpellSaga.Scripts {
         /// </summary>
         private List<FacebookFriend> friends;
 
-        public bool IsLoggedIn { get { return Facebook.Unity.FB.IsLoggedIn; } }
-        private Facebook.Unity.AccessToken CurrentAccessToken { get { return Facebook.Unity.AccessToken.CurrentAccessToken; } }
+        public bool IsLoggedIn { get { return global::Facebook.Unity.FB.IsLoggedIn; } }
+        private global::Facebook.Unity.AccessToken CurrentAccessToken { get { return global::Facebook.Unity.AccessToken.CurrentAccessToken; } }
 
         /// <summary>
         /// The SDK is only started once the player profile exists, because the ID and friend
@@ -37,14 +36,14 @@ namespace Assets._SuperSpellSaga.Scripts {
             friends = new List<FacebookFriend>();
             // When Profile is loaded, then init FB SDK
             GlobalContext.GetSignal<PlayerLoadedSignal>().AddListenerOnce((playerProfile) => {
-                if (!Facebook.Unity.FB.IsInitialized) {
+                if (!global::Facebook.Unity.FB.IsInitialized) {
                     LOGGER.LogInfo("Using Flare SDK to initializing Facebook!");
                     GlobalContext.GetService<FlareSDKService>().InitFacebook(OnFacebookInitialized);
                 }
                 else {
                     // If the SDK was already started elsewhere, the post-init steps still run so a
                     // session restored on launch is picked up.
-                    Facebook.Unity.FB.ActivateApp();
+                    global::Facebook.Unity.FB.ActivateApp();
                     PostInitFB();
                 }
             });
@@ -54,12 +53,12 @@ namespace Assets._SuperSpellSaga.Scripts {
             LOGGER.LogInfo("Requesting Login with FB!");
             // user_friends is required for the /me/friends call in LoadFriends.
             List<string> permissions = new List<string> { "public_profile", "email", "user_friends" };
-            Facebook.Unity.FB.LogInWithReadPermissions(permissions, OnLoginResult);
+            global::Facebook.Unity.FB.LogInWithReadPermissions(permissions, OnLoginResult);
         }
 
         public void Logout() {
             LOGGER.LogInfo("Requesting Logout from FB!");
-            Facebook.Unity.FB.LogOut();
+            global::Facebook.Unity.FB.LogOut();
             // Stops reload requests from querying the friend list while no session exists.
             GlobalContext.GetSignal<ReloadFacebookFriendsSignal>().RemoveListener(LoadFriends);
         }
@@ -69,7 +68,7 @@ namespace Assets._SuperSpellSaga.Scripts {
         /// friends right away and listens for reload requests.
         /// </summary>
         private void PostInitFB() {
-            if (Facebook.Unity.FB.IsLoggedIn) {
+            if (global::Facebook.Unity.FB.IsLoggedIn) {
                 LOGGER.LogInfo("User is logged in into FB!");
                 // Sent before the friend load so the profile gets the ID even if the friend
                 // request fails.
@@ -85,10 +84,10 @@ namespace Assets._SuperSpellSaga.Scripts {
 
         private void LoadFriends() {
             LOGGER.LogInfo("Requesting Friend!");
-            Facebook.Unity.FB.API("/me/friends", Facebook.Unity.HttpMethod.GET, OnLoadedFriends);
+            global::Facebook.Unity.FB.API("/me/friends", global::Facebook.Unity.HttpMethod.GET, OnLoadedFriends);
         }
 
-        private void OnLoadedFriends(Facebook.Unity.IGraphResult result) {
+        private void OnLoadedFriends(global::Facebook.Unity.IGraphResult result) {
             if (result.Cancelled) {
                 LOGGER.LogWarning("FB LoadFriends got cancelled, error: {0}", result.Error);
                 return;
@@ -147,18 +146,18 @@ namespace Assets._SuperSpellSaga.Scripts {
         /// A successful login sends the ID and loads friends, but unlike PostInitFB it does not
         /// listen for reload requests.
         /// </summary>
-        private void OnLoginResult(Facebook.Unity.ILoginResult result) {
+        private void OnLoginResult(global::Facebook.Unity.ILoginResult result) {
             if (result.Cancelled) {
                 LOGGER.LogInfo("User cancelled login");
                 return;
             }
 
             // Logged into Facebook
-            if (Facebook.Unity.FB.IsLoggedIn) {
+            if (global::Facebook.Unity.FB.IsLoggedIn) {
                 LOGGER.LogInfo("User is logged in into FB!");
                 PrintPermissionsAndExpirationTime();
                 LoadFriends();
-                GlobalContext.GetSignal<UpdateFacebookIdSignal>().Dispatch(Facebook.Unity.AccessToken.CurrentAccessToken.UserId);
+                GlobalContext.GetSignal<UpdateFacebookIdSignal>().Dispatch(global::Facebook.Unity.AccessToken.CurrentAccessToken.UserId);
             }
             else {
                 LOGGER.LogWarning("Facebook login failed! Error: {0}", result.Error);
@@ -166,8 +165,8 @@ namespace Assets._SuperSpellSaga.Scripts {
         }
 
         private void OnFacebookInitialized() {
-            if (Facebook.Unity.FB.IsInitialized) {
-                Facebook.Unity.FB.ActivateApp();
+            if (global::Facebook.Unity.FB.IsInitialized) {
+                global::Facebook.Unity.FB.ActivateApp();
                 PostInitFB();
             }
             else {

@@ -4,8 +4,6 @@ namespace Assets._SuperSpellSaga.Scripts {
     using GameUtilities.Communication.Commands.api;
     using GameUtilities.Communication.Registries.impl;
     using Galbezo.Scripts.Logger;
-    using Assets._SuperSpellSaga.Scripts.Network.NetworkData.BackendRequest;
-    using Assets._SuperSpellSaga.Scripts.Network.NetworkData.BackendResponse;
     using Assets._SuperSpellSaga.Scripts.Facebook;
 
     /// <summary>

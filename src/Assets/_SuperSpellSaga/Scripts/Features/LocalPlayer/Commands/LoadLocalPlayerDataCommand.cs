@@ -15,7 +15,6 @@ using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Commands.api;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Persistence.api;
-using GameUtilities.Persistence.local;
 using Galbezo.Network.Requests;
 using Galbezo.Scripts.Logger;
 

@@ -6,7 +6,6 @@ using Assets._SuperSpellSaga.Scripts.Native;
 using Assets._SuperSpellSaga.Scripts.Network;
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.Network.Signals;
-using Assets._SuperSpellSaga.Scripts.Network.Tasks.Impl;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Commands.api;
 using GameUtilities.Communication.Registries.impl;

@@ -1,7 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Helper;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
-using Assets._SuperSpellSaga.Scripts.Meta.Database;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Communication.Services.api;

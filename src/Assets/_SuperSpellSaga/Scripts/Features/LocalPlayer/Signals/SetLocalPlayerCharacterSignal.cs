@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
-using Assets._SuperSpellSaga.Scripts.Features.Heros;
 using UnityUtilities.Communication.Signals.impl;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals

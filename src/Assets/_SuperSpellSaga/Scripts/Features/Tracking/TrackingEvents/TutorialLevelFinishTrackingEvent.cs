@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Meta.Tutorials;
 using System.Collections.Generic;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.Tracking.TrackingEvents

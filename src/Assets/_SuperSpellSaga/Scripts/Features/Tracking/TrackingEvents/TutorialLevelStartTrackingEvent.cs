@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Signals;
-using Assets._SuperSpellSaga.Scripts.Meta.Tutorials;
 using System.Collections.Generic;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.Tracking.TrackingEvents
