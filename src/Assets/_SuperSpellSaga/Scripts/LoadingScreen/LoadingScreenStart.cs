@@ -9,10 +9,8 @@ using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
-using Assets._SuperSpellSaga.Scripts.Utils;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
 using GameUtilities.Communication.Registries.impl;
-using GameUtilities.Utils.api;
 
 namespace Assets._SuperSpellSaga.Scripts.LoadingScreen
 {

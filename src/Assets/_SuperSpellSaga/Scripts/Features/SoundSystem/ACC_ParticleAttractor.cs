@@ -1,5 +1,4 @@
 using Assets.GameToolBox.UnityUtilities.Particles.Modules;
-using Assets.Scripts;
 using Galbezo.Scripts.Logger;
 using UnityEngine;
 

@@ -1,14 +1,12 @@
 using System.Collections.Generic;
 using System.IO;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SoundSystem.Signals;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Communication.Services.api;
 using Galbezo.Scripts.Logger;
 using UnityEngine;
 using UnityUtilities.Pooling;
-using UnityUtilities.Time;
 using UnityUtilities.Persistence.Serializers.api;
 using GameUtilities.Persistence.api;
 

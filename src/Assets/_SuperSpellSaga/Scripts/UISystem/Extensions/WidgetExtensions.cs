@@ -30,7 +30,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Extensions
             widget.GetWidgetVisualier().Show(instant);
         }
 
-        public static void Hide(this AWidget widget, bool instant)
+        public static void Hide(this AWidget widget, bool instant = false)
         {
             widget.GetWidgetVisualier().Hide(instant);
         }

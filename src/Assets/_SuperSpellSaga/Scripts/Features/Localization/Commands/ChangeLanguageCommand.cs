@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.SaveData.Models;
 
 using GameUtilities.Communication.Commands.api;
 using GameUtilities.Communication.Registries.impl;

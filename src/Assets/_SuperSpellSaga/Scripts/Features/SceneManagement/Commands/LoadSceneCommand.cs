@@ -7,7 +7,7 @@ using GameUtilities.Communication.Commands.api;
 using GameUtilities.Communication.Registries.impl;
 using Galbezo.Scripts.Logger;
 using UnityEngine.SceneManagement;
-using Assets._SuperSpellSaga.Scripts.Constants.Scenes;
+using static Assets._SuperSpellSaga.Scripts.Constants.Scenes;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Commands {
     /// <summary>

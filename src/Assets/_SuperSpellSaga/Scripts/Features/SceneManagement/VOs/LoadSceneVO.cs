@@ -1,4 +1,4 @@
-using Assets._SuperSpellSaga.Scripts.Constants.Scenes;
+using static Assets._SuperSpellSaga.Scripts.Constants.Scenes;
 using UnityEngine.SceneManagement;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs {

@@ -6,11 +6,9 @@ using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets.GameToolBox.GameUtilities.Pooling.impl;
-using Assets.GameToolBox.UnityUtilities.Extensions;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityUtilities.Extensions;
-using UnityUtilities.Ui;
 using GlobalContext = GameUtilities.Communication.Registries.impl.GlobalContext;
 
 namespace Assets._SuperSpellSaga.Scripts.UISystem.View.impl

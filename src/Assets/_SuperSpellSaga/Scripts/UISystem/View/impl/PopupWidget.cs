@@ -1,7 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Extensions;
 using Assets._SuperSpellSaga.Scripts.UISystem.Extensions;
 using HedgehogTeam.EasyTouch;
-using UnityUtilities.Ui.Widgets;
 
 namespace Assets._SuperSpellSaga.Scripts.UISystem.View.impl
 {

@@ -2,7 +2,6 @@ using Assets._SuperSpellSaga.Scripts.Extensions;
 using Assets._SuperSpellSaga.Scripts.UISystem.Extensions;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityUtilities.Ui;
 
 namespace Assets._SuperSpellSaga.Scripts.UISystem.View.impl
 {
