@@ -104,6 +104,17 @@ namespace UnityEngine
             return new Vector3(Divide(unrotated.x, localScaleValue.x), Divide(unrotated.y, localScaleValue.y), Divide(unrotated.z, localScaleValue.z));
         }
 
+        /// <summary>Turns the transform by <paramref name="angle"/> degrees about the world axis through <paramref name="point"/>: position and rotation both change.</summary>
+        public void RotateAround(Vector3 point, Vector3 axis, float angle)
+        {
+            Vector3 unit = axis.normalized;
+            float half = angle * (float)(System.Math.PI / 180.0) * 0.5f;
+            float sin = (float)System.Math.Sin(half);
+            var turn = new Quaternion(unit.x * sin, unit.y * sin, unit.z * sin, (float)System.Math.Cos(half));
+            position = point + turn * (position - point);
+            rotation = turn * rotation;
+        }
+
         private static float Divide(float value, float scale)
         {
             return scale == 0f ? 0f : value / scale;

@@ -41,7 +41,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Visua
 
         public IEnumerator Fire(Vector3 startPosition, Vector3 targetPosition, float flightDuration)
         {
-            StartEffect();
+            StartEffect(false);
             GlobalContext.GetService<MatchLogger>().Log("Projectile starts Duration: {0}", flightDuration);
             onProjectileStarted.Invoke();
 
