@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Arena.defaults;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Arena.impl;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Registries.api;

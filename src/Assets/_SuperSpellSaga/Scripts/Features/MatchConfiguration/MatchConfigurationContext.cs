@@ -1,5 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.Matchmaking.Commands;
-using Assets._SuperSpellSaga.Scripts.Features.Matchmaking.Services;
 using GameUtilities.Communication.Registries.api;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration {

@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
-using Assets._SuperSpellSaga.Scripts.Features.GameModesSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Commands;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
@@ -8,7 +7,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Models.impl;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Services;
-using Assets._SuperSpellSaga.Scripts.Game.GameActions.api;
 using FullSerializer;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Models.impl;

@@ -9,7 +9,6 @@ using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Config;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Config;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial;
 using Assets._SuperSpellSaga.Scripts.GameContexts;
-using Assets._SuperSpellSaga.Scripts.GameData.Characters;
 using Assets._SuperSpellSaga.Scripts.Features.ManaSystem;
 using Assets._SuperSpellSaga.Scripts.GameData.Bots;
 using GameUtilities.Communication.Configs.api;

@@ -2,7 +2,7 @@ using Assets._SuperSpellSaga.Scripts.Features.BotSystem.Bots.impl;
 using Assets._SuperSpellSaga.Scripts.Features.BotSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Helpers;
-using Assets._SuperSpellSaga.Scripts.Galbezo.Scripts.Logger;
+using Galbezo.Scripts.Logger;
 using GameUtilities.Communication.Commands.api;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;

@@ -4,7 +4,6 @@ using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Registries.impl;
-using GameUtilities.Util.api;
 using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.Characters.Models

@@ -1,6 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.Common.View.Anchors;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Helpers;
-using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;

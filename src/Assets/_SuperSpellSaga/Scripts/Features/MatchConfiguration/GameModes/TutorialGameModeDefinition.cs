@@ -13,7 +13,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Signals;
-using Assets._SuperSpellSaga.Scripts.Game.Conditions.Entities.Virtual;
 using Assets._SuperSpellSaga.Scripts.Game.Match;
 using Assets._SuperSpellSaga.Scripts.Game.Match.Conditions;
 using CodeStage.AntiCheat.ObscuredTypes;

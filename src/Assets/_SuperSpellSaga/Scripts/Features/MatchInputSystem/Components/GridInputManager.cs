@@ -8,8 +8,6 @@ using GameUtilities.Communication.Registries.impl;
 using HedgehogTeam.EasyTouch;
 
 using UnityEngine;
-using UnityUtilities.DebugHelpers;
-using GameUtilities.Communication.Signals.api;
 
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;

@@ -5,7 +5,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Commands.Commands;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Registries.api;

@@ -1,6 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
-using SuperSpellSaga_Server.Scripts.Features.GridSystem;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.InputRules
 {

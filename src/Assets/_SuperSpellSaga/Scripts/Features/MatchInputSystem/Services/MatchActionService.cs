@@ -1,6 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.Types;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Services;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Communication.Services.impl;

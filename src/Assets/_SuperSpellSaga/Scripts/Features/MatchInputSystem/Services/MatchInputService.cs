@@ -2,14 +2,12 @@ using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.Types;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Services;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Communication.Services.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.SpellChainRules.RuleSets;
-using Assets._SuperSpellSaga.Scripts.MatchInputSystem.Gameplay.Services;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Services
 {

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.api;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs

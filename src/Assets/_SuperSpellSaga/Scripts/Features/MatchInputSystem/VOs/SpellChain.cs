@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.api;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Helpers;
 using CodeStage.AntiCheat.ObscuredTypes;
 

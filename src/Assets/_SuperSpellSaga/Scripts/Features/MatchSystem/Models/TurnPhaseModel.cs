@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Assets._SuperSpellSaga.Scripts.ClassExtensions.Extensions;
+using ClassExtensions.Extensions;
 using Assets._SuperSpellSaga.Scripts.Extensions;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;

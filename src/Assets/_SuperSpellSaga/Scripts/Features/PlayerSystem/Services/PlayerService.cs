@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Models;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Models.impl;
-using Assets.GameToolBox.GameUtilities.Collections.Filtering.impl;
+using Collections.Filtering.impl;
 using Assets.GameToolBox.GameUtilities.Pooling.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Registries.impl;

@@ -6,7 +6,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs.api;
 using Assets._SuperSpellSaga.Scripts.Game.Match;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;

@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using GameUtilities.Communication.Registries.impl;

@@ -7,7 +7,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Services;
-using Assets._SuperSpellSaga.Scripts.SpellSaga.Features.GridSystem;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Animating;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.VOs;
