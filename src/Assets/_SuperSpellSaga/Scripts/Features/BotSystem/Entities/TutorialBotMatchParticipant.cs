@@ -42,7 +42,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Entities
                 CharacterDefinitionId = botDefinition.BotCharacter.Id,
                 Elo = 0,
                 PlayerId = playerId,
-                PlayerName = GlobalContext.GetService<LocalizationService>().GetText(botDefinition.BotCharacter.Details.CharacterName, null),
+                PlayerName = GlobalContext.GetService<LocalizationService>().GetText(botDefinition.BotCharacter.Details.CharacterName, (string) null),
                 Deck = spellCardDeck,
                 BotDefinition = botDefinition
             };

@@ -261,7 +261,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Debugging
 
             ISpellChain currentInput = GlobalContext.GetModel<IMatchPlayerInputModel>().GetPlayerInputState(player).CurrentSpellChain;
 
-            GridEntryDestroyEventVO destroyData = new GridEntryDestroyEventVO(EDestructionSources.Clear, player);
+            GridEntryDestroyEventVO destroyData = new GridEntryDestroyEventVO(EDestructionSources.Clear, player, null);
             List<IGridEntry> targets = ListPool<IGridEntry>.Get();
             grid.GetRow(0, targets);
             foreach (IGridEntry target in targets)

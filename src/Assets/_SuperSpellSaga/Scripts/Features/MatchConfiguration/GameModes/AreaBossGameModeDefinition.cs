@@ -90,7 +90,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes
             LocalizationService localizationService = GlobalContext.GetService<LocalizationService>();
             // The boss shows its localized character name, unlike the plain bot mode, which passes
             // null.
-            string characterName = localizationService.GetText(botDefinition.BotCharacter.Details.CharacterName, null);
+            string characterName = localizationService.GetText(botDefinition.BotCharacter.Details.CharacterName, (string) null);
             // The bot is given the local character's Elo, so its strength follows the player's
             // rating rather than any value on the boss definition.
             BotMatchParticipant botParticipant = new BotMatchParticipant(opponentPlayerId, botDefinition, false, localProfile.ActiveCharacter.Elo, areaId, characterName);

@@ -52,7 +52,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Commands
             GlobalContext.GetService<TimerService>().AddTimer(() =>
             {
                 GlobalContext.GetSignal<MatchReadyToStartSignal>().Dispatch();
-            });
+            }, 0f);
         }
 
         private void SetupGrid(IGameMode gameMode)

@@ -269,7 +269,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Bots.impl
             // The chance of an emote grows with the share of the target's maximum health lost; a
             // hit of 25 on a target with a maximum of 100 gives 0.25 before chattiness.
             float chance = (float)damageVo.AppliedDamage / damageVo.Target.MaxHitpoints;
-            ShowEmote((damageVo.Caster == Player) ? EmoteDefinition.EmoteContext.HAPPY : EmoteDefinition.EmoteContext.SAD, chance);
+            ShowEmote((damageVo.Caster == Player) ? EmoteDefinition.EmoteContext.POSITIVE : EmoteDefinition.EmoteContext.NEGATIVE, chance);
         }
 
         private void OnSpellBlocked(DamageBlockVO blockVo)
@@ -279,13 +279,13 @@ namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Bots.impl
                 // Only full blocks count; the bot is sad when its own hit was blocked and happy
                 // when it blocked the hit.
                 float chance = (float)blockVo.OriginalDamage / blockVo.DamageVo.Target.MaxHitpoints;
-                ShowEmote((blockVo.DamageVo.DamageDealer == Player) ? EmoteDefinition.EmoteContext.SAD : EmoteDefinition.EmoteContext.HAPPY, chance);
+                ShowEmote((blockVo.DamageVo.DamageDealer == Player) ? EmoteDefinition.EmoteContext.NEGATIVE : EmoteDefinition.EmoteContext.POSITIVE, chance);
             }
         }
 
         private void OnMatchFinished(MatchResultVO result)
         {
-            ShowEmote((result.Winner == Player) ? EmoteDefinition.EmoteContext.HAPPY : EmoteDefinition.EmoteContext.SAD, .5f);
+            ShowEmote((result.Winner == Player) ? EmoteDefinition.EmoteContext.POSITIVE : EmoteDefinition.EmoteContext.NEGATIVE, .5f);
         }
 
         /// <summary>

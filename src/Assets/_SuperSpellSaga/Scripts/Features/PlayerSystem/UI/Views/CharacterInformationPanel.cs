@@ -4,7 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.VOs;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,5 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Services;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views {

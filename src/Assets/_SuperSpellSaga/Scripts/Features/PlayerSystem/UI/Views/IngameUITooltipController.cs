@@ -1,5 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using HedgehogTeam.EasyTouch;
 using System.Collections;
 using UnityEngine;

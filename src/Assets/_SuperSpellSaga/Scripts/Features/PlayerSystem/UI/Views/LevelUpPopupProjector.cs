@@ -2,7 +2,7 @@ using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Api;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views {

@@ -5,7 +5,7 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.VOs;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using UnityEngine;
 using UnityUtilities.UI.impl;
 using EActionTypes = Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Helpers.EActionTypes;
@@ -77,7 +77,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views {
                 return;
             }
 
-            if (actionType == EActionTypes.AddSpell ||
+            if (actionType == EActionTypes.Select ||
                 actionType == EActionTypes.Deselect
             ) {
                 UpdateProgress(spellChain);

@@ -1,7 +1,7 @@
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.VOs;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using System;
 using UnityEngine;
 using UnityUtilities.Extensions;

@@ -2,6 +2,7 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
+using UnityUtilities.Extensions;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views {
   /// <summary>

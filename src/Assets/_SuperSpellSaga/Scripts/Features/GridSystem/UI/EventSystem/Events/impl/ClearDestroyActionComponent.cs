@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.EventSystem.Actions.Steps.api;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.EventSystem.Actions.Steps.impl;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollVisualizers.GridEntryAnimator;
+using static Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollVisualizers.GridEntryAnimator;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.VOs;
 using UnityEngine;
 using UnityUtilities.Animation.AnimationEvents.Helpers;

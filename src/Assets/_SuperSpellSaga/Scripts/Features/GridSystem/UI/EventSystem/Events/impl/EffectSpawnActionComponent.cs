@@ -4,7 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.EventSystem.Actions.Steps.api;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.EventSystem.Actions.Steps.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollVisualizers.GridEntryAnimator;
+using static Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollVisualizers.GridEntryAnimator;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Services;
 using GameUtilities.Communication.Registries.impl;
