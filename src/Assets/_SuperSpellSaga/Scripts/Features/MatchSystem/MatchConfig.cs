@@ -73,7 +73,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem
 			// Match end rules are scheduled once the match has started, not when the start is
 			// requested.
 			binder.SignalBinder.BindCommand(signalRegistry.Get<MatchStartedSignal>(), new SuddenDeathMode.Commands.ScheduleMatchEndRulesCommand());
-			binder.SignalBinder.BindCommand(signalRegistry.Get<StartSuddenDeathModeSignal>(), new StartSuddenDeathModeCommand());
+			binder.SignalBinder.BindCommand(signalRegistry.Get<StartSuddenDeathModeSignal>(), new SuddenDeathMode.Commands.StartSuddenDeathModeCommand());
 			binder.SignalBinder.BindCommand(signalRegistry.Get<StartMatchSignal>(), new Chat.SetFightStatusCommand());
         
 			binder.SignalBinder.BindCommand(signalRegistry.Get<SetMatchTimeOutEnabledSignal>(), new SetMatchTimeOutEnabledCommand(matchStateModel));

@@ -8,5 +8,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Helpers {
 		Effect,
 		Timeout,
 		ActiveSpell,
+		/// <summary>
+		/// No source; listeners skip it.
+		/// </summary>
+		None,
 	}
 }

@@ -7,5 +7,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Helpers {
 		/// </summary>
 		ActiveSpell = 3,
 		Cast = 4,
+		/// <summary>
+		/// No source; nothing spawns with it, listeners skip it.
+		/// </summary>
+		None = 5,
 	}
 }

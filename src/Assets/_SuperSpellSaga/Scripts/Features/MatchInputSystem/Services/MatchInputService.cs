@@ -24,9 +24,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Services
         }
 
         /// <summary>
-        /// An empty chain is always invalid, whatever the rule set says.
+        /// An empty chain is always invalid, whatever the rule set says. Without
+        /// <paramref name="isCompleted"/> the chain is checked as a completed one.
         /// </summary>
-        public ObscuredBool IsSpellChainValid(ISpellChain spellChain, bool isCompleted)
+        public ObscuredBool IsSpellChainValid(ISpellChain spellChain, bool isCompleted = true)
         {
             return spellChain.ChainLength > 0 && model.SpellChainRuleSet.IsSpellChainValid(spellChain, isCompleted);
         }

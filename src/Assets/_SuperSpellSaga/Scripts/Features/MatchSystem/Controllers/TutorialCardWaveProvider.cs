@@ -61,7 +61,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Controllers {
                 attachment = new TokenEntryAttachment(player, vo.Token, 1);
                 break;
             }
-            return new GridEntrySpawnVO(ESpawnSources.Wave, player as IGridPlayer, player as IGridPlayer, attachment) { CoordinateX = vo.Column };
+            return new GridEntrySpawnVO(ESpawnSources.Wave, player, player, attachment) { CoordinateX = vo.Column };
         }
     }
 }

@@ -500,7 +500,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Bots.impl
             int castReactionPower)
         {
             IMatchPlayerInputModel matchPlayerInputModel = GlobalContext.GetModel<IMatchPlayerInputModel>();
-            PlayerMatchInputState playerInputState = matchPlayerInputModel.GetPlayerInputState(botPlayer);
+            IPlayerInputState playerInputState = matchPlayerInputModel.GetPlayerInputState(botPlayer);
 
             // A selection already in progress is never overwritten.
             if (playerInputState.IsBuildingSpell)
