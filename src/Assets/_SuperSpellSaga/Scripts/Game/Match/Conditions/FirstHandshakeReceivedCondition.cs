@@ -1,7 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models.api;
 using Galbezo.Scripts.Logger;
-using Galbezo.Scripts.Types;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.StateMachines.api;

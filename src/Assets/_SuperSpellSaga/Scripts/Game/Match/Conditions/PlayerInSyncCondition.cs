@@ -1,6 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Galbezo.Scripts.Logger;
-using Galbezo.Scripts.Types;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.StateMachines.api;
