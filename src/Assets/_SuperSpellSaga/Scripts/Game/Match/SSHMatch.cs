@@ -1,27 +1,20 @@
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
-using Assets._SuperSpellSaga.Scripts.Features.PlayHistorySystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Game.Match.Signals;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.StateMachines.api;
-using GameUtilities.Tween.api;
 using Galbezo.Scripts.Logger;
 using System.Collections.Generic;
 using UnityEngine;
 using LOGGER = Galbezo.Scripts.Logger.LogManager;
 using MAIN_LOGGER = Galbezo.Scripts.Logger.GalbezoLogger;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
-using GameUtilities.v20.Communication.Registries.impl;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.EnhancementSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.PlayerHistorySystem.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.EnhancementSystem.Signals.Commands;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
-using Assets._SuperSpellSaga.Scripts.Features.CameraSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 

@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.GameStates.Core.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.api;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Services;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.VOs;

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using Assets._SuperSpellSaga.Scripts.Features.GameStates.Core.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.api;
-using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Actions;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Matchmaking.Components;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;

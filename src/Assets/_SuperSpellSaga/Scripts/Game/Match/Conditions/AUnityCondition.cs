@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.Core.Utilities;
 using GameUtilities.StateMachines.api;
 using System;
 using UnityEngine;
