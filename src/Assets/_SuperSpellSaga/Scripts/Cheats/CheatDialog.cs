@@ -1,14 +1,11 @@
 using Assets._SuperSpellSaga.Scripts.Constants;
-using Assets._SuperSpellSaga.Scripts.Features.Core.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Buttons;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Matchmaking;
-using Assets._SuperSpellSaga.Scripts.Features.Quests.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellVO.Entries;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using Assets._SuperSpellSaga.Scripts.Native;

@@ -4,7 +4,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Configs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.PollService;
 using Assets._SuperSpellSaga.Scripts.GameContexts;
-using Assets._SuperSpellSaga.Scripts.UISystem.Controllers.UsageContext;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Registries.impl;

@@ -13,8 +13,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Currencies;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Currencies.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.Helpers;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.Intro;
-using Assets._SuperSpellSaga.Scripts.Meta.Data;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;

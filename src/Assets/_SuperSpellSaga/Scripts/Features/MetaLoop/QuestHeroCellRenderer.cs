@@ -1,6 +1,5 @@
 using System;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
-using Assets._SuperSpellSaga.Scripts.Features.Characters.Services;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;

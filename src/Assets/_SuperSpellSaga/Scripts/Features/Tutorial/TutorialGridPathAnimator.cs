@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Helpers;
-using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.impl.SpellChains;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.VOs;

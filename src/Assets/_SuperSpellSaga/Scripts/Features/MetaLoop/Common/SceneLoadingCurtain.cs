@@ -1,5 +1,4 @@
 using System.Collections;
-using Assets._SuperSpellSaga.Scripts.Constants.Scenes;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SceneLoading;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using GameUtilities.Communication.Registries.impl;

@@ -4,7 +4,6 @@ using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.SoundSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Assets.GameToolBox.GameUtilities.Pooling.impl;
 using GameUtilities.Communication.Registries.impl;
@@ -14,7 +13,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityUtilities.Animation;
-using UnityUtilities.Animation.AnimationEvents.Enums;
 using UnityUtilities.Animation.AnimationEvents.Helpers;
 using UnityUtilities.UI.impl;
 

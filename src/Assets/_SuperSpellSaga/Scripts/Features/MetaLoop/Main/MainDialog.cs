@@ -10,7 +10,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
 using Assets._SuperSpellSaga.Scripts.Features.RuntimeStateSystem.Models;
 using Assets._SuperSpellSaga.Scripts.UISystem;
 using Assets._SuperSpellSaga.Scripts.UISystem.TabViews;
-using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Assets.Prefabed.Runtime;
 using Assets.Source.Prefabed;

@@ -9,8 +9,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Upgrades.Helpers;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.XpLeveling;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Helpers;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;

@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Features.Characters.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;

@@ -1,6 +1,5 @@
 using System.Collections;
 using Assets.Source.Prefabed;
-using Assets._SuperSpellSaga.Scripts.Features.Characters.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;

@@ -8,7 +8,6 @@ using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
-using UnityUtilities.Audio.Helpers;
 using UnityUtilities.Extensions;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards

@@ -1,5 +1,5 @@
 using System;
-using Assets._SuperSpellSaga.Scripts.Constants.Scenes;
+using static Assets._SuperSpellSaga.Scripts.Constants.Scenes;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SceneLoading
 {

@@ -7,7 +7,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityUtilities.Extensions;
 using UnityEngine.UI.Extensions;
-using Assets._SuperSpellSaga.Scripts.UISystem.Lists.api;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social
 {

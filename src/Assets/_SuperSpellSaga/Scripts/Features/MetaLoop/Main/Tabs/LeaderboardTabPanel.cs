@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social;
 using Assets._SuperSpellSaga.Scripts.UISystem.TabViews;
-using Assets._SuperSpellSaga.Scripts.UISystem.Widgets;
 using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs {

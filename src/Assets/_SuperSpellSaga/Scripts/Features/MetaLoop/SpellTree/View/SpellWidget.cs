@@ -5,7 +5,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using GameUtilities.Communication.Registries.impl;
-using Assets._SuperSpellSaga.Scripts.Features.Localization.Services.api;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Currencies;
 using UnityEngine;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
-using Assets._SuperSpellSaga.Scripts.Features.Core.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Services;

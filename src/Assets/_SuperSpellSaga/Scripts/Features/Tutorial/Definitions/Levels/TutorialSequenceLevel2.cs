@@ -1,15 +1,12 @@
 using System;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
-using Assets._SuperSpellSaga.Scripts.Features.Core.api;
-using Assets._SuperSpellSaga.Scripts.Features.Input.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.api;
-using Assets._SuperSpellSaga.Scripts.Features.Tutorial.commands;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Controllers.api;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl.TutorialSteps;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Signals;
@@ -17,7 +14,6 @@ using Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.Genera
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.Match;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.VOs;
 using CodeStage.AntiCheat.ObscuredTypes;
-using GameUtilities.Causal;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 using UnityEngine.UI;

@@ -11,7 +11,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Data;
 namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
 {
 	[CreateAssetMenu(fileName = "TutorialSequence_Level5", menuName = "SuperSpellSaga/Tutorial/Level 5", order = 1)]

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
-using Assets._SuperSpellSaga.Scripts.Features.Currency.Helper;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;

@@ -12,7 +12,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
-using Assets._SuperSpellSaga.Scripts.Features.Currency.Helper;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Menu
 {

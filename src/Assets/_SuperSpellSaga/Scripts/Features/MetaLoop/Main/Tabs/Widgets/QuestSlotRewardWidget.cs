@@ -12,7 +12,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Helpers;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
-using Assets._SuperSpellSaga.Scripts.Meta.Quests.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using GameUtilities.Communication.Registries.impl;
 using Galbezo.Scripts.Logger;

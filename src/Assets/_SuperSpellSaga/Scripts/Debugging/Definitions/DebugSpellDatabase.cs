@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Tokens.Definitions;
+using UnityEngine;
+
+namespace Assets._SuperSpellSaga.Scripts.Debugging.Definitions
+{
+    /// <summary>
+    /// Asset listing the mana types, spells and tokens that the debug spell spawner offers.
+    /// </summary>
+    [CreateAssetMenu(fileName = "DebugSpellDatabase", menuName = "SuperSpellSaga/Debug/SpellDatabase", order = 1)]
+    public class DebugSpellDatabase : ScriptableObject
+    {
+        public List<ManaDefinition> ManaTypes;
+        public List<SpellDefinition> Spells;
+        public List<TokenDefinition> Tokens;
+    }
+}
