@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
-using Assets._SuperSpellSaga.Scripts.Features.Localization.Config;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Extensions;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Services;
@@ -16,7 +15,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Extensions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.UISystem.Extensions;

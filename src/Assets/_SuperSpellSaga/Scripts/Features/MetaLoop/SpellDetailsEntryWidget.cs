@@ -1,5 +1,4 @@
 using System;
-using Assets._SuperSpellSaga.Scripts.Common.Visuals;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Buttons;

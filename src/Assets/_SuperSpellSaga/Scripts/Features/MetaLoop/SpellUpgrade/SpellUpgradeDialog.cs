@@ -8,7 +8,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.QuestRewardDialog;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.VOs;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
