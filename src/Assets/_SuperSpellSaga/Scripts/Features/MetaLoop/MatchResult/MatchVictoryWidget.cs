@@ -355,7 +355,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult
                                 this.matchRewards.Add(new SimpleValueReward()
                                 {
                                     RewardType = ERewardType.STAGE_POINTS,
-                                    Value = stagePointsChestReward,
+                                    Value = stagePointsMatchReward,
                                     WasExtendedMatchReward = false
                                 });
                                 // New instances are created so that the original reward object is
@@ -363,7 +363,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult
                                 this.chestRewards.Add(new SimpleValueReward()
                                 {
                                     RewardType = ERewardType.STAGE_POINTS,
-                                    Value = stagePointsMatchReward,
+                                    Value = stagePointsChestReward,
                                     WasExtendedMatchReward = true
                                 });
                             }
