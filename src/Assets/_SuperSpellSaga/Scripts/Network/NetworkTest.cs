@@ -9,7 +9,6 @@ using VoxelBusters.NativePlugins;
 
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using BestHTTP;
-using Stores;
 using Galbezo.Scripts.Logger;
 using Random = UnityEngine.Random;
 
