@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Game.Tests.Multiplayer
 {
-    [Collection("GlobalContext")]
+    [Collection("Engine")]
     public class OfflineRoomTests
     {
         /// <summary>

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Game.Tests.Multiplayer
 {
-    [Collection("GlobalContext")]
+    [Collection("Engine")]
     public class OnlineConnectionTests
     {
         /// <summary>

@@ -7,10 +7,10 @@ using Xunit;
 namespace Game.Tests.Multiplayer
 {
     /// <summary>
-    /// The multiplayer client and the global context keep static state, so these tests share the
-    /// context tests' collection and leave the client disconnected.
+    /// The multiplayer client runs on the engine stand-in's frames, whose state is static, so these
+    /// tests share the engine tests' collection and leave the client disconnected.
     /// </summary>
-    [Collection("GlobalContext")]
+    [Collection("Engine")]
     public class PhotonEventTests
     {
         [Fact]
