@@ -1,3 +1,4 @@
+using Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Signals;
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
@@ -24,11 +25,20 @@ namespace Assets._SuperSpellSaga.Scripts
         [SerializeField] private UnityEvent onMatchmakingAborted;
 
         private IGameMode gameMode;
+        private EMatchmakingStates state;
 
         #region Properties
         public UnityEvent OnMatchmakingAborted => onMatchmakingAborted;
         public bool IsMatchmakingRunning => State != EMatchmakingStates.Disconnected;
-        public EMatchmakingStates State { get; private set; }
+        public EMatchmakingStates State
+        {
+            get => state;
+            private set
+            {
+                state = value;
+                GlobalContext.GetSignal<MatchmakingStateUpdatedSignal>().Dispatch(value);
+            }
+        }
         #endregion
         private EMatchmakingMode mode;
 
