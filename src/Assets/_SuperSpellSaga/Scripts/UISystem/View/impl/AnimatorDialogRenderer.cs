@@ -47,7 +47,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.View.impl
         /// </summary>
         void IAnimationStateEventListener.OnStateEventOccured(EAnimatorStateEventTypes stateEventTypes, int stateShortNameHash)
         {
-            if (stateEventTypes == EAnimatorStateEventTypes.OnStateEnter)
+            if (stateEventTypes == EAnimatorStateEventTypes.StateEntered)
             {
                 if (stateShortNameHash == openStateHash)
                 {
