@@ -18,10 +18,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
 
     using Common.VOs;
 
+    using global::Collections.Filtering.api;
+
     using Features.PlayerSystem.Entities;
-
-    using GameUtilities.Collections.Filtering.api;
-
     using GameUtilities.Communication.Registries.impl;
 
     using UnityUtilities.Persistence.Serializers.api;

@@ -1,3 +1,4 @@
+using Collections.Filtering.impl;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Filters;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.GridEntrySelectors;
@@ -11,10 +12,8 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl.Decorators;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.TargetSelection.TargetSelectors.impl;
 using Assets.GameToolBox.Collections.Filtering;
-using Assets.GameToolBox.Collections.Filtering.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
 
