@@ -1,3 +1,5 @@
+using Assets._SuperSpellSaga.Scripts.Network;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.Tools;
 
 using Galbezo.Network.Connection;
@@ -24,13 +26,25 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         private float requestDelay = 0.5f;
         
         /// <summary>
-        /// Creates the offline connection: a JsonRequestHandler answers its requests, with the fail
-        /// and delay settings above.
+        /// Creates the offline connection: a JsonRequestHandler answers its requests through the
+        /// response creators registered by request id, with the fail and delay settings above. The
+        /// connection is connected at once, so the fail setting takes hold after the connection
+        /// delay and requests sent from then on stay unanswered.
         /// </summary>
         public override IBackendConnetion RequestConnection() {
-            return new DevOfflineBackendConnection(new JsonRequestHandler(), new UnityJsonSerializer()) {
+            var requestHandler = new JsonRequestHandler();
+            // The login creator keeps the player; the shop creator sells to that same player.
+            var userData = new GetUserDataResponseCreator();
+            requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
+            requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
+            requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
+            requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
+
+            var connection = new DevOfflineBackendConnection(requestHandler, new UnityJsonSerializer()) {
                 FailConnection = failConnection, ConnectionDelay = connectionDelay, RequestDelay = requestDelay
             };
+            connection.Connect(connected => { });
+            return connection;
         }
     }
 }
