@@ -33,7 +33,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
 
-        public static IPromise<T> SendRequest<T>(MapSlot mapSlot, int hardCurrencyCost, bool withIndicator)
+        public static IPromise<T> SendRequest<T>(MapSlot mapSlot, int hardCurrencyCost, bool withIndicator = false)
         {
             // The cost is supplied by the client. The server receives it as valueTwo.
             return

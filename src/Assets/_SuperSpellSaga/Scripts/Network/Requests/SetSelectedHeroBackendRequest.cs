@@ -31,7 +31,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
 
-        public static IPromise SendRequest(string heroId, bool withIndicator)
+        public static IPromise SendRequest(string heroId, bool withIndicator = false)
         {
             BackendString message = new BackendString { value = heroId };
 

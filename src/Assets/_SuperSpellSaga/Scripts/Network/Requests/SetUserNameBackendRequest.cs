@@ -20,7 +20,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         /// Posts the name wrapped in a BackendString; failures go to the log handler rather than
         /// the default one, so a failed rename does not interrupt the caller's flow.
         /// </summary>
-        public static IPromise SendRequest(string name, bool withIndicator)
+        public static IPromise SendRequest(string name, bool withIndicator = false)
         {
             var postData = new BackendString{value = name};
             return SendRequest(postData,withIndicator, LogExceptionHandler);

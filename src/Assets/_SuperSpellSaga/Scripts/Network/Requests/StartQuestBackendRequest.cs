@@ -24,7 +24,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         /// Sends the slot id with one entry per team position; the list keeps the order and length
         /// of heroes.
         /// </summary>
-        public static IPromise SendRequest(MapSlot slot, List<Character> heroes, bool withIndicator)
+        public static IPromise SendRequest(MapSlot slot, List<Character> heroes, bool withIndicator = false)
         {
             var postData = new BackendGenericPair<string, List<int>>
             {

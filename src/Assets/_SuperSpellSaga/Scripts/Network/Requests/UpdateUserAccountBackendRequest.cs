@@ -22,7 +22,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         /// Copies the three linked account ids into the backend shape; any of them may be null or
         /// empty when the account is not linked.
         /// </summary>
-        public static IPromise SendRequest(UserAccount userAccount, bool withIndicator)
+        public static IPromise SendRequest(UserAccount userAccount, bool withIndicator = false)
         {
             var postData = new BackendAccount
             {
