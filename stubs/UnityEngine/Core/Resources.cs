@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Resources: assets by path. Objects the host registered in code
 // (prefabs) come first; else ScriptableObject assets are read from "<path>.json" under
-// Host.ResourcesRoot (through JsonUtility), and a TextAsset from the file "<path>.<any extension>" there.
+// Host.ResourcesRoot (through JsonUtility; the file's "m_Script" names the asset's class, as an engine
+// asset file does, where the asked-for type is a base class), and a TextAsset from the file "<path>.<any extension>" there.
 // A path gives the same object each time.
 using System;
 using System.Collections.Generic;
@@ -101,12 +102,21 @@ namespace UnityEngine
             {
                 return LoadTextFile(key);
             }
-            if (string.IsNullOrEmpty(Host.ResourcesRoot) || !typeof(ScriptableObject).IsAssignableFrom(type) || type.IsAbstract)
+            if (string.IsNullOrEmpty(Host.ResourcesRoot) || !typeof(ScriptableObject).IsAssignableFrom(type) && type != typeof(Object))
             {
                 return null;
             }
             var file = Path.Combine(Host.ResourcesRoot, key + ".json");
             if (!File.Exists(file))
+            {
+                return null;
+            }
+            var script = (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file))["m_Script"];
+            if (script != null)
+            {
+                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script)).FirstOrDefault(t => t != null && type.IsAssignableFrom(t)) ?? type;
+            }
+            if (type.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(type))
             {
                 return null;
             }
