@@ -9,8 +9,6 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Upgrades.Helpers;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.XpLeveling;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Helpers;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
@@ -357,7 +355,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult
                                 this.matchRewards.Add(new SimpleValueReward()
                                 {
                                     RewardType = ERewardType.STAGE_POINTS,
-                                    Value = stagePointsChestReward,
+                                    Value = stagePointsMatchReward,
                                     WasExtendedMatchReward = false
                                 });
                                 // New instances are created so that the original reward object is
@@ -365,7 +363,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult
                                 this.chestRewards.Add(new SimpleValueReward()
                                 {
                                     RewardType = ERewardType.STAGE_POINTS,
-                                    Value = stagePointsMatchReward,
+                                    Value = stagePointsChestReward,
                                     WasExtendedMatchReward = true
                                 });
                             }
