@@ -57,7 +57,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
             {
                 // Progress past the resolution is clamped, so this stays between 0 and 1; with no
                 // spell cast it is 0.
-                return this.CastingSpell != null ? (ObscuredFloat)Mathf.Clamp((float)(int)this.castProgress / (int)CastProgressResolution, 0f, 1f) : 0f;
+                return this.CastingSpell != null ? (ObscuredFloat)Mathf.Clamp((float)(int)this.castProgress / (int)CastProgressResolution, 0f, 1f) : (ObscuredFloat)0f;
             }
         }
 

@@ -44,7 +44,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions
 		private void BuildEntry( int spellLevel, Entry entry, StringBuilder builder )
 		{
 			var localizationService = GlobalContext.GetService<LocalizationService>();
-			string locaValue = localizationService.GetText( entry.LocaKey, null );
+			string locaValue = localizationService.GetText( entry.LocaKey, (string) null );
 
 			object[] parameterValues = new object[ entry.Parameters.Length ];
 			for ( int i = 0; i < entry.Parameters.Length; i++ )

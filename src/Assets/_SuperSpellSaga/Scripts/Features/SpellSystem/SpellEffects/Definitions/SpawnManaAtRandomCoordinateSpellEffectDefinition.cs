@@ -45,7 +45,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.Defin
             // The cast assumes the clear effect returns a ClearCoordinateSpellEffectResult; any
             // other result type throws InvalidCastException. The spawn uses exactly the
             // coordinates that were cleared.
-            return new SpawnManaCardSpellEffect(spawnManaTypes, count, spawnSource, ((SpellEffectResults.ClearCoordinateSpellEffectResult)result).coordinates);
+            return new SpawnManaCardSpellEffect(spawnManaTypes, count, spawnSource, ((impl.SpellEffectResults.ClearCoordinateSpellEffectResult)result).coordinates);
         }
     }
 }

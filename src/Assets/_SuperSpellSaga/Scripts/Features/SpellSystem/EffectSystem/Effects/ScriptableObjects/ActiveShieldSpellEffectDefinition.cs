@@ -35,7 +35,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effec
             ActiveShieldSpellEffect activeShieldSpellEffect = new ActiveShieldSpellEffect(durationTicks);
             // Only damage whose source type is Player reaches this shield's filter; other damage
             // sources are not matched by it.
-            activeShieldSpellEffect.DamageFilter = new SourceTypeDamageFilter(EDamageSourceTypes.Player);
+            activeShieldSpellEffect.DamageFilter = new SourceTypeDamageFilter(new[] { EDamageSourceTypes.Spell });
 
             // The clone is used for both spawn and despawn, so each cast removes its own instance
             // and not the asset's.
