@@ -18,7 +18,8 @@ ERR = re.compile(r"^(?:\s*\d+>)?(.+?\.cs)\(\d+,\d+\): error (CS\d+)", re.M)
 
 def read_list():
     text = open(PROJ).read()
-    return re.findall(r'<Compile Remove="([^"]+)" />', text)
+    start = text.index(BEGIN)
+    return re.findall(r'<Compile Remove="([^"]+)" />', text[start:text.index(END, start)])
 
 
 def write_list(files):

@@ -15,6 +15,7 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Definitions
         MATCH_REWARD_AREA_BOSS,
 
         FRIENDBONUS_REWARD,
-        SHOP
+        SHOP,
+        POPUP
 	}
 }
