@@ -159,7 +159,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes {
 
         public override List<IStateCondition> GetWinConditions() {
             return new List<IStateCondition> {
-                new NotCondition(new EnoughParticipantsAliveCondition(GlobalContext.GetModel<IPlayerModel>(), 2))
+                new NotCondition(new EnoughParticipantsAliveCondition(GlobalContext.GetModel<Assets._SuperSpellSaga.Scripts.Features.Common.api.IPlayerModel>(), 2))
             };
         }
 
