@@ -13,7 +13,6 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Signals;
-using Assets._SuperSpellSaga.Scripts.Game.Conditions.Entities.Virtual;
 using Assets._SuperSpellSaga.Scripts.Game.Match;
 using Assets._SuperSpellSaga.Scripts.Game.Match.Conditions;
 using CodeStage.AntiCheat.ObscuredTypes;
@@ -160,7 +159,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes {
 
         public override List<IStateCondition> GetWinConditions() {
             return new List<IStateCondition> {
-                new NotCondition(new EnoughParticipantsAliveCondition(GlobalContext.GetModel<IPlayerModel>(), 2))
+                new NotCondition(new EnoughParticipantsAliveCondition(GlobalContext.GetModel<Assets._SuperSpellSaga.Scripts.Features.Common.api.IPlayerModel>(), 2))
             };
         }
 
