@@ -4,6 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
 using Collections.Filtering.impl;

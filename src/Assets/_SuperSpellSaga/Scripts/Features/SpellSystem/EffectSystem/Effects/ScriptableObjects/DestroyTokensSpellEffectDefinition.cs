@@ -9,6 +9,7 @@ using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.api;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl;
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
