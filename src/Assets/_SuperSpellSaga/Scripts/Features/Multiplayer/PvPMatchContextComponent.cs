@@ -4,6 +4,7 @@ using GameUtilities.Communication.Registries.impl;
 using UnityUtilities.Communication;
 using Assets._SuperSpellSaga.Scripts.Components.Common.Configs;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Config;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer
@@ -21,7 +22,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer
         protected override IEnumerable<IConfigEntry> GetConfigs()
         {
             yield return new PvPMatchCoreConfig();
-            if (GlobalContext.GetModel<IMatchConfigurationModel>().GameMode.ConnectionMode == EConnectionMode.Photon)
+            if (GlobalContext.GetModel<IMatchConfigurationModel>().GameMode.ConnectionMode == EConnectionModes.Online)
             {
                 yield return new PhotonCallbacksConfig();
                 yield return new PvPMatchPhotonConfig();

@@ -1,5 +1,4 @@
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
-using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models.api;
 using Galbezo.Scripts.Logger;
 using CodeStage.AntiCheat.ObscuredTypes;
 using GameUtilities.Communication.Registries.impl;

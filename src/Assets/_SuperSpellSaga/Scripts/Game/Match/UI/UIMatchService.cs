@@ -68,7 +68,7 @@ namespace Assets._SuperSpellSaga.Scripts.Game.Match.UI
         private EMatchResults GetMatchResult(MatchResultVO result)
         {
             // A draw is checked first, so Winner is only read when the match was not a draw.
-            return result.IsDraw ? EMatchResults.Draw : (result.Winner.IsLocalPlayer ? EMatchResults.Victory : EMatchResults.Loss);
+            return result.IsDraw ? EMatchResults.Draw : (result.Winner.IsLocalPlayer ? EMatchResults.Victory : EMatchResults.Defeat);
         }
     }
 }
