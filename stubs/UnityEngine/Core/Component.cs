@@ -2,6 +2,7 @@
 // its transform and its sibling components.
 using System;
 using System.Collections.Generic;
+using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
@@ -17,6 +18,7 @@ namespace UnityEngine
                 throw new ArgumentException("Cannot add a component of type " + type.FullName);
             }
             var component = (Component)Activator.CreateInstance(type, true);
+            SerializedFields.FillDefaults(component);
             component.owner = owner;
             return component;
         }

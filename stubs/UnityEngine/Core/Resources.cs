@@ -122,6 +122,7 @@ namespace UnityEngine
             }
             var asset = (ScriptableObject)Activator.CreateInstance(type, true);
             asset.name = Path.GetFileName(key);
+            SerializedFields.FillDefaults(asset);
             JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
             Messages.Call(asset, "Awake");
             Messages.Call(asset, "OnEnable");

@@ -19,6 +19,7 @@ namespace UnityEngine
                 throw new ArgumentException("Cannot create a ScriptableObject of type " + type.FullName);
             }
             var instance = (ScriptableObject)Activator.CreateInstance(type, true);
+            SerializedFields.FillDefaults(instance);
             Messages.Call(instance, "Awake");
             Messages.Call(instance, "OnEnable");
             return instance;

@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in: the engine's rule for which fields are serialized (public ones and
 // [SerializeField] ones, of serializable types, not static, readonly or [NonSerialized]); used when
-// cloning objects and by JsonUtility.
+// cloning objects and by JsonUtility; and the engine's defaults: a serialized field of a string, array,
+// list or serializable class is never null once the engine has made or loaded the object.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -84,6 +85,41 @@ namespace UnityEngine.StandIn
                 return false;
             }
             return type.IsSerializable;
+        }
+
+        /// <summary>Gives the null serialized fields of a string, array, list or serializable class an empty
+        /// value, as the engine does, down to the engine's depth limit.</summary>
+        internal static void FillDefaults(object target, int depth = 0)
+        {
+            if (depth > 7)
+            {
+                return;
+            }
+            foreach (var field in Of(target.GetType()))
+            {
+                var type = field.FieldType;
+                if (field.GetValue(target) != null || typeof(Object).IsAssignableFrom(type) || type.IsValueType)
+                {
+                    continue;
+                }
+                if (type == typeof(string))
+                {
+                    field.SetValue(target, "");
+                }
+                else if (type.IsArray)
+                {
+                    field.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+                }
+                else if (type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+                {
+                    var value = Activator.CreateInstance(type, true);
+                    field.SetValue(target, value);
+                    if (!type.IsGenericType)
+                    {
+                        FillDefaults(value, depth + 1);
+                    }
+                }
+            }
         }
     }
 }
