@@ -145,7 +145,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes {
             // Only the local winner asks for rewards; the profile is updated before the reward
             // signals fire, so listeners see the new profile.
             if (!matchResult.IsDraw && matchResult.Winner.IsLocalPlayer && this.WithRewards) {
-                GetMatchRewardBackendRequest.SendRequest<BackendRewardResult>(matchResult)
+                GetMatchRewardBackendRequest.SendRequest<BackendRewardResult>(matchResult, false)
                     .Then(backendRewardResult => {
                         var playerProfile = GlobalContext.GetModel<IGameState>().Profile;
                         NetworkParser.UpdateUserProfile(playerProfile, backendRewardResult.user);
