@@ -3,6 +3,13 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using GameUtilities.Communication.Registries.impl;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Helpers;
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Services;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.impl;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Services;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Xunit;
 
 namespace Game.Tests.Match
@@ -39,6 +46,46 @@ namespace Game.Tests.Match
             var state = GlobalContext.GetModel<IMatchStateModel>();
             Assert.True(state.IsMatchRunning);
             Assert.True(state.CurrentTurn >= 3);
+        }
+    
+        private void StartMatch()
+        {
+            scene.Load();
+            GlobalContext.GetSignal<StartMatchSignal>().Dispatch();
+            scene.Frames(5);
+        }
+
+        /// <summary>
+        /// Selects a spell entry of the player's grid and a matching entry, then locks the chain
+        /// in, through the actions the grid input registers.
+        /// </summary>
+        private static void SelectSpellChain(SuperSpellPlayer player)
+        {
+            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(player);
+            var gridService = GlobalContext.GetService<GridService>();
+            var spell = grid.GetEntries().First(e => e.Attachment is SpellEntryAttachment && gridService.HasSpellMatch(grid, e));
+            var match = grid.GetEntries().First(e => e != spell && gridService.IsSpellMatch(spell, e));
+            var turn = GlobalContext.GetService<MatchActionService>().GetNextPossibleExecutionTurn();
+            var register = GlobalContext.GetSignal<RegisterPlayerActionSignal>();
+            register.Dispatch(new SelectEntryAction(player, turn, spell.Id));
+            register.Dispatch(new SelectEntryAction(player, turn, match.Id));
+            register.Dispatch(new LockInSelectionAction(player, turn));
+        }
+
+        [Fact]
+        public void SpellChainBecomesACastSpellThatDamagesTheOpponent()
+        {
+            StartMatch();
+            var players = GlobalContext.GetModel<IPlayerModel>().GetPlayers();
+            var local = players.First(p => p.IsLocalPlayer);
+            var bot = players.First(p => !p.IsLocalPlayer);
+            GlobalContext.GetSignal<Assets._SuperSpellSaga.Scripts.Features.BotSystem.Signals.PauseBotsSignal>().Dispatch(true);
+            var before = (int)bot.Hitpoints;
+
+            SelectSpellChain(local);
+            scene.Frames(40);
+
+            Assert.True((int)bot.Hitpoints < before);
         }
     }
 }

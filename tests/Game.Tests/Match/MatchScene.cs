@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
 using Assets._SuperSpellSaga.Scripts.Features.Common;
 using Assets._SuperSpellSaga.Scripts.Features.DeckBuilding.Models;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Arena.impl;
@@ -14,6 +16,7 @@ using Assets._SuperSpellSaga.Scripts.Features.Observable;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Config;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Database;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects;
@@ -54,7 +57,8 @@ namespace Game.Tests.Match
 
             var category = Serialized.Set(ScriptableObject.CreateInstance<SpellCategoryDefinition>(), "id", 1);
             Serialized.Set(category, "cardWaves", new CodeStage.AntiCheat.ObscuredTypes.ObscuredInt[] { 1 });
-            Bolt = NewSpell(10, "Bolt", category, Effect(ESpellEffectTriggers.OnCast,
+            Serialized.Set(category, "cardWavePickRandomness", 1);
+            Bolt = NewSpell(10, "Bolt", category, Fire, Effect(ESpellEffectTriggers.OnCast,
                 ScriptableObject.CreateInstance<DamageSpellEffectDefinition>(),
                 ScriptableObject.CreateInstance<OpponentTargetSelectorDefinition>()));
 
@@ -150,14 +154,40 @@ namespace Game.Tests.Match
             Serialized.Set(Context, "fallbackGameMode", GameMode);
             Serialized.Set(Context, "arenaConfig", arena);
             contextObject.SetActive(true);
+
+            // What the match loading's grid step does: the grids' view comes in and the grid model
+            // gets its projector. Its grid visualizers stay inactive: nothing is drawn.
+            var projector = new GameObject("MatchGrids").AddComponent<MatchGridProjector>();
+            Serialized.Set(projector, "playerGrid", GridView(projector, "PlayerGrid"));
+            Serialized.Set(projector, "opponentGrid", GridView(projector, "OpponentGrid"));
+            GlobalContext.GetModel<IGridModel>().GridProjector = projector;
+
+            // What the match loading's spell step does: each spell's effect sequence is loaded
+            // and registered before the match starts.
+            foreach (var sequence in Sequences)
+            {
+                GlobalContext.GetService<SpellEffectService>().RegisterSequence(sequence.Key, sequence.Value);
+            }
             return this;
         }
 
-        public static SpellDefinition NewSpell(int id, string name, SpellCategoryDefinition category, params SpellEffectEntry[] effects)
+        private static GridVisualizer GridView(MatchGridProjector projector, string name)
+        {
+            var view = new GameObject(name);
+            view.SetActive(false);
+            view.transform.SetParent(projector.transform, false);
+            var visualizer = view.AddComponent<GridVisualizer>();
+            Serialized.Set(visualizer, "entryAnchor", view.transform);
+            return visualizer;
+        }
+
+        public static SpellDefinition NewSpell(int id, string name, SpellCategoryDefinition category, ManaDefinition mana, params SpellEffectEntry[] effects)
         {
             var spell = Serialized.Set(ScriptableObject.CreateInstance<SpellDefinition>(), "id", id);
             spell.name = name;
             Serialized.Set(spell, "category", category);
+            Serialized.Set(spell, "manaType", mana);
+            Serialized.Set(spell, "spellChargeCalculation", ScriptableObject.CreateInstance<SpellLengthSpellChargeCalculationDefinition>());
             Serialized.Set(spell, "description", Serialized.Set(new SpellDescriptionDefinition(), "name", name));
             Serialized.Set(spell, "basePower", 10);
             Serialized.Set(spell, "castSpeed", ECastSpeeds.Instant);
