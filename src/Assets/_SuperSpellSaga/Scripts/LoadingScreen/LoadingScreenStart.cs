@@ -52,7 +52,7 @@ namespace Assets._SuperSpellSaga.Scripts.LoadingScreen
 
         void Start()
         {
-            var context = new SceneLoadingDialogContext(true, true);
+            var context = new SceneLoadingDialogContext(true, true, null);
             GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<SceneLoadingDialog>(context);
 
             loadingDialog.SetLoadingProgress(5);

@@ -33,7 +33,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.PollService {
         public void DoPollRequest() {
             // Passing false sends the request with that flag off; errors go to the shared logging
             // handler, and OnPollResponse runs only on success.
-            GetFriendListBackendRequest.SendRequest(false, ASuperSpellBackendRequest<GetFriendListBackendRequest>.LogExceptionHandler).Then(OnPollResponse);
+            GetFriendListBackendRequest.SendRequest<BackendFriendList>(false, ASuperSpellBackendRequest<GetFriendListBackendRequest>.LogExceptionHandler).Then(OnPollResponse);
         }
 
         private void OnPollResponse(BackendFriendList backendFriends) {

@@ -96,12 +96,12 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tracking
                 TrackingEventBinder.Unbind(currentPlayerProfile.StageDefinitionId, observableTrackingEvents[typeof(StageChangedTrackingEvent)] as StageChangedTrackingEvent);
                 TrackingEventBinder.Unbind(currentPlayerProfile.AreaDefinitionId, observableTrackingEvents[typeof(AreaChangedTrackingEvent)] as AreaChangedTrackingEvent);
                 TrackingEventBinder.Unbind(currentPlayerProfile.TutorialProgress, observableTrackingEvents[typeof(TutorialProgressChangedTrackingEvent)] as TutorialProgressChangedTrackingEvent);
-                HeroRunesChangedTrackingEvent heroRunesChangedTrackingEvent = observableTrackingEvents[typeof(HeroRunesChangedTrackingEvent)] as HeroRunesChangedTrackingEvent;
+                HeroRunesChangedTrackingEvent oldHeroRunesChangedTrackingEvent = observableTrackingEvents[typeof(HeroRunesChangedTrackingEvent)] as HeroRunesChangedTrackingEvent;
                 // Rune bindings are removed per character of the old profile, mirroring how they
                 // were added.
                 foreach (var character in currentPlayerProfile.Characters)
                 {
-                    TrackingEventBinder.Unbind(character.Runes, heroRunesChangedTrackingEvent);
+                    TrackingEventBinder.Unbind(character.Runes, oldHeroRunesChangedTrackingEvent);
                 }
                 // Removing the handler with -= needs the same target instance that was added with
                 // +=.

@@ -22,7 +22,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         /// Only the Facebook id of the profile is sent; other fields of the Friend are not part of
         /// the post body.
         /// </summary>
-        public static IPromise SendRequest(Friend publicProfile, bool withIndicator)
+        public static IPromise SendRequest(Friend publicProfile, bool withIndicator = false)
         {
             BackendFriend postData = new BackendFriend
             {

@@ -62,7 +62,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs
         private void OnButtonClicked(System.Action callback)
         {
             // The close signal is dispatched before the button's own callback runs.
-            GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(this);
+            GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(GetType());
             callback.TryInvoke();
         }
     }

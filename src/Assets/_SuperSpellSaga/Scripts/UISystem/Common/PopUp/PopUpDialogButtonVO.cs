@@ -10,7 +10,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Common.PopUp
         public string ButtonLabelKey;
         public Action ButtonCallback;
 
-        public PopUpDialogButtonVO(string buttonLabelKey, Action buttonCallback)
+        public PopUpDialogButtonVO(string buttonLabelKey, Action buttonCallback = null)
         {
             ButtonLabelKey = buttonLabelKey;
             ButtonCallback = buttonCallback;
