@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.GameContexts;
+using GameUtilities.Communication.Registries.impl;
+using UnityEngine;
+using UnityEngine.StandIn;
+
+namespace Game.Tests.Start
+{
+    /// <summary>
+    /// Plays the engine's part of the start for a test: the engine reads the shipped data, and the
+    /// boot scene's context component installs the core context from its asset. Disposing clears
+    /// the contexts, the signals' listeners and the engine.
+    /// </summary>
+    internal sealed class GameStart : IDisposable
+    {
+        public const string CoreContextPath = "Contexts/CoreContext";
+
+        public GameStart()
+        {
+            Host.Reset();
+            Host.ResourcesRoot = DataFolder;
+        }
+
+        /// <summary>src/Assets/_SuperSpellSaga/Resources of the checkout the tests were built from.</summary>
+        public static string DataFolder
+        {
+            get
+            {
+                var folder = new DirectoryInfo(AppContext.BaseDirectory);
+                while (folder != null && !File.Exists(Path.Combine(folder.FullName, "Game.csproj")))
+                {
+                    folder = folder.Parent;
+                }
+                return Path.Combine(folder.FullName, "src", "Assets", "_SuperSpellSaga", "Resources");
+            }
+        }
+
+        /// <summary>
+        /// A scene object with the game's context component, its serialized fields set as the boot
+        /// scene sets them; activating it runs Awake, which installs the core context.
+        /// </summary>
+        public SuperSpellSagaGameContext Boot()
+        {
+            var gameObject = new GameObject("GameContext");
+            gameObject.SetActive(false);
+            var context = gameObject.AddComponent<SuperSpellSagaGameContext>();
+            JsonUtility.FromJsonOverwrite("{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"LoadingScreen\"}", context);
+            gameObject.SetActive(true);
+            return context;
+        }
+
+        /// <summary>Runs the frames of the given number of seconds at 30 frames a second.</summary>
+        public void Run(float seconds)
+        {
+            for (var frame = 0; frame < (int)Math.Round(seconds * 30); frame++)
+            {
+                Host.Step(1f / 30f);
+            }
+        }
+
+        public void Dispose()
+        {
+            foreach (var name in GlobalContext.InstalledContexts.ToList())
+            {
+                GlobalContext.UninstallContext(name);
+            }
+            foreach (var type in GlobalContext.Signals.GetBindings().ToList())
+            {
+                var signal = GlobalContext.Signals.Get(type);
+                signal.GetType().GetMethod("ClearListeners")?.Invoke(signal, null);
+            }
+            Host.Reset();
+            Host.ResourcesRoot = null;
+        }
+    }
+}
