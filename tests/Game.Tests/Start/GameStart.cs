@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
+using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.GameContexts;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
@@ -35,6 +37,16 @@ namespace Game.Tests.Start
                 }
                 return Path.Combine(folder.FullName, "src", "Assets", "_SuperSpellSaga", "Resources");
             }
+        }
+
+        /// <summary>
+        /// The player id as a returning player has it stored (sign-in services are unavailable here,
+        /// so a new player could not get one).
+        /// </summary>
+        public void ReturningPlayer(string playerId)
+        {
+            var bytes = new PlayerId.Serializer().Serialize(new PlayerId(playerId));
+            PlayerPrefs.SetString("GALBEZO_PLAYER_ID", Convert.ToBase64String(bytes));
         }
 
         /// <summary>

@@ -73,13 +73,16 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 });
             }
 
+            // The account has no linked services yet; the public profile carries the player's name:
+            // the client takes a profile without one as not sent and keeps none.
             return new BackendUser
             {
                 id = GlobalContext.GetModel<IGameState>().Profile.PlayerId.ToString(),
                 name = "You",
                 tag = string.Empty,
                 friendToken = string.Empty,
-                publicProfile = new BackendFriend(),
+                account = new BackendAccount(),
+                publicProfile = new BackendFriend { name = "You", tag = string.Empty },
                 softCurrency = userSetup.StartSoftCurrency,
                 hardCurrency = userSetup.StartHardCurrency,
                 areaDefinitionId = startArea.Id,
