@@ -1,8 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.GameContexts;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
@@ -61,6 +63,21 @@ namespace Game.Tests.Start
             JsonUtility.FromJsonOverwrite("{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"LoadingScreen\"}", context);
             gameObject.SetActive(true);
             return context;
+        }
+
+        /// <summary>
+        /// Starts the game as a returning player and asks for the player's data, as the loading
+        /// screen does; the profile that comes back, after a second of frames.
+        /// </summary>
+        public PlayerProfileVO LoadPlayer()
+        {
+            ReturningPlayer("player-1");
+            Boot();
+            PlayerProfileVO profile = null;
+            GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().AddListenerOnce(p => profile = p);
+            GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
+            Run(1f);
+            return profile;
         }
 
         /// <summary>Runs the frames of the given number of seconds at 30 frames a second.</summary>

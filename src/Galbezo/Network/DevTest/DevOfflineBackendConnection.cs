@@ -130,7 +130,17 @@ namespace Galbezo.Network.DevTest
             }
             else
             {
-                byte[] responseBytes = this.requestHandler.CreateResponse(id, request);
+                byte[] responseBytes;
+                // A request the handler refuses fails, as a refused request to the server does.
+                try
+                {
+                    responseBytes = this.requestHandler.CreateResponse(id, request);
+                }
+                catch (Exception exception)
+                {
+                    promiseResolver.Reject(exception);
+                    return;
+                }
                 
                 promiseResolver.Resolve(this.serializer.Deserialize(responseBytes, type));
             }

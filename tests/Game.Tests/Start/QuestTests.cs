@@ -1,0 +1,32 @@
+using System.Collections.Generic;
+using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
+using Assets._SuperSpellSaga.Scripts.Meta.Map;
+using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
+using GameUtilities.Communication.Registries.impl;
+using Xunit;
+
+namespace Game.Tests.Start
+{
+    public class QuestTests
+    {
+        [Fact]
+        public void StartedQuestIsConfirmedAndItsTimerCountsDown()
+        {
+            using (var start = new GameStart())
+            {
+                var profile = start.LoadPlayer();
+                var quest = profile.MapSlots[0].ActiveMapReward;
+                Assert.Equal(MapReward.ERewardStates.NotStarted, quest.GetState());
+
+                GlobalContext.GetSignal<StartQuestSignal>().Dispatch(quest, new List<Character> { profile.ActiveCharacter });
+                Assert.Equal(60, quest.TimeLeft);
+                start.Run(3f);
+
+                Assert.True(quest.ReceivedFromServer);
+                Assert.Equal(MapReward.ERewardStates.Running, quest.GetState());
+                Assert.InRange(quest.TimeLeft, 56, 58);
+                Assert.Same(quest, profile.GetRunningQuest(profile.ActiveCharacter));
+            }
+        }
+    }
+}
