@@ -11,6 +11,11 @@ namespace UnityEngine
             Write("Log", message);
         }
 
+        public static void Log(object message, Object context)
+        {
+            Write("Log", message);
+        }
+
         public static void LogWarning(object message)
         {
             Write("Warning", message);
@@ -27,6 +32,11 @@ namespace UnityEngine
         }
 
         public static void LogError(object message)
+        {
+            Write("Error", message);
+        }
+
+        public static void LogError(object message, Object context)
         {
             Write("Error", message);
         }

@@ -46,6 +46,18 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Calls the method of that name (no arguments) on this script after the given seconds of the host's frames.</summary>
+        public void Invoke(string methodName, float time)
+        {
+            StartCoroutine(InvokeAfter(methodName, time));
+        }
+
+        private IEnumerator InvokeAfter(string methodName, float time)
+        {
+            yield return new WaitForSeconds(time);
+            Messages.Call(this, methodName);
+        }
+
         public void StopAllCoroutines()
         {
             Coroutines.StopAll(this);

@@ -31,7 +31,7 @@ namespace Assets.Prefabed.Runtime
             return instance;
         }
 
-        public static T Instantiate<T>(T prefab, Transform parent, bool worldPositionStays) where T : Component
+        public static T Instantiate<T>(T prefab, Transform parent, bool worldPositionStays = false) where T : Component
         {
             var instance = Object.Instantiate(prefab, parent, worldPositionStays);
             PostContruct(instance.gameObject);

@@ -35,7 +35,7 @@ namespace UnityUtilities.UI.Helpers
             }
         }
 
-        public static void SetSortingLayerInHierarchy(GameObject rootGameObject, string sortingLayer,
+        public static void SetSortingLayerInHierarchy(this GameObject rootGameObject, string sortingLayer,
             bool includeInActive = false)
         {
             List<SpriteRenderer> spriteRenderers = ListPool<SpriteRenderer>.Get();

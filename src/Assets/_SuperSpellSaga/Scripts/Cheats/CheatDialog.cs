@@ -203,7 +203,7 @@ namespace Assets._SuperSpellSaga.Scripts.Cheats
         /// </summary>
         public void WinMatch()
         {
-            CheatBackendRequest.SendRequest<BackendRewardResult>("winMatch").Then((BackendRewardResult rewardResult) =>
+            CheatBackendRequest.SendRequest<BackendRewardResult>("winMatch", false).Then((BackendRewardResult rewardResult) =>
             {
                 PlayerProfileVO profile = GlobalContext.GetModel<IGameState>().Profile;
                 NetworkParser.UpdateUserProfile(profile, rewardResult.user);
@@ -225,7 +225,7 @@ namespace Assets._SuperSpellSaga.Scripts.Cheats
         /// </summary>
         public void LoseMatch()
         {
-            CheatBackendRequest.SendRequest<BackendRewardResult>("loseMatch").Then((BackendRewardResult rewardResult) =>
+            CheatBackendRequest.SendRequest<BackendRewardResult>("loseMatch", false).Then((BackendRewardResult rewardResult) =>
             {
                 PlayerProfileVO profile = GlobalContext.GetModel<IGameState>().Profile;
                 NetworkParser.UpdateUserProfile(profile, rewardResult.user);
@@ -245,7 +245,7 @@ namespace Assets._SuperSpellSaga.Scripts.Cheats
         /// </summary>
         private void SendCheatRequest(string cheat, Action finishedCallback = null)
         {
-            CheatBackendRequest.SendRequest<BackendUser>(cheat).Then((BackendUser user) =>
+            CheatBackendRequest.SendRequest<BackendUser>(cheat, false).Then((BackendUser user) =>
             {
                 PlayerProfileVO profile = GlobalContext.GetModel<IGameState>().Profile;
                 NetworkParser.UpdateUserProfile(profile, user);

@@ -1,4 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Models;
@@ -40,7 +41,7 @@ namespace Assets._SuperSpellSaga.Scripts.Debugging
             warningState.SetActive(false);
 
             // Listens only in ranked matches; OnDestroy removes the listener in every mode.
-            if (GlobalContext.GetModel<IMatchConfigurationModel>().GameMode.ConnectionMode == EConnectionMode.RANKED_MATCH)
+            if (GlobalContext.GetModel<IMatchConfigurationModel>().GameMode.ConnectionMode == EConnectionModes.Online)
                 GlobalContext.GetSignal<HandshakeHashMismatchOccuredSignal>().AddListener(OnHashcodeMismatchOccured);
         }
 

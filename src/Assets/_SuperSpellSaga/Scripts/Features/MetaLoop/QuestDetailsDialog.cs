@@ -302,7 +302,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
             // Guarded so that repeated Running updates don't stack several one-second timers.
             if (timerHandle == null)
             {
-                timerHandle = GlobalContext.GetService<TimerService>().AddTimer(UpdateQuestTimer, interval: 1, repeat: true);
+                timerHandle = GlobalContext.GetService<TimerService>().AddTimer(UpdateQuestTimer, delay: 1, repeat: true);
             }
         }
 

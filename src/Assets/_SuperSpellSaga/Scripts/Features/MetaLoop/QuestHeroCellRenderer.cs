@@ -155,7 +155,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
                 // Guarded so that calling this repeatedly keeps a single timer.
                 if (questTimerHandle == null)
                 {
-                    questTimerHandle = GlobalContext.GetService<TimerService>().AddTimer(UpdateQuestTimer, interval: 1, repeat: true);
+                    questTimerHandle = GlobalContext.GetService<TimerService>().AddTimer(UpdateQuestTimer, delay: 1, repeat: true);
                 }
             }
             else

@@ -63,7 +63,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
 
             ILocalizedText categoryText = new LocalizedText(data.Category.CategoryName);
             ILocalizedText valueText = data.Value.CreateText(spellLevel, upgradeAvailable);
-            widget.SetText(categoryText, valueText, showDynamicValue: true);
+            widget.SetText(categoryText, valueText, wrapValueText: true);
         }
 
         public override void Update(int spellLevel, bool upgradeAvailable)

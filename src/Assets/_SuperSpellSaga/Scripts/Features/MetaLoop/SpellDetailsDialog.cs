@@ -29,7 +29,6 @@ using UnityEngine.UI;
 using UnityUtilities.Extensions;
 using UnityUtilities.Pooling;
 using UnityUtilities.UI.impl;
-using Logger = Assets._SuperSpellSaga.Scripts.Features.Logging.Logger;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
 {

@@ -65,7 +65,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
         /// Re-enables the header because the single-text overload hides it, and pooled widgets may
         /// arrive in either state.
         /// </summary>
-        public void SetText(ILocalizedText headerText, ILocalizedText valueText, bool wrapValueText)
+        public void SetText(ILocalizedText headerText, ILocalizedText valueText, bool wrapValueText = false)
         {
             headerTxt.gameObject.SetActive(true);
             headerTxt.SetText(headerText);

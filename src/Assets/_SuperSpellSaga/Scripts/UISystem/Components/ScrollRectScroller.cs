@@ -133,6 +133,14 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Components
             }
         }
 
+        /// <summary>
+        /// Lets the player drag the scroll rect or not, on the axes it was set up with.
+        /// </summary>
+        public void SetScrollable(bool isScrollable)
+        {
+            scrollRect.enabled = isScrollable;
+        }
+
         public void SetScrollable(bool vertical, bool horizontal)
         {
             scrollRect.vertical = vertical;

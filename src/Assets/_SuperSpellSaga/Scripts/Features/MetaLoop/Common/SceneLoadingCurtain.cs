@@ -6,6 +6,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityUtilities.Extensions;
 using UnityEngine.Scripting;
+using static Assets._SuperSpellSaga.Scripts.Constants.Scenes;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common
 {

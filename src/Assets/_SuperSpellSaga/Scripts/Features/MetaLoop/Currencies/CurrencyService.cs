@@ -65,7 +65,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Currencies
         {
             return currency != null
                 ? GetCurrencyAmount(currency.RewardType)
-                : 0;
+                : (ObscuredInt)0;
         }
 
         public ObscuredInt GetCurrencyAmount(ERewardType type)

@@ -170,7 +170,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection
 				}
 			}
 			int spellUpgradeCount = CellData.SpellTree.GetSpellUpgradeCount();
-			upgradeWidget.SetUpgradeAmount(spellUpgradeCount, showIfZero: true);
+			upgradeWidget.SetUpgradeAmount(spellUpgradeCount, updateVisibility: true);
 		}
 
 		private EStates GetState(Character hero)

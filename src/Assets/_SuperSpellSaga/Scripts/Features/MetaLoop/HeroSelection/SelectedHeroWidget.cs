@@ -110,7 +110,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection
                 spellSlots[i].sprite = deckSlots[i].Spell.SpellDefinition.Visuals.Icon;
             }
             int spellUpgradeCount = hero.SpellTree.GetSpellUpgradeCount();
-            upgradeWidget.SetUpgradeAmount(spellUpgradeCount, showIfZero: true);
+            upgradeWidget.SetUpgradeAmount(spellUpgradeCount, updateVisibility: true);
             IsVisible = true;
             canvasGroup.SetVisible(isVisible: true);
         }

@@ -11,6 +11,7 @@ using Assets._SuperSpellSaga.Scripts.Features.RuntimeStateSystem.Models;
 using Assets._SuperSpellSaga.Scripts.UISystem;
 using Assets._SuperSpellSaga.Scripts.UISystem.TabViews;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets.Prefabed.Runtime;
 using Assets.Source.Prefabed;
 using GameUtilities.Communication.Registries.impl;
@@ -72,7 +73,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main {
 				// A shop context always wins over any other requested tab.
 				startTab = EMainDialogTabs.Shop;
 				if (shopContext.CurrencyToShow != null) {
-					if (shopContext.CurrencyToShow.RewardType == CurrencyRewardType.Soft) {
+					if (shopContext.CurrencyToShow.RewardType == ERewardType.SOFT_CURRENCY) {
 						// Scroll with zero duration so the pack is already in view when the shop
 						// tab receives focus.
 						tabInstances.ShopTab.ScrollToSoftCurrencyPack(0f);
@@ -129,7 +130,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main {
 			// Waits 0.5 seconds so the tab switch can progress before the shop scrolls, then
 			// scrolls over another 0.5 seconds.
 			GlobalContext.GetService<TimerService>().AddTimer(delegate {
-				if (currency.RewardType == CurrencyRewardType.Soft) {
+				if (currency.RewardType == ERewardType.SOFT_CURRENCY) {
 					tabInstances.ShopTab.ScrollToSoftCurrencyPack(0.5f);
 				}
 				else {

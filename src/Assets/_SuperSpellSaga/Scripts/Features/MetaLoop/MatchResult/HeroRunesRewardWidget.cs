@@ -151,7 +151,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult
 				HeroRuneRewardCell widget = this.widgetsOfBatch[this.batchWidgetIndex];
 				// Each cell starts the next one when its own show finishes, so the cells appear
 				// strictly one after another.
-				widget.Show(showFinishedCallback: ShowNextShardWidget);
+				widget.Show(finishedCallback: ShowNextShardWidget);
 			}	
 			else
 			{

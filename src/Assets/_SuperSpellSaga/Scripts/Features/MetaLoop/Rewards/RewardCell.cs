@@ -32,7 +32,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards
         /// Coroutine. The count-up starts only after the Show state has been left and countUpDelay
         /// has passed.
         /// </summary>
-        public IEnumerator ShowReward(Meta.Rewards.IReward reward, bool isBonus)
+        public IEnumerator ShowReward(Meta.Rewards.IReward reward, bool isBonus = false)
         {
             SetupShow(reward);
             SetAmount(0);

@@ -87,7 +87,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree
         [SerializeField]
         UILayouter layouter;
 
-        [Prefabed.PrefabLink]
+        [Source.Prefabed.PrefabLink]
         [SerializeField]
         CurrencyBarWidget currencyBar;
 
@@ -212,7 +212,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree
 
                 // Sends the whole spell tree of the character shown, not just the slot that
                 // changed.
-                Network.Requests.SetSelectedSpellBackendRequest.SendRequest(character.Id, character.SpellTree);
+                Network.Requests.SetSelectedSpellBackendRequest.SendRequest(character.Id, character.SpellTree, false);
             }
 
             spellDeckWidget.ShowSlots(false, true);
@@ -368,7 +368,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree
             // Only opens the description; a tap while it is showing or animating does nothing.
             if (animVisualizer.CurrentAnimationState == AnimatedWidgetVisualizer.AnimationStates.Hidden)
             {
-                animVisualizer.Show(isHidingParent: false);
+                animVisualizer.Show(instant: false);
             }
         }
 
@@ -476,7 +476,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree
             {
                 selectedSpellWidget.SetSpell(spellWidget.Spell);
                 selectedSpellWidget.transform.position = spellWidget.transform.position;
-                selectedSpellWidget.Show();
+                selectedSpellWidget.Show(false);
                 
                 // Killing the old tween keeps two colour tweens from fighting when selecting
                 // quickly.

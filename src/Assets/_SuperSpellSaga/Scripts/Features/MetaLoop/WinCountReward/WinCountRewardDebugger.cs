@@ -52,7 +52,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward
                 ? EWinCountRewardStates.Cooldown
                 : (CurrentPoints >= RequiredPoints
                     ? EWinCountRewardStates.Collectable
-                    : EWinCountRewardStates.Waiting);
+                    : EWinCountRewardStates.Charging);
             
             widget.SetState(state, false);
         }
@@ -68,7 +68,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward
                 ? EWinCountRewardStates.Cooldown
                 : (CurrentPoints >= RequiredPoints
                     ? EWinCountRewardStates.Collectable
-                    : EWinCountRewardStates.Waiting);
+                    : EWinCountRewardStates.Charging);
             
             widget.SetState(state, true);
         }
@@ -79,7 +79,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward
                 ? EWinCountRewardStates.Cooldown
                 : (CurrentPoints >= RequiredPoints
                     ? EWinCountRewardStates.Collectable
-                    : EWinCountRewardStates.Waiting);
+                    : EWinCountRewardStates.Charging);
             
             return state == EWinCountRewardStates.Collectable;
         }

@@ -16,7 +16,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward
                 ? EWinCountRewardStates.Cooldown
                 : (winCount >= RequiredWinCount
                     ? EWinCountRewardStates.Collectable
-                    : EWinCountRewardStates.Waiting);
+                    : EWinCountRewardStates.Charging);
 
             return state;
         }

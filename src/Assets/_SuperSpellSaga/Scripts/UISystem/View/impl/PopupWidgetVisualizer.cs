@@ -21,6 +21,16 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.View.impl
             base.Show(instant);
         }
 
+        /// <summary>
+        /// Hides the popup at once and shows it again animated, so the show animation plays
+        /// from its start.
+        /// </summary>
+        public void HideAndAnimateShow()
+        {
+            Hide(true);
+            Show(false);
+        }
+
         public void OnClickedOutsideOfPopup(bool hideImmediately)
         {
             if (!IsVisible || !CheckFrameTime()) return;

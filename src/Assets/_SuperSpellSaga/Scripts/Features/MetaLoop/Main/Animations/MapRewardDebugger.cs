@@ -8,7 +8,7 @@ using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 

@@ -11,7 +11,7 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Animations

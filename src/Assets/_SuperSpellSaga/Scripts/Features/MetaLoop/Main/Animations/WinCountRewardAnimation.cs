@@ -4,7 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward;
 using Assets._SuperSpellSaga.Scripts.Features.SoundSystem;
 using Assets.Source.Prefabed;
-using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Animations

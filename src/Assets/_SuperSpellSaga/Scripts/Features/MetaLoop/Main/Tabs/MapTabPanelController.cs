@@ -153,7 +153,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs
             MapBossWidget bossWidget = Widget.AreaMapWidget.GetBossWidget();
             if (bossWidget != null)
             {
-                bossWidget.SetState(profile.IsReadyForAreaBossFight() ? EMapBossStates.READY : EMapBossStates.LOCKED,
+                bossWidget.SetState(profile.IsReadyForAreaBossFight() ? EMapBossStates.Active : EMapBossStates.Locked,
                     true);
             }
 
@@ -221,7 +221,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs
             MapBossWidget bossWidget = Widget.AreaMapWidget.GetBossWidget();
             if (bossWidget != null)
             {
-                bossWidget.SetState(runtimeState.BossFightAvailable ? EMapBossStates.READY : EMapBossStates.LOCKED,
+                bossWidget.SetState(runtimeState.BossFightAvailable ? EMapBossStates.Active : EMapBossStates.Locked,
                     true);
             }
 

@@ -56,7 +56,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree.View
 
         private void ShowDeckInfo()
         {
-            infoWidget.Show();
+            infoWidget.Show(false);
         }
 
         protected override void DestroyWidget()

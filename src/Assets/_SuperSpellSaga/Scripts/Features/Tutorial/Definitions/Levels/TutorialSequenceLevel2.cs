@@ -80,7 +80,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
                                                   "tutorial_lvl2_hint2_title",
                                                   "tutorial_lvl2_hint2_text",
                                                   spellHintUiPanel,
-                                                  openAction: () =>
+                                                  onOpen: () =>
                                                   {
                                                       GlobalContext.GetSignal<ShowGridPathSignal>()
                                                                    .Dispatch(new GridPathAnimationVO(new[]
@@ -115,7 +115,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
             // open.
             yield return new GuidedUiTutorialStep(uiPanel,
                                                   "tutorial_lvl2_hint3_title",
-                                                  "tutorial_lvl2_hint3_text");
+                                                  "tutorial_lvl2_hint3_text", null);
 
             // The helper's steps are passed through one by one, so they belong to this sequence
             // and not to a group.
@@ -224,7 +224,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
             yield return new GuidedUiTutorialStep(uiPanel,
                                                   "tutorial_lvl2_hint5_title",
                                                   "tutorial_lvl2_hint5_text",
-                                                  uiWaitCondition: IsCastingSpell);
+                                                  null, userActionValid: IsCastingSpell);
         }
 
         /// <summary>

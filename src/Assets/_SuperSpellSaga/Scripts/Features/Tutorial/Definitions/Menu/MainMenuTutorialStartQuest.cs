@@ -75,7 +75,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Menu
 
 		private static MainDialog GetMainDialog ()
 		{
-			return GlobalContext.GetService<DialogController> ().GetDialog<MainDialog> ();
+			return GlobalContext.GetService<DialogController> ().GetDialog<MainDialog> (false);
 		}
 
 		//Step 1

@@ -142,12 +142,12 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Menu
 
 		static MainDialog GetMainDialog ()
 		{
-			return GlobalContext.GetService<DialogController> ().GetDialog<MainDialog> ();
+			return GlobalContext.GetService<DialogController> ().GetDialog<MainDialog> (false);
 		}
 
 		static SpellTreeDialog GetSpellTreeDialog ()
 		{
-			return GlobalContext.GetService<DialogController> ().GetDialog<SpellTreeDialog> ();
+			return GlobalContext.GetService<DialogController> ().GetDialog<SpellTreeDialog> (false);
 		}
 
         /// <summary>

@@ -64,7 +64,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Menu
 
         static MainDialog GetMainDialog()
 		{
-			return GlobalContext.GetService<DialogController> ().GetDialog<MainDialog> ();
+			return GlobalContext.GetService<DialogController> ().GetDialog<MainDialog> (false);
 		}
 
         bool IsCharacterSelected()

@@ -16,7 +16,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl.TutorialSteps
 
         private bool spellCasted;
 
-        public WaitForSpellCastTutorialStep(bool localPlayer)
+        public WaitForSpellCastTutorialStep(bool localPlayer = true)
         {
             this.localPlayer = localPlayer;
         }

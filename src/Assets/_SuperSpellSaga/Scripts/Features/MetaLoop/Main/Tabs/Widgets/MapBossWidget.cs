@@ -45,7 +45,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets
 		/// Requires SetBossVisuals to have run first, since bossVisuals is used here without a
 		/// check.
 		/// </summary>
-		public void SetState(EMapBossStates state, bool instant)
+		public void SetState(EMapBossStates state, bool instant = false)
 		{
 			animator.SetInteger("State", (int)state);
 

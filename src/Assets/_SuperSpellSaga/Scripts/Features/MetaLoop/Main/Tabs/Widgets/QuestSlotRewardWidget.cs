@@ -97,7 +97,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets
 			}
 			// Requires at least one assigned hero entry once unlocked; a null first entry leaves
 			// the anchor empty.
-			if (state != MapReward.ERewardStates.Locked)
+			if (state != MapReward.ERewardStates.NotStarted)
 			{
 				if (!heroAnchor.HasHero)
 				{

@@ -21,7 +21,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.Ma
         private readonly float inputDelay;
         private readonly GridCoordinateVO[] inputCoordinateVos;
 
-        public BotInputTutorialStep(float inputDelay, GridCoordinateVO[] inputCoordinateVos)
+        public BotInputTutorialStep(float inputDelay, params GridCoordinateVO[] inputCoordinateVos)
         {
             this.inputDelay = inputDelay;
             this.inputCoordinateVos = inputCoordinateVos;
