@@ -33,10 +33,13 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         /// </summary>
         public override IBackendConnetion RequestConnection() {
             var requestHandler = new JsonRequestHandler();
-            // The login creator keeps the player; the shop creator sells to that same player.
+            // The login creator keeps the player; the shop, speed-up and cheat creators change that same
+            // player.
             var userData = new GetUserDataResponseCreator();
             requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
             requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
+            requestHandler.AddResponseCreator(QuestSpeedUpBackendRequest.ID, new QuestSpeedUpResponseCreator(userData));
+            requestHandler.AddResponseCreator(CheatBackendRequest.ID, new CheatResponseCreator(userData));
             requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
             requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
 

@@ -1,0 +1,75 @@
+// Stands in for the game's server, which is not part of this build: the offline connection's
+// answer to "cheat".
+using System;
+using System.Collections.Generic;
+
+using Assets._SuperSpellSaga.Scripts.Cheats;
+using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
+using Assets._SuperSpellSaga.Scripts.Network.Data;
+
+using GameUtilities.Communication.Registries.impl;
+
+using SuperSpellSaga.Network.DevTest;
+
+namespace Assets._SuperSpellSaga.Scripts.Network.Requests
+{
+    /// <summary>
+    /// Applies a developer cheat to the player that the login creator keeps and answers with that
+    /// player: "getCurrency" sets both currencies to 50000, "unlockHeroes" gives the player every
+    /// hero of the game database that is neither a developer hero nor an NPC, at level 1. Other
+    /// cheats are not simulated and are refused with a BackendException.
+    /// </summary>
+    public class CheatResponseCreator : AResponseCreator<BackendString>
+    {
+        private const int CHEAT_CURRENCY = 50000;
+
+        private readonly GetUserDataResponseCreator userData;
+
+        public CheatResponseCreator(GetUserDataResponseCreator userData)
+        {
+            this.userData = userData;
+        }
+
+        public override object CreateResponse(BackendString request)
+        {
+            var user = (BackendUser)userData.CreateResponse();
+
+            switch (request.value)
+            {
+                case CheatCodes.GetCurrency:
+                    user.softCurrency = CHEAT_CURRENCY;
+                    user.hardCurrency = CHEAT_CURRENCY;
+                    break;
+
+                case CheatCodes.UnlockAllHeroes:
+                    foreach (var hero in GlobalContext.GetModel<GameDatabaseModel>().Datbase.CharacterDatabase.GetCharacters())
+                    {
+                        if (hero.IsDevCharacter || hero.IsNpc || user.heroList.Exists(owned => owned.heroDefinitionId == hero.Id))
+                        {
+                            continue;
+                        }
+
+                        user.heroList.Add(new BackendCharacter
+                        {
+                            id = Guid.NewGuid().ToString(),
+                            heroDefinitionId = hero.Id,
+                            level = 1,
+                            elo = hero.StartElo,
+                            spellTree = new BackendSpellTree
+                            {
+                                id = Guid.NewGuid().ToString(),
+                                spellTreeDefinitionId = hero.SpellTree.Id,
+                                spellSlotList = new List<BackendSpell>()
+                            }
+                        });
+                    }
+                    break;
+
+                default:
+                    throw new BackendException("Cheat not simulated: " + request.value, EBackendErrorCode.Error);
+            }
+
+            return user;
+        }
+    }
+}

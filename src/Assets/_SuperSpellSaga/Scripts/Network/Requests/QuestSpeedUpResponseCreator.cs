@@ -1,0 +1,68 @@
+// Stands in for the game's server, which is not part of this build: the offline connection's
+// answer to "quest/speedup".
+using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Network.Data;
+
+using GameUtilities.Communication.Registries.impl;
+
+using SuperSpellSaga.Network.DevTest;
+
+namespace Assets._SuperSpellSaga.Scripts.Network.Requests
+{
+    /// <summary>
+    /// Finishes the quest of a map slot at once for the hard currency cost the client sends,
+    /// taken from the player that the login creator keeps; the quest's currency rewards are
+    /// granted and the slot is left empty. A slot without a quest, or a player who cannot pay, is
+    /// refused with a BackendException.
+    /// </summary>
+    public class QuestSpeedUpResponseCreator : AResponseCreator<BackendGenericPair<string, int>>
+    {
+        private readonly GetUserDataResponseCreator userData;
+
+        public QuestSpeedUpResponseCreator(GetUserDataResponseCreator userData)
+        {
+            this.userData = userData;
+        }
+
+        public override object CreateResponse(BackendGenericPair<string, int> request)
+        {
+            var user = (BackendUser)userData.CreateResponse();
+            BackendMapSlot mapSlot = user.mapSlotList.Find(slot => slot.id == request.valueOne);
+
+            if (mapSlot == null || mapSlot.mapReward == null || string.IsNullOrEmpty(mapSlot.mapReward.id))
+            {
+                throw new BackendException("No quest on map slot " + request.valueOne, EBackendErrorCode.Error);
+            }
+
+            if (user.hardCurrency < request.valueTwo)
+            {
+                throw new BackendException("Not enough hard currency to speed up the quest on map slot " + request.valueOne, EBackendErrorCode.Error);
+            }
+
+            user.hardCurrency -= request.valueTwo;
+
+            var rewardResult = new BackendRewardResult { user = user };
+            RewardDefinition quest = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetRewardDefinition(mapSlot.mapReward.rewardDefinitionId);
+            foreach (RewardPair rewardPair in quest.RewardList)
+            {
+                // Adding 1 makes MaxValue reachable, as in the match reward creator.
+                int value = (int)UnityEngine.Random.Range(rewardPair.MinValue, rewardPair.MaxValue + 1);
+
+                if (rewardPair.RewardType == ERewardType.SOFT_CURRENCY)
+                {
+                    user.softCurrency += value;
+                    rewardResult.softCurrency += value;
+                }
+                else if (rewardPair.RewardType == ERewardType.HARD_CURRENCY)
+                {
+                    user.hardCurrency += value;
+                    rewardResult.hardCurrency += value;
+                }
+            }
+
+            mapSlot.mapReward = null;
+            return rewardResult;
+        }
+    }
+}
