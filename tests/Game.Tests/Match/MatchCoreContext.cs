@@ -6,6 +6,7 @@ using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Services;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
+using Assets._SuperSpellSaga.Scripts.Features.SoundSystem;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Services;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Registries.api;
@@ -51,6 +52,7 @@ namespace Game.Tests.Match
                 binder.BindService<SpellCalculationService>(new SpellCalculationService());
                 binder.BindModel<IGameState>(localPlayer);
                 binder.BindService(new MapProgressService());
+                binder.BindService<AudioPlayerService>(new AudioPlayerService());
             }
         }
     }

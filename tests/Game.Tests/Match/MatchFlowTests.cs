@@ -55,23 +55,6 @@ namespace Game.Tests.Match
             scene.Frames(5);
         }
 
-        /// <summary>
-        /// Selects a spell entry of the player's grid and a matching entry, then locks the chain
-        /// in, through the actions the grid input registers.
-        /// </summary>
-        private static void SelectSpellChain(SuperSpellPlayer player)
-        {
-            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(player);
-            var gridService = GlobalContext.GetService<GridService>();
-            var spell = grid.GetEntries().First(e => e.Attachment is SpellEntryAttachment && gridService.HasSpellMatch(grid, e));
-            var match = grid.GetEntries().First(e => e != spell && gridService.IsSpellMatch(spell, e));
-            var turn = GlobalContext.GetService<MatchActionService>().GetNextPossibleExecutionTurn();
-            var register = GlobalContext.GetSignal<RegisterPlayerActionSignal>();
-            register.Dispatch(new SelectEntryAction(player, turn, spell.Id));
-            register.Dispatch(new SelectEntryAction(player, turn, match.Id));
-            register.Dispatch(new LockInSelectionAction(player, turn));
-        }
-
         [Fact]
         public void SpellChainBecomesACastSpellThatDamagesTheOpponent()
         {
@@ -82,7 +65,7 @@ namespace Game.Tests.Match
             GlobalContext.GetSignal<Assets._SuperSpellSaga.Scripts.Features.BotSystem.Signals.PauseBotsSignal>().Dispatch(true);
             var before = (int)bot.Hitpoints;
 
-            SelectSpellChain(local);
+            MatchScene.Cast(local, MatchScene.FindChain(local, scene.Bolt));
             scene.Frames(40);
 
             Assert.True((int)bot.Hitpoints < before);

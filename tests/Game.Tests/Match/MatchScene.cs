@@ -1,15 +1,25 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.BotSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
+using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.Common;
 using Assets._SuperSpellSaga.Scripts.Features.DeckBuilding.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Arena.impl;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.api;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.impl;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Services;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Matchmaking.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Matchmaking.Models;
 using Assets._SuperSpellSaga.Scripts.Features.Observable;
@@ -23,6 +33,8 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.S
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Visuals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Helpers;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.Helpers;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Tokens.Definitions;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.GameData.Bots;
 using GameUtilities.Communication.Registries.impl;
@@ -30,6 +42,7 @@ using UnityEngine;
 using UnityEngine.StandIn;
 using UnityUtilities.Communication;
 using UnityUtilities.Communication.Signals.impl;
+using Xunit;
 
 namespace Game.Tests.Match
 {
@@ -42,32 +55,54 @@ namespace Game.Tests.Match
     {
         public readonly ManaDefinition Fire;
         public readonly SpellDefinition Bolt;
+        public readonly SpellDefinition Heal;
+        public readonly SpellDefinition Shield;
+        public readonly SpellDefinition Poison;
         public readonly CharacterDefinition Hero;
         public readonly BotDefinition Bot;
         public readonly BotGameModeDefinition GameMode;
         public readonly GameState LocalPlayer;
         public MatchContextComponent Context { get; private set; }
 
+        private readonly SpellTreeDefinition tree;
+        private readonly SpellTreeRulesDefinition rules;
+        private readonly SpellCategoryDefinition category;
+        private readonly System.IO.StringWriter log = new System.IO.StringWriter();
+        private readonly System.IO.TextWriter console = Console.Error;
+
         public MatchScene()
         {
             Reset();
+            Console.SetError(log);
 
             Fire = Serialized.Set(ScriptableObject.CreateInstance<ManaDefinition>(), "id", 1);
             Fire.Name = "Fire";
 
-            var category = Serialized.Set(ScriptableObject.CreateInstance<SpellCategoryDefinition>(), "id", 1);
+            category = Serialized.Set(ScriptableObject.CreateInstance<SpellCategoryDefinition>(), "id", 1);
             Serialized.Set(category, "cardWaves", new CodeStage.AntiCheat.ObscuredTypes.ObscuredInt[] { 1 });
             Serialized.Set(category, "cardWavePickRandomness", 1);
             Bolt = NewSpell(10, "Bolt", category, Fire, Effect(ESpellEffectTriggers.OnCast,
                 ScriptableObject.CreateInstance<DamageSpellEffectDefinition>(),
                 ScriptableObject.CreateInstance<OpponentTargetSelectorDefinition>()));
+            Heal = NewSpell(11, "Heal", category, Fire, Effect(ESpellEffectTriggers.OnCast,
+                ScriptableObject.CreateInstance<HealSpellEffectDefinition>(),
+                ScriptableObject.CreateInstance<CasterTargetSelectorDefinition>()));
+            // A weak shield (base power 1), so that a hit gets through smaller.
+            Shield = NewSpell(12, "Shield", category, Fire, Effect(ESpellEffectTriggers.OnCast,
+                Serialized.Set(ScriptableObject.CreateInstance<ActiveShieldSpellEffectDefinition>(), "duration", EActiveSpellEffectDurations.Active),
+                ScriptableObject.CreateInstance<CasterTargetSelectorDefinition>()));
+            Serialized.Set(Shield, "basePower", 1);
+            var poisonToken = Serialized.Set(ScriptableObject.CreateInstance<TokenDefinition>(), "manaType", Fire);
+            Serialized.Set(poisonToken, "effectDefinition", Serialized.Set(
+                Serialized.Set(ScriptableObject.CreateInstance<DotTokenEffectDefinition>(), "damageTickCount", 2), "damagePerTick", 3));
+            Poison = NewSpell(13, "Poison", category, Fire, Effect(ESpellEffectTriggers.OnCast,
+                Serialized.Set(ScriptableObject.CreateInstance<SpawnTokenSpellEffectDefinition>(), "tokenToSpawn", poisonToken),
+                ScriptableObject.CreateInstance<OpponentTargetSelectorDefinition>()));
 
-            var rules = Serialized.Set(ScriptableObject.CreateInstance<SpellTreeRulesDefinition>(), "deckRules",
-                new List<SpellCategoryRule> { new SpellCategoryRule { category = category, Count = 1 } });
-            var tree = Serialized.Set(ScriptableObject.CreateInstance<SpellTreeDefinition>(), "id", 1);
+            rules = ScriptableObject.CreateInstance<SpellTreeRulesDefinition>();
+            tree = Serialized.Set(ScriptableObject.CreateInstance<SpellTreeDefinition>(), "id", 1);
             Serialized.Set(tree, "deckRules", rules);
             Serialized.Set(tree, "manaDropCycle", new[] { Fire });
-            Serialized.Set(tree, "spells", new List<SpellTreeSpell> { new SpellTreeSpell { id = 1, spell = Bolt, defaultSlotIndex = 0 } });
 
             Hero = Serialized.Set(ScriptableObject.CreateInstance<CharacterDefinition>(), "id", 1);
             Serialized.Set(Hero, "spellTree", tree);
@@ -85,7 +120,7 @@ namespace Game.Tests.Match
             Serialized.Set(database, "spellCategories", new[] { category });
             database.CharacterDatabase = new CharacterDatabase();
             database.CharacterDatabase.SetCharacterDefinitions(new List<CharacterDefinition> { Hero });
-            database.SpellDatabase = Serialized.Set(new SpellDatabase(), "spells", new[] { Bolt });
+            database.SpellDatabase = Serialized.Set(new SpellDatabase(), "spells", new[] { Bolt, Heal, Shield, Poison });
             Serialized.Set(database.SpellDatabase, "manaDefinitions", new List<ManaDefinition> { Fire });
             database.SpellTreeDatabase = Serialized.Set(new SpellTreeDatabase(), "spellTrees", new[] { tree });
             database.BotDatabase = ScriptableObject.CreateInstance<BotDatabase>();
@@ -100,13 +135,10 @@ namespace Game.Tests.Match
                 AreaDefinitionId = new Observable<int> { Value = 1 },
                 StageDefinitionId = new Observable<int> { Value = 1 }
             };
-            var character = new Character("hero", Hero);
-            character.SpellTree.Owner = character;
-            profile.Characters = new List<Character> { character };
-            profile.ActiveCharacter = character;
             LocalPlayer = new GameState { Profile = profile, IsInOfflineMode = true };
 
-            var grid = ScriptableObject.CreateInstance<MatchGridDefinition>();
+            // A wave every other turn, so that the grids fill up.
+            var grid = Serialized.Set(ScriptableObject.CreateInstance<MatchGridDefinition>(), "waveTurnInterval", 2);
             GameMode = Serialized.Set(ScriptableObject.CreateInstance<BotGameModeDefinition>(), "id", 1);
             Serialized.Set(GameMode, "gameModeName", "Bot");
             Serialized.Set(GameMode, "gridConfiguration", grid);
@@ -119,9 +151,13 @@ namespace Game.Tests.Match
             castSpeeds[ECastSpeeds.Instant] = 1;
             castSpeeds[ECastSpeeds.Normal] = 5;
             Serialized.Set(durations, "castSpeeds", castSpeeds);
-            Serialized.Set(durations, "statusEffectDurations", new SpellDurationDefinitions.StatusEffectDurationLookUp());
+            var statusEffects = new SpellDurationDefinitions.StatusEffectDurationLookUp();
+            statusEffects[EActiveSpellEffectDurations.Active] = 100;
+            Serialized.Set(durations, "statusEffectDurations", statusEffects);
             Serialized.Set(durations, "executionSpeeds", new SpellDurationDefinitions.ExecutionSpeedLookUp());
-            Serialized.Set(durations, "tokenLifeTimes", new SpellDurationDefinitions.TokenLifeTimeLookUp());
+            var tokenLifeTimes = new SpellDurationDefinitions.TokenLifeTimeLookUp();
+            tokenLifeTimes[ETokenLifeTimes.Normal] = 20;
+            Serialized.Set(durations, "tokenLifeTimes", tokenLifeTimes);
             SpellSystemConfig = Serialized.Set(ScriptableObject.CreateInstance<SpellSystemConfig>(), "durationDefinition", durations);
 
             CoreContext = ScriptableObject.CreateInstance<MatchCoreContext>();
@@ -139,10 +175,26 @@ namespace Game.Tests.Match
 
         /// <summary>
         /// Loads the game scene: the arena config's object, then the context object, which installs
-        /// the match when it wakes.
+        /// the match when it wakes. The local player's deck holds the given spells (the bolt if none).
         /// </summary>
-        public MatchScene Load()
+        public MatchScene Load(params SpellDefinition[] deck)
         {
+            if (deck.Length == 0)
+            {
+                deck = new[] { Bolt };
+            }
+            Serialized.Set(rules, "deckRules", new List<SpellCategoryRule> { new SpellCategoryRule { category = category, Count = deck.Length } });
+            var spells = new List<SpellTreeSpell>();
+            for (var i = 0; i < deck.Length; i++)
+            {
+                spells.Add(new SpellTreeSpell { id = i + 1, spell = deck[i], defaultSlotIndex = i });
+            }
+            Serialized.Set(tree, "spells", spells);
+            var character = new Character("hero", Hero);
+            character.SpellTree.Owner = character;
+            LocalPlayer.Profile.Characters = new List<Character> { character };
+            LocalPlayer.Profile.ActiveCharacter = character;
+
             var arena = new GameObject("Arena").AddComponent<MatchArenaConfig>();
 
             var contextObject = new GameObject("MatchContext");
@@ -170,6 +222,23 @@ namespace Game.Tests.Match
             }
             return this;
         }
+
+        /// <summary>
+        /// Loads the scene with the given deck, starts the match (as the match loading does once
+        /// loaded) and pauses the bot, whose moves the test then makes.
+        /// </summary>
+        public MatchScene Start(params SpellDefinition[] deck)
+        {
+            Load(deck);
+            GlobalContext.GetSignal<StartMatchSignal>().Dispatch();
+            GlobalContext.GetSignal<PauseBotsSignal>().Dispatch(true);
+            Frames(5);
+            return this;
+        }
+
+        public SuperSpellPlayer Me => GlobalContext.GetModel<IPlayerModel>().GetPlayers().First(p => p.IsLocalPlayer);
+
+        public SuperSpellPlayer Opponent => GlobalContext.GetModel<IPlayerModel>().GetPlayers().First(p => !p.IsLocalPlayer);
 
         private static GridVisualizer GridView(MatchGridProjector projector, string name)
         {
@@ -214,6 +283,53 @@ namespace Game.Tests.Match
             return entry;
         }
 
+        /// <summary>
+        /// Finds an entry of the spell on the player's grid and a matching neighbour, leaving out
+        /// the entries given; null if there is none.
+        /// </summary>
+        public static IGridEntry[] FindChain(SuperSpellPlayer player, SpellDefinition spell, params IGridEntry[] taken)
+        {
+            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(player);
+            var gridService = GlobalContext.GetService<GridService>();
+            foreach (var first in grid.GetEntries().Where(e => !taken.Contains(e)
+                && (e.Attachment as SpellEntryAttachment)?.Spell.SpellDefinition == spell))
+            {
+                var second = grid.GetEntries().FirstOrDefault(e => e != first && !taken.Contains(e) && gridService.IsSpellMatch(first, e));
+                if (second != null)
+                {
+                    return new IGridEntry[] { first, second };
+                }
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Selects the chain's entries and locks the chain in, as the grid input registers the
+        /// local player's actions and as the bot schedules its own.
+        /// </summary>
+        public static void Cast(SuperSpellPlayer player, IGridEntry[] chain)
+        {
+            var turn = GlobalContext.GetService<MatchActionService>().GetNextPossibleExecutionTurn();
+            var send = player.IsLocalPlayer
+                ? (Action<IAction>)GlobalContext.GetSignal<RegisterPlayerActionSignal>().Dispatch
+                : GlobalContext.GetSignal<ScheduleActionSignal>().Dispatch;
+            foreach (var entry in chain)
+            {
+                send(new SelectEntryAction(player, turn, entry.Id));
+            }
+            send(new LockInSelectionAction(player, turn));
+        }
+
+        /// <summary>Runs frames until the condition holds, at most the given number; says whether it held.</summary>
+        public bool FramesUntil(Func<bool> condition, int max = 100)
+        {
+            for (var i = 0; i < max && !condition(); i++)
+            {
+                Host.Step(0.1f);
+            }
+            return condition();
+        }
+
         /// <summary>Runs frames of the engine stand-in, which send UnityUpdateSignal.</summary>
         public void Frames(int count, float deltaTime = 0.1f)
         {
@@ -223,8 +339,17 @@ namespace Game.Tests.Match
             }
         }
 
+        public string Log => log.ToString();
+
+        /// <summary>Asserts that the engine logged no exception (the engine logs them and goes on).</summary>
+        public void AssertNoException()
+        {
+            Assert.DoesNotContain("Exception: ", log.ToString());
+        }
+
         public void Dispose()
         {
+            Console.SetError(console);
             Reset();
         }
 
