@@ -1,15 +1,11 @@
+using Assets._SuperSpellSaga.Scripts.Features.BotSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
-using GameUtilities.Communication.Registries.impl;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Helpers;
-using System.Linq;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Services;
-using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Actions.impl;
-using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Services;
-using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
+using GameUtilities.Communication.Registries.impl;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Match
@@ -17,7 +13,8 @@ namespace Game.Tests.Match
     /// <summary>
     /// A bot match as the game scene runs it: MatchContextComponent installs the match configs and
     /// sends SetupMatchSignal, StartMatchSignal starts it (as MatchLoadingController does once the
-    /// match is loaded), and the engine's frames drive its ticks and turns.
+    /// match is loaded), and the engine's frames drive its ticks and turns: a chain cast, the bot
+    /// casting on its own, and a kill ending the match.
     /// </summary>
     [Collection("GlobalContext")]
     public class MatchFlowTests : System.IDisposable
@@ -47,28 +44,49 @@ namespace Game.Tests.Match
             Assert.True(state.IsMatchRunning);
             Assert.True(state.CurrentTurn >= 3);
         }
-    
-        private void StartMatch()
-        {
-            scene.Load();
-            GlobalContext.GetSignal<StartMatchSignal>().Dispatch();
-            scene.Frames(5);
-        }
 
         [Fact]
         public void SpellChainBecomesACastSpellThatDamagesTheOpponent()
         {
-            StartMatch();
-            var players = GlobalContext.GetModel<IPlayerModel>().GetPlayers();
-            var local = players.First(p => p.IsLocalPlayer);
-            var bot = players.First(p => !p.IsLocalPlayer);
-            GlobalContext.GetSignal<Assets._SuperSpellSaga.Scripts.Features.BotSystem.Signals.PauseBotsSignal>().Dispatch(true);
-            var before = (int)bot.Hitpoints;
+            scene.Start();
 
-            MatchScene.Cast(local, MatchScene.FindChain(local, scene.Bolt));
+            MatchScene.Cast(scene.Me, MatchScene.FindChain(scene.Me, scene.Bolt));
             scene.Frames(40);
 
-            Assert.True((int)bot.Hitpoints < before);
+            Assert.True(scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints);
+            scene.AssertNoException();
+        }
+
+        [Fact]
+        public void BotSelectsAndCastsOnItsOwn()
+        {
+            var reaction = ScriptableObject.CreateInstance<BotReactionDefinition>();
+            reaction.Spells = new[] { ScriptableObject.CreateInstance<BotSpellDefinition>() };
+            scene.Bot.Reactions = new[] { reaction };
+            scene.Start();
+
+            GlobalContext.GetSignal<PauseBotsSignal>().Dispatch(false);
+
+            Assert.True(scene.FramesUntil(() => scene.Me.Hitpoints < scene.Me.MaxHitpoints));
+            scene.AssertNoException();
+        }
+
+        [Fact]
+        public void KilledPlayerEndsTheMatchWithItsResult()
+        {
+            Serialized.Set(scene.Hero, "healthPoints", 10);
+            scene.Start();
+            MatchResultVO result = null;
+            GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(r => result = r);
+
+            MatchScene.Cast(scene.Me, MatchScene.FindChain(scene.Me, scene.Bolt));
+
+            Assert.True(scene.FramesUntil(() => result != null));
+            Assert.Same(scene.Me, result.Winner);
+            Assert.Same(scene.Opponent, result.Loser);
+            Assert.True(scene.Opponent.IsKilled);
+            Assert.False(result.IsDraw);
+            scene.AssertNoException();
         }
     }
 }
