@@ -68,6 +68,8 @@ namespace Game.Tests.Match
         {
             scene.Start();
             var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
+            // A fuller grid, so that entries stand on the chain and have to fall into its cells.
+            Assert.True(scene.FramesUntil(() => grid.GetEntryCount() >= 12));
             var chain = MatchScene.FindChain(scene.Me, scene.Bolt);
             var cells = chain.Select(e => (X: (int)e.Coordinates.X, Y: (int)e.Coordinates.Y)).ToArray();
 
