@@ -65,8 +65,6 @@ namespace Game.Tests.Match
         public MatchContextComponent Context { get; private set; }
 
         private readonly SpellTreeDefinition tree;
-        private readonly SpellTreeRulesDefinition rules;
-        private readonly SpellCategoryDefinition category;
         private readonly System.IO.StringWriter log = new System.IO.StringWriter();
         private readonly System.IO.TextWriter console = Console.Error;
 
@@ -78,7 +76,7 @@ namespace Game.Tests.Match
             Fire = Serialized.Set(ScriptableObject.CreateInstance<ManaDefinition>(), "id", 1);
             Fire.Name = "Fire";
 
-            category = Serialized.Set(ScriptableObject.CreateInstance<SpellCategoryDefinition>(), "id", 1);
+            var category = Serialized.Set(ScriptableObject.CreateInstance<SpellCategoryDefinition>(), "id", 1);
             Serialized.Set(category, "cardWaves", new CodeStage.AntiCheat.ObscuredTypes.ObscuredInt[] { 1 });
             Serialized.Set(category, "cardWavePickRandomness", 1);
             Bolt = NewSpell(10, "Bolt", category, Fire, Effect(ESpellEffectTriggers.OnCast,
@@ -92,14 +90,16 @@ namespace Game.Tests.Match
                 Serialized.Set(ScriptableObject.CreateInstance<ActiveShieldSpellEffectDefinition>(), "duration", EActiveSpellEffectDurations.Active),
                 ScriptableObject.CreateInstance<CasterTargetSelectorDefinition>()));
             Serialized.Set(Shield, "basePower", 1);
+            var damageOverTime = Serialized.Set(ScriptableObject.CreateInstance<DotTokenEffectDefinition>(), "damageTickCount", 2);
+            Serialized.Set(damageOverTime, "damagePerTick", 3);
             var poisonToken = Serialized.Set(ScriptableObject.CreateInstance<TokenDefinition>(), "manaType", Fire);
-            Serialized.Set(poisonToken, "effectDefinition", Serialized.Set(
-                Serialized.Set(ScriptableObject.CreateInstance<DotTokenEffectDefinition>(), "damageTickCount", 2), "damagePerTick", 3));
+            Serialized.Set(poisonToken, "effectDefinition", damageOverTime);
             Poison = NewSpell(13, "Poison", category, Fire, Effect(ESpellEffectTriggers.OnCast,
                 Serialized.Set(ScriptableObject.CreateInstance<SpawnTokenSpellEffectDefinition>(), "tokenToSpawn", poisonToken),
                 ScriptableObject.CreateInstance<OpponentTargetSelectorDefinition>()));
 
-            rules = ScriptableObject.CreateInstance<SpellTreeRulesDefinition>();
+            var rules = Serialized.Set(ScriptableObject.CreateInstance<SpellTreeRulesDefinition>(), "deckRules",
+                new List<SpellCategoryRule> { new SpellCategoryRule { category = category, Count = 1 } });
             tree = Serialized.Set(ScriptableObject.CreateInstance<SpellTreeDefinition>(), "id", 1);
             Serialized.Set(tree, "deckRules", rules);
             Serialized.Set(tree, "manaDropCycle", new[] { Fire });
@@ -175,21 +175,11 @@ namespace Game.Tests.Match
 
         /// <summary>
         /// Loads the game scene: the arena config's object, then the context object, which installs
-        /// the match when it wakes. The local player's deck holds the given spells (the bolt if none).
+        /// the match when it wakes. The local player's deck holds the given spell (the bolt if none).
         /// </summary>
-        public MatchScene Load(params SpellDefinition[] deck)
+        public MatchScene Load(SpellDefinition spell = null)
         {
-            if (deck.Length == 0)
-            {
-                deck = new[] { Bolt };
-            }
-            Serialized.Set(rules, "deckRules", new List<SpellCategoryRule> { new SpellCategoryRule { category = category, Count = deck.Length } });
-            var spells = new List<SpellTreeSpell>();
-            for (var i = 0; i < deck.Length; i++)
-            {
-                spells.Add(new SpellTreeSpell { id = i + 1, spell = deck[i], defaultSlotIndex = i });
-            }
-            Serialized.Set(tree, "spells", spells);
+            Serialized.Set(tree, "spells", new List<SpellTreeSpell> { new SpellTreeSpell { id = 1, spell = spell ?? Bolt, defaultSlotIndex = 0 } });
             var character = new Character("hero", Hero);
             character.SpellTree.Owner = character;
             LocalPlayer.Profile.Characters = new List<Character> { character };
@@ -224,12 +214,12 @@ namespace Game.Tests.Match
         }
 
         /// <summary>
-        /// Loads the scene with the given deck, starts the match (as the match loading does once
-        /// loaded) and pauses the bot, whose moves the test then makes.
+        /// Loads the scene with the given spell in the deck, starts the match (as the match loading
+        /// does once loaded) and pauses the bot, whose moves the test then makes.
         /// </summary>
-        public MatchScene Start(params SpellDefinition[] deck)
+        public MatchScene Start(SpellDefinition spell = null)
         {
-            Load(deck);
+            Load(spell);
             GlobalContext.GetSignal<StartMatchSignal>().Dispatch();
             GlobalContext.GetSignal<PauseBotsSignal>().Dispatch(true);
             Frames(5);
@@ -338,8 +328,6 @@ namespace Game.Tests.Match
                 Host.Step(deltaTime);
             }
         }
-
-        public string Log => log.ToString();
 
         /// <summary>Asserts that the engine logged no exception (the engine logs them and goes on).</summary>
         public void AssertNoException()
