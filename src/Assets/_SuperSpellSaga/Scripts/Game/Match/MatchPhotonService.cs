@@ -16,7 +16,7 @@ namespace Assets._SuperSpellSaga.Scripts.Game.Match
     /// Watches the Photon connection during an online match and retries a lost session on a timer,
     /// giving up after MAX_RECONNECTION_TRIES.
     /// </summary>
-    public class MatchPhotonService : IService
+    public class MatchPhotonService : IService, IDisposable
     {
         public const float RECONNECTION_TIME = 5;
         public const float RECONNECTION_INTERVAL = 0.3f;
