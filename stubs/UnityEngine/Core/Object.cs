@@ -12,6 +12,9 @@ namespace UnityEngine
     {
         private static int nextInstanceId = 1;
 
+        /// <summary>Every object made, by its instance id, so that a serialized reference finds it again.</summary>
+        private static readonly Dictionary<int, WeakReference<Object>> ById = new Dictionary<int, WeakReference<Object>>();
+
         private readonly int instanceId;
         private string objectName;
 
@@ -19,6 +22,19 @@ namespace UnityEngine
         {
             instanceId = nextInstanceId++;
             objectName = string.Empty;
+            lock (ById)
+            {
+                ById[instanceId] = new WeakReference<Object>(this);
+            }
+        }
+
+        /// <summary>The live object of that instance id, or null.</summary>
+        internal static Object FindById(int id)
+        {
+            lock (ById)
+            {
+                return ById.TryGetValue(id, out var reference) && reference.TryGetTarget(out var found) && found ? found : null;
+            }
         }
 
         public virtual string name

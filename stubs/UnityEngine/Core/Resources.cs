@@ -27,11 +27,6 @@ namespace UnityEngine
             LoadedFromFiles.Clear();
         }
 
-        internal static Object FindLoaded(int instanceId, Type type)
-        {
-            return Registered.Values.Concat(LoadedFromFiles.Values).FirstOrDefault(o => o && o.GetInstanceID() == instanceId && type.IsInstanceOfType(o));
-        }
-
         public static T Load<T>(string path) where T : Object
         {
             return (T)Load(path, typeof(T));

@@ -56,7 +56,8 @@ namespace UnityEngine.StandIn
                     return objectType.IsInstanceOfType(component) ? component : null;
                 }
             }
-            return Resources.FindLoaded(id, objectType);
+            var live = Object.FindById(id);
+            return objectType.IsInstanceOfType(live) ? live : null;
         }
     }
 }
