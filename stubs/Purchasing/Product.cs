@@ -1,18 +1,21 @@
-// Stand-in for Unity IAP's product: its store data and the transaction that bought it.
-// Billing answers unpaid in this build, so a bought product only comes from a test's own call to
-// IAPBridge.Scripts.Store.StandInStore.SimulatePurchase.
+// Stand-in for Unity IAP's product: its store data, the transaction that bought it and the store's
+// receipt of that transaction. Billing answers unpaid in this build, so a bought product only comes
+// from a test's own call to IAPBridge.Scripts.Store.StandInStore.SimulatePurchase.
 namespace UnityEngine.Purchasing
 {
     public class Product
     {
-        internal Product(ProductMetadata metadata, string transactionID)
+        internal Product(ProductMetadata metadata, string transactionID, string receipt)
         {
             this.metadata = metadata;
             this.transactionID = transactionID;
+            this.receipt = receipt;
         }
 
         public ProductMetadata metadata { get; }
 
         public string transactionID { get; }
+
+        public string receipt { get; }
     }
 }

@@ -1,11 +1,15 @@
+using System;
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Meta.Shop;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.Network.Signals;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs.Contexts;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
 using GameUtilities.Communication.Registries.impl;
+using IAPBridge.Scripts.Store;
+using UnityEngine.Purchasing;
 using Xunit;
 
 namespace Game.Tests.Start
@@ -65,15 +69,47 @@ namespace Game.Tests.Start
             {
                 var profile = start.LoadPlayer();
                 var gemPack = GlobalContext.GetModel<GameDatabaseModel>().Datbase.FirstArea.IAPPackages[0];
+                var shopService = GlobalContext.GetService<ShopService>();
+                Assert.Contains(gemPack, shopService.AvailablePackages);
                 var paid = 0;
                 GlobalContext.GetSignal<IAPSignal>().AddListener((data, product, package) => paid++);
+                Type failedRequest = null;
+                GlobalContext.GetSignal<BackendRequestFailedSignal>().AddListener((request, exception) => failedRequest = request);
 
-                GlobalContext.GetService<ShopService>().PurchaseProduct(gemPack.ProductId);
-                GlobalContext.GetSignal<BuyShopPackageSignal>().Dispatch(gemPack);
+                shopService.PurchaseProduct(gemPack.ProductId);
                 start.Run(2f);
 
                 Assert.Equal(0, paid);
                 Assert.Equal(50, (int)profile.HardCurrency);
+                Assert.Equal(typeof(BuyIAPBackendRequest), failedRequest);
+            }
+        }
+
+        [Fact]
+        public void InAppPurchaseTheStoreCompletesGrantsItsRewardThroughTheBackend()
+        {
+            using (var start = new GameStart())
+            {
+                var profile = start.LoadPlayer();
+                var gemPack = GlobalContext.GetModel<GameDatabaseModel>().Datbase.FirstArea.IAPPackages[0];
+                IAPData verified = null;
+                IIAPPackage verifiedPackage = null;
+                Product verifiedProduct = null;
+                GlobalContext.GetSignal<IAPVerifiedSignal>().AddListener((data, product, package) =>
+                {
+                    verified = data;
+                    verifiedProduct = product;
+                    verifiedPackage = package;
+                });
+
+                StandInStore.SimulatePurchase(gemPack.ProductId, 0.99m, "USD");
+                GlobalContext.GetService<ShopService>().PurchaseProduct(gemPack.ProductId);
+                start.Run(2f);
+
+                Assert.Same(gemPack, verifiedPackage);
+                Assert.Equal(StandInStore.StoreName, verified.Store);
+                Assert.Equal(verifiedProduct.receipt, verified.Payload);
+                Assert.Equal(150, (int)profile.HardCurrency);
             }
         }
     }

@@ -33,10 +33,11 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         /// </summary>
         public override IBackendConnetion RequestConnection() {
             var requestHandler = new JsonRequestHandler();
-            // The login creator keeps the player; the shop creator sells to that same player.
+            // The login creator keeps the player; the shop creators sell to that same player.
             var userData = new GetUserDataResponseCreator();
             requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
             requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
+            requestHandler.AddResponseCreator(BuyIAPBackendRequest.ID, new BuyIAPResponseCreator(userData));
             requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
             requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
 

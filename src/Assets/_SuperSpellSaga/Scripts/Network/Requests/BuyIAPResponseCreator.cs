@@ -1,0 +1,81 @@
+// Stands in for the game's server, which is not part of this build: the offline connection's
+// answer to "shop/buyiap".
+using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Network.Data;
+
+using GameUtilities.Communication.Registries.impl;
+
+using SuperSpellSaga.Network.DevTest;
+
+using UnityEngine.Purchasing;
+
+namespace Assets._SuperSpellSaga.Scripts.Network.Requests
+{
+    /// <summary>
+    /// Takes a reported in-app purchase of any area's package as paid when it comes with a store
+    /// receipt, and grants the package's currency rewards to the player that the login creator
+    /// keeps; other reward kinds are not simulated. A bought non-consumable is recorded as owned.
+    /// An unknown package or a purchase with no receipt is refused with a BackendException.
+    /// </summary>
+    public class BuyIAPResponseCreator : AResponseCreator<BackendIAPData>
+    {
+        private readonly GetUserDataResponseCreator userData;
+
+        public BuyIAPResponseCreator(GetUserDataResponseCreator userData)
+        {
+            this.userData = userData;
+        }
+
+        public override object CreateResponse(BackendIAPData request)
+        {
+            var user = (BackendUser)userData.CreateResponse();
+            InAppPurchaseDefinition package = FindIAPPackage(request.definitionId);
+
+            if (string.IsNullOrEmpty(request.store) || string.IsNullOrEmpty(request.payload))
+            {
+                throw new BackendException("No store receipt for in-app package " + request.definitionId, EBackendErrorCode.Error);
+            }
+
+            if (package.ProductType == ProductType.NonConsumable)
+            {
+                user.boughtNonConsumableProducts.Add(request.definitionId);
+            }
+
+            var rewardResult = new BackendRewardResult { user = user };
+            foreach (RewardPair rewardPair in package.Reward.RewardList)
+            {
+                // Adding 1 makes MaxValue reachable, as in the match reward creator.
+                int value = (int)UnityEngine.Random.Range(rewardPair.MinValue, rewardPair.MaxValue + 1);
+
+                if (rewardPair.RewardType == ERewardType.SOFT_CURRENCY)
+                {
+                    user.softCurrency += value;
+                    rewardResult.softCurrency += value;
+                }
+                else if (rewardPair.RewardType == ERewardType.HARD_CURRENCY)
+                {
+                    user.hardCurrency += value;
+                    rewardResult.hardCurrency += value;
+                }
+            }
+
+            return rewardResult;
+        }
+
+        private static InAppPurchaseDefinition FindIAPPackage(int id)
+        {
+            GameDatabase gameDatabase = GlobalContext.GetModel<GameDatabaseModel>().Datbase;
+            for (AreaDefinition area = gameDatabase.FirstArea; area != null; area = area.NextArea)
+            {
+                var package = area.IAPPackages.Find(iapPackage => iapPackage.Id == id);
+                if (package != null)
+                {
+                    return package;
+                }
+            }
+
+            throw new BackendException("Unknown in-app package " + id, EBackendErrorCode.Error);
+        }
+    }
+}
