@@ -33,6 +33,7 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         /// </summary>
         public override IBackendConnetion RequestConnection() {
             var requestHandler = new JsonRequestHandler();
+<<<<<<< HEAD
             // The login creator keeps the player; the shop, speed-up and cheat creators change that same
             // player.
             var userData = new GetUserDataResponseCreator();
@@ -40,6 +41,13 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
             requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
             requestHandler.AddResponseCreator(QuestSpeedUpBackendRequest.ID, new QuestSpeedUpResponseCreator(userData));
             requestHandler.AddResponseCreator(CheatBackendRequest.ID, new CheatResponseCreator(userData));
+=======
+            // The login creator keeps the player; the shop creators sell to that same player.
+            var userData = new GetUserDataResponseCreator();
+            requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
+            requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
+            requestHandler.AddResponseCreator(BuyIAPBackendRequest.ID, new BuyIAPResponseCreator(userData));
+>>>>>>> start3
             requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
             requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
 
