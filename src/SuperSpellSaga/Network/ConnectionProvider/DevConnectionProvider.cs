@@ -33,21 +33,14 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         /// </summary>
         public override IBackendConnetion RequestConnection() {
             var requestHandler = new JsonRequestHandler();
-<<<<<<< HEAD
             // The login creator keeps the player; the shop, speed-up and cheat creators change that same
             // player.
             var userData = new GetUserDataResponseCreator();
             requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
             requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
+            requestHandler.AddResponseCreator(BuyIAPBackendRequest.ID, new BuyIAPResponseCreator(userData));
             requestHandler.AddResponseCreator(QuestSpeedUpBackendRequest.ID, new QuestSpeedUpResponseCreator(userData));
             requestHandler.AddResponseCreator(CheatBackendRequest.ID, new CheatResponseCreator(userData));
-=======
-            // The login creator keeps the player; the shop creators sell to that same player.
-            var userData = new GetUserDataResponseCreator();
-            requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
-            requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
-            requestHandler.AddResponseCreator(BuyIAPBackendRequest.ID, new BuyIAPResponseCreator(userData));
->>>>>>> start3
             requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
             requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
 
