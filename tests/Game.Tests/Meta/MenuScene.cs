@@ -3,14 +3,20 @@ using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Features.MainMenu;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Buttons;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Configs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.RewardWidgets;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Game.Tests.Start;
 using TMPro;
 using UnityEngine;
+using UnityEngine.StandIn;
 using UnityEngine.UI;
+using UnityUtilities.Animation.AnimationEvents.StateMachineBehaviours;
+using UnityUtilities.UI.impl;
 
 namespace Game.Tests.Meta
 {
@@ -56,6 +62,49 @@ namespace Game.Tests.Meta
             var cheats = AddDialog<CheatDialog>();
             Set(cheats, "{\"closeButton\": " + Ref(LabelButton(cheats.gameObject)) + "}");
             return cheats;
+        }
+
+        /// <summary>
+        /// The rewards dialog with its default intro and a currencies widget whose cells show an
+        /// icon and an amount; the animators run a controller whose states report through a
+        /// StateEventDispatcher, as the prefabs' controllers do.
+        /// </summary>
+        public RewardsDialog AddRewardsDialog()
+        {
+            var dialog = AddDialog<RewardsDialog>();
+            Animated(dialog.GetComponent<Animator>());
+            var intro = Host.NewPrefab("Intro").AddComponent<RewardIntro>();
+            Set(intro, "{\"animator\": " + Ref(Animated(intro.gameObject.AddComponent<Animator>())) + "}");
+
+            var cell = Host.NewPrefab("CurrencyCell").AddComponent<CurrencyRewardCell>();
+            var amount = Child("Amount", cell.gameObject);
+            amount.AddComponent<TextMeshProUGUI>();
+            Set(cell, "{\"animator\": " + Ref(Animated(cell.gameObject.AddComponent<Animator>())) + ", \"icon\": "
+                + Ref(cell.gameObject.AddComponent<Image>()) + ", \"amountTxt\": " + Ref(amount.AddComponent<LocalizedTextComponent>()) + "}");
+            var currencies = Host.NewPrefab("Currencies").AddComponent<CurrenciesRewardWidget>();
+            var row = Child("Cells", currencies.gameObject);
+            var layouter = row.AddComponent<UILayouter>();
+            Set(layouter, "{\"layoutGroup\": " + Ref(row.AddComponent<CellRow>()) + "}");
+            Set(currencies, "{\"cellPrefab\": " + Ref(cell) + ", \"cellContainer\": " + Ref(layouter) + "}");
+
+            Set(dialog, "{\"defaultIntro\": " + Ref(intro) + ", \"conditionIntros\": [], \"rewardWidgetPrefabs\": [" + Ref(currencies)
+                + "], \"introContainer\": " + Ref(Child("Intro", dialog.gameObject).transform) + ", \"outroContainer\": "
+                + Ref(Child("Outro", dialog.gameObject).transform) + ", \"rewardWidgetContainer\": " + Ref(Child("Rewards", dialog.gameObject).transform) + "}");
+            return dialog;
+        }
+
+        /// <summary>Gives the animator a controller whose states report their enter and exit to the animator's listeners.</summary>
+        public static Animator Animated(Animator animator)
+        {
+            var controller = new RuntimeAnimatorController();
+            Set(controller, "{\"m_StateMachineBehaviours\": [" + Ref(ScriptableObject.CreateInstance<StateEventDispatcher>()) + "]}");
+            animator.runtimeAnimatorController = controller;
+            return animator;
+        }
+
+        /// <summary>The layout group of a row of cells, as the prefabs have one.</summary>
+        private sealed class CellRow : LayoutGroup
+        {
         }
 
         /// <summary>A button with its label, as the dialogs' prefabs have them.</summary>
