@@ -168,7 +168,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social
         /// The base method runs first. The score unsubscribe is guarded because the cell may never
         /// have received data.
         /// </summary>
-        public virtual void ResetRenderer()
+        public override void ResetRenderer()
         {
             base.ResetRenderer();
 

@@ -48,7 +48,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social
             UpdateData();
         }
 
-        public virtual void ResetRenderer()
+        public override void ResetRenderer()
         {
             base.ResetRenderer();
 
