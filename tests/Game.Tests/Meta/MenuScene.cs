@@ -8,7 +8,16 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Configs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.RewardWidgets;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.WidgetControllers;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
+using Assets._SuperSpellSaga.Scripts.UISystem.TabViews;
+using _SuperSpellSaga.Scripts.Game.UI;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Game.Tests.Start;
 using TMPro;
@@ -91,6 +100,99 @@ namespace Game.Tests.Meta
                 + "], \"introContainer\": " + Ref(Child("Intro", dialog.gameObject).transform) + ", \"outroContainer\": "
                 + Ref(Child("Outro", dialog.gameObject).transform) + ", \"rewardWidgetContainer\": " + Ref(Child("Rewards", dialog.gameObject).transform) + "}");
             return dialog;
+        }
+
+        /// <summary>
+        /// The main dialog with its tab view (a 1080 by 1920 viewport with its content and tab input),
+        /// tab bar and currency bar, and the four tab panel prefabs with what their setup reads.
+        /// </summary>
+        public MainDialog AddMainDialog()
+        {
+            var dialog = AddDialog<MainDialog>();
+            var view = Child("TabView", dialog.gameObject);
+            var tabView = view.AddComponent<TabView>();
+            view.GetComponent<RectTransform>().sizeDelta = new Vector2(1080f, 1920f);
+            Set(tabView, "{\"content\": " + Ref(Child("Content", view).AddComponent<RectTransform>()) + "}");
+            var bar = Child("CurrencyBar", dialog.gameObject);
+            var currencyBar = bar.AddComponent<CurrencyBarWidgetController>();
+            Set(currencyBar, "{\"widget\": " + Ref(bar.AddComponent<CurrencyBarWidget>()) + "}");
+
+            var button = Host.NewPrefab("TabButton").AddComponent<BadgeTabBarButton>();
+            Set(button, "{\"animator\": " + Ref(button.gameObject.AddComponent<Animator>()) + "}");
+            var tabs = "{\"ShopTab\": " + Ref(ShopTab(button)) + ", \"MapTab\": " + Ref(MapTab(button))
+                + ", \"HeroSelectionTab\": " + Ref(HeroTab(button)) + ", \"SocialTab\": " + Ref(Tab<TabPanel>("SocialTab", button)) + "}";
+            Set(dialog, "{\"tabView\": " + Ref(tabView) + ", \"tabViewInput\": " + Ref(view.AddComponent<TabViewInput>())
+                + ", \"tabBar\": " + Ref(Child("TabBar", dialog.gameObject).AddComponent<TabBar>()) + ", \"tabPrefabs\": " + tabs
+                + ", \"currencyBarController\": " + Ref(currencyBar) + "}");
+            return dialog;
+        }
+
+        private static T Tab<T>(string name, TabBarButton button) where T : TabPanel
+        {
+            var tab = Host.NewPrefab(name).AddComponent<T>();
+            Set(tab, "{\"buttonPrefab\": " + Ref(button) + "}");
+            return tab;
+        }
+
+        /// <summary>The shop tab with its section rects, the coin and gem packs' categories and the free packs' two slots.</summary>
+        private static ShopTabPanel ShopTab(TabBarButton button)
+        {
+            var tab = Tab<ShopTabPanel>("ShopTab", button);
+            var free = Child("FreePacks", tab.gameObject).AddComponent<FreePackCategoryWidget>();
+            Set(free, "{\"idleReward\": " + Ref(FreePack(free.gameObject)) + ", \"freeKeys\": " + Ref(FreePack(free.gameObject)) + "}");
+            Set(tab, "{\"areaPackWidget\": " + Ref(Child("AreaPack", tab.gameObject).AddComponent<AreaPackCategoryWidget>())
+                + ", \"scPackCategory\": " + Ref(Child("CoinPacks", tab.gameObject).AddComponent<ShopPackCategoryWidget>())
+                + ", \"hcPackCategory\": " + Ref(Child("GemPacks", tab.gameObject).AddComponent<ShopPackCategoryWidget>())
+                + ", \"freePackCategory\": " + Ref(free) + ", \"freePackTransform\": " + Ref(free.gameObject.AddComponent<RectTransform>())
+                + ", \"staticPackTransform\": " + Ref(Child("StaticPacks", tab.gameObject).AddComponent<RectTransform>())
+                + ", \"contentContainer\": " + Ref(Child("Content", tab.gameObject).AddComponent<RectTransform>()) + "}");
+            return tab;
+        }
+
+        private static TimedShopPackElement FreePack(GameObject parent)
+        {
+            var pack = Child("FreePack", parent).AddComponent<TimedShopPackElement>();
+            var header = Child("Header", pack.gameObject);
+            header.AddComponent<TextMeshProUGUI>();
+            pack.HeaderLocaText = header.AddComponent<LocalizedTextComponent>();
+            pack.CollectedOverlayGameObject = Child("Collected", pack.gameObject);
+            pack.TimerText = Child("Timer", pack.gameObject).AddComponent<TextMeshProUGUI>();
+            pack.Button = pack.gameObject.AddComponent<Button>();
+            return pack;
+        }
+
+        /// <summary>The map tab with its map widget, which makes its boss widget from a prefab.</summary>
+        private static MapTabPanel MapTab(TabBarButton button)
+        {
+            var tab = Tab<MapTabPanel>("MapTab", button);
+            var boss = Host.NewPrefab("MapBoss").AddComponent<MapBossWidget>();
+            Set(boss, "{\"clickArea\": " + Ref(boss.gameObject.AddComponent<Button>()) + "}");
+            var map = Child("Map", tab.gameObject).AddComponent<AreaMapWidget>();
+            Set(map, "{\"prefabs\": {\"BossWidgetPrefab\": " + Ref(boss) + ", \"SlotRewardWidgets\": []}, \"uiMapContainer\": " + Ref(map.transform) + "}");
+            var areaBoss = Child("AreaBoss", tab.gameObject).AddComponent<AreaBossWidget>();
+            var fight = Ref(areaBoss.gameObject.AddComponent<Button>());
+            Set(areaBoss, "{\"bossFightButton\": " + fight + ", \"normalFightButton\": " + fight + ", \"closeButton\": " + fight + "}");
+            Set(tab, "{\"areaMapWidget\": " + Ref(map) + ", \"areaBossWidget\": " + Ref(areaBoss) + "}");
+            return tab;
+        }
+
+        /// <summary>The hero tab with its hero list and the list's selected hero overlay.</summary>
+        private static HeroSelectionTabPanel HeroTab(TabBarButton button)
+        {
+            var tab = Tab<HeroSelectionTabPanel>("HeroSelectionTab", button);
+            var selected = Child("SelectedHero", tab.gameObject).AddComponent<SelectedHeroWidget>();
+            Set(selected, "{\"canvasGroup\": " + Ref(selected.gameObject.AddComponent<CanvasGroup>())
+                + ", \"selectButton\": " + Ref(Child("Select", selected.gameObject).AddComponent<BaseButton>())
+                + ", \"deckButton\": " + Ref(Child("Deck", selected.gameObject).AddComponent<BaseButton>())
+                + ", \"clickArea\": " + Ref(selected.gameObject.AddComponent<ClickablePanel>())
+                + ", \"spellSlotLayouter\": " + Ref(Child("Spells", selected.gameObject).AddComponent<CellRow>()) + "}");
+            var list = Child("Heroes", tab.gameObject);
+            var layouter = list.AddComponent<UILayouter>();
+            Set(layouter, "{\"layoutGroup\": " + Ref(list.AddComponent<CellRow>()) + "}");
+            var heroes = tab.gameObject.AddComponent<HeroListWidget>();
+            Set(heroes, "{\"selectedHeroWidget\": " + Ref(selected) + ", \"listLayouter\": " + Ref(layouter) + "}");
+            Set(tab, "{\"heroList\": " + Ref(heroes) + "}");
+            return tab;
         }
 
         /// <summary>Gives the animator a controller whose states report their enter and exit to the animator's listeners.</summary>
