@@ -42,25 +42,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 user.boughtNonConsumableProducts.Add(request.definitionId);
             }
 
-            var rewardResult = new BackendRewardResult { user = user };
-            foreach (RewardPair rewardPair in package.Reward.RewardList)
-            {
-                // Adding 1 makes MaxValue reachable, as in the match reward creator.
-                int value = (int)UnityEngine.Random.Range(rewardPair.MinValue, rewardPair.MaxValue + 1);
-
-                if (rewardPair.RewardType == ERewardType.SOFT_CURRENCY)
-                {
-                    user.softCurrency += value;
-                    rewardResult.softCurrency += value;
-                }
-                else if (rewardPair.RewardType == ERewardType.HARD_CURRENCY)
-                {
-                    user.hardCurrency += value;
-                    rewardResult.hardCurrency += value;
-                }
-            }
-
-            return rewardResult;
+            return BuyShopPackageResponseCreator.GrantRewards(user, package.Reward);
         }
 
         private static InAppPurchaseDefinition FindIAPPackage(int id)

@@ -36,8 +36,17 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
             user.hardCurrency -= package.CostAsInt;
 
+            return GrantRewards(user, package.Reward);
+        }
+
+        /// <summary>
+        /// Adds the reward's currencies to the player and answers them as the reward result; shared
+        /// with the in-app purchase creator.
+        /// </summary>
+        internal static BackendRewardResult GrantRewards(BackendUser user, RewardDefinition reward)
+        {
             var rewardResult = new BackendRewardResult { user = user };
-            foreach (RewardPair rewardPair in package.Reward.RewardList)
+            foreach (RewardPair rewardPair in reward.RewardList)
             {
                 // Adding 1 makes MaxValue reachable, as in the match reward creator.
                 int value = (int)UnityEngine.Random.Range(rewardPair.MinValue, rewardPair.MaxValue + 1);
