@@ -43,16 +43,26 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 			BuyShopPackageBackendRequest.SendRequest<BackendRewardResult>(shopPackageDefinition, true)
 										.Then(rewardResult =>
 										      {
-											      var playerProfile = GlobalContext.GetModel<IGameState>().Profile;
-											      NetworkParser.UpdateUserProfile(playerProfile, rewardResult.user);
-
-											      var items = NetworkParser.ParseBackendRewardResult(rewardResult, playerProfile);
-											      var reward = new Reward(EConditionType.SHOP, items);
-
-											      GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().Dispatch(playerProfile);
-											      GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(reward);
+											      var reward = ApplyShopReward(rewardResult);
 											      GlobalContext.GetSignal<ReceivedBoughtShopPackageSignal>().Dispatch(shopPackage, reward);
 										      });
+		}
+
+		/// <summary>
+		/// Takes the server's answer to a shop purchase into the profile and announces the profile and
+		/// the reward; shared with the in-app purchases of ShopService.
+		/// </summary>
+		internal static Reward ApplyShopReward(BackendRewardResult rewardResult)
+		{
+			var playerProfile = GlobalContext.GetModel<IGameState>().Profile;
+			NetworkParser.UpdateUserProfile(playerProfile, rewardResult.user);
+
+			var items = NetworkParser.ParseBackendRewardResult(rewardResult, playerProfile);
+			var reward = new Reward(EConditionType.SHOP, items);
+
+			GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().Dispatch(playerProfile);
+			GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(reward);
+			return reward;
 		}
 	}
 }

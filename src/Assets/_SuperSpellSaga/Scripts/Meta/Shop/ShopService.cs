@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
-using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
-using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
-using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using Assets._SuperSpellSaga.Scripts.Network;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
@@ -85,14 +82,7 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 			BuyIAPBackendRequest.SendRequest<BackendRewardResult>(package, iapData, true, BuyIAPBackendRequest.DefaultExceptionHandler)
 								.Then(rewardResult =>
 								      {
-									      var playerProfile = GlobalContext.GetModel<IGameState>().Profile;
-									      NetworkParser.UpdateUserProfile(playerProfile, rewardResult.user);
-
-									      var items = NetworkParser.ParseBackendRewardResult(rewardResult, playerProfile);
-									      var reward = new Reward(EConditionType.SHOP, items);
-
-									      GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().Dispatch(playerProfile);
-									      GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(reward);
+									      BuyShopPackageCommand.ApplyShopReward(rewardResult);
 									      GlobalContext.GetSignal<IAPVerifiedSignal>().Dispatch(iapData, product, package);
 								      });
 		}
