@@ -41,7 +41,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
         /// <summary>
         /// Adds the reward's currencies to the player and answers them as the reward result; shared
-        /// with the in-app purchase creator.
+        /// with the in-app purchase and quest speed-up creators.
         /// </summary>
         internal static BackendRewardResult GrantRewards(BackendUser user, RewardDefinition reward)
         {

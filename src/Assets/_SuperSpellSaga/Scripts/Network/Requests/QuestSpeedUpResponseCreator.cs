@@ -42,24 +42,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
             user.hardCurrency -= request.valueTwo;
 
-            var rewardResult = new BackendRewardResult { user = user };
             RewardDefinition quest = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetRewardDefinition(mapSlot.mapReward.rewardDefinitionId);
-            foreach (RewardPair rewardPair in quest.RewardList)
-            {
-                // Adding 1 makes MaxValue reachable, as in the match reward creator.
-                int value = (int)UnityEngine.Random.Range(rewardPair.MinValue, rewardPair.MaxValue + 1);
-
-                if (rewardPair.RewardType == ERewardType.SOFT_CURRENCY)
-                {
-                    user.softCurrency += value;
-                    rewardResult.softCurrency += value;
-                }
-                else if (rewardPair.RewardType == ERewardType.HARD_CURRENCY)
-                {
-                    user.hardCurrency += value;
-                    rewardResult.hardCurrency += value;
-                }
-            }
+            var rewardResult = BuyShopPackageResponseCreator.GrantRewards(user, quest);
 
             mapSlot.mapReward = null;
             return rewardResult;
