@@ -1,7 +1,8 @@
 // Stand-in for the Unity engine's Resources: assets by path. Objects the host registered in code
-// (prefabs) come first; else ScriptableObject assets are read from "<path>.json" under
-// Host.ResourcesRoot (through JsonUtility; the file's "m_Script" names the asset's class, as an engine
-// asset file does, where the asked-for type is a base class), and a TextAsset from the file "<path>.<any extension>" there.
+// (prefabs) come first; else assets are read from "<path>.json" under Host.ResourcesRoot: a file whose
+// "m_Script" names a ScriptableObject class (or an engine asset class, as an animator controller) is that
+// asset, read through JsonUtility; a file with "components" or "children" instead is a prefab (see
+// PrefabReader); a TextAsset is the file "<path>.<any extension>" there.
 // A path gives the same object each time.
 using System;
 using System.Collections.Generic;
@@ -49,7 +50,7 @@ namespace UnityEngine
             {
                 LoadedFromFiles[key] = loaded;
             }
-            return loaded;
+            return loaded != null ? AsType(loaded, type) : null;
         }
 
         public static ResourceRequest LoadAsync(string path)
@@ -97,7 +98,7 @@ namespace UnityEngine
             {
                 return LoadTextFile(key);
             }
-            if (string.IsNullOrEmpty(Host.ResourcesRoot) || !typeof(ScriptableObject).IsAssignableFrom(type) && type != typeof(Object))
+            if (string.IsNullOrEmpty(Host.ResourcesRoot))
             {
                 return null;
             }
@@ -106,21 +107,45 @@ namespace UnityEngine
             {
                 return null;
             }
-            var script = (string)Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file))["m_Script"];
-            if (script != null)
+            var data = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(file));
+            if (PrefabReader.IsPrefab(data))
             {
-                type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(script)).FirstOrDefault(t => t != null && type.IsAssignableFrom(t)) ?? type;
+                return PrefabReader.Read(data, Path.GetFileName(key), root => LoadedFromFiles[key] = root);
             }
-            if (type.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(type))
+            var named = FindType((string)data["m_Script"], type);
+            if (named != null && typeof(Component).IsAssignableFrom(named))
             {
                 return null;
             }
-            var asset = (ScriptableObject)Activator.CreateInstance(type, true);
-            asset.name = Path.GetFileName(key);
+            if (named == null && (type.IsAbstract || !typeof(ScriptableObject).IsAssignableFrom(type)))
+            {
+                return null;
+            }
+            return CreateAsset(named ?? type, data.ToString(), Path.GetFileName(key));
+        }
+
+        /// <summary>The class of that full name, if it is the type or one of its subclasses and can be made.</summary>
+        internal static Type FindType(string name, Type type)
+        {
+            if (name == null)
+            {
+                return null;
+            }
+            return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null && type.IsAssignableFrom(t) && !t.IsAbstract && t != typeof(GameObject));
+        }
+
+        /// <summary>An asset of the class with the JSON's fields (a ScriptableObject gets Awake and OnEnable).</summary>
+        internal static Object CreateAsset(Type type, string json, string name)
+        {
+            var asset = (Object)Activator.CreateInstance(type, true);
+            asset.name = name;
             SerializedFields.FillDefaults(asset);
-            JsonUtility.FromJsonOverwrite(File.ReadAllText(file), asset);
-            Messages.Call(asset, "Awake");
-            Messages.Call(asset, "OnEnable");
+            JsonUtility.FromJsonOverwrite(json, asset);
+            if (asset is ScriptableObject)
+            {
+                Messages.Call(asset, "Awake");
+                Messages.Call(asset, "OnEnable");
+            }
             return asset;
         }
 

@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in: how JsonUtility writes and reads a field that refers to an engine
 // object. It writes {"instanceID": id}, as the engine does; it reads that form back to a live object,
-// or a string, taken as a Resources path (how the game's shipped data files refer to other assets).
+// or a string: "#..." a reference inside the prefab being read (PrefabReader), else a Resources path (how
+// the game's shipped data files refer to other assets).
 using System;
 using System.Linq;
 using Newtonsoft.Json;
@@ -33,6 +34,10 @@ namespace UnityEngine.StandIn
             {
                 case JTokenType.String:
                     var path = (string)token;
+                    if (path.StartsWith("#"))
+                    {
+                        return PrefabReader.Resolve(path, objectType);
+                    }
                     return string.IsNullOrEmpty(path) ? null : Resources.Load(path, objectType);
                 case JTokenType.Object:
                     var id = (int?)token["instanceID"] ?? 0;

@@ -37,6 +37,12 @@ namespace UnityEngine.StandIn
             return property;
         }
 
+        /// <summary>An engine object is read as an object of fields, even where it is a collection (Transform).</summary>
+        protected override JsonContract CreateContract(Type objectType)
+        {
+            return typeof(Object).IsAssignableFrom(objectType) ? CreateObjectContract(objectType) : base.CreateContract(objectType);
+        }
+
         protected override JsonObjectContract CreateObjectContract(Type objectType)
         {
             var contract = base.CreateObjectContract(objectType);
