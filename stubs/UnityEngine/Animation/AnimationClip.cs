@@ -9,6 +9,17 @@ namespace UnityEngine
         [SerializeField]
         private bool m_Loop;
 
+        public AnimationClip()
+        {
+        }
+
+        /// <summary>The clip of an animator controller's state: named after it, of the state's length.</summary>
+        internal AnimationClip(string name, float length)
+        {
+            this.name = name;
+            m_Length = length;
+        }
+
         public float length
         {
             get { return m_Length; }

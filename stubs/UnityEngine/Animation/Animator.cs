@@ -1,13 +1,23 @@
-// Stand-in for the Unity engine's Animator: nothing is animated. It keeps the parameters set on it and, per layer, the state that Play asked for; a trigger enters the state of the trigger's name. The current state's clip is the controller's clip of that name, when it has one. Entering a state, while the animator is initialized, runs the controller's state-machine behaviours (OnStateExit for the state left, OnStateEnter for the new one).
+// Stand-in for the Unity engine's Animator: nothing is animated. It keeps the parameters set on it and
+// runs its controller's states on the host's frames (and on Update): when it starts (enabled on an active
+// object) it enters the default state, or the state Play asked for; then, in each update, it takes the
+// transitions whose conditions hold (consuming their triggers), those with exit time once the state has
+// played its length. Entering and leaving a state runs the state-machine behaviours of the state and of
+// the layer (OnStateEnter, OnStateExit). Disabled, it starts again from the default state.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 using UnityEngine.Animations;
+using UnityEngine.StandIn;
 
 namespace UnityEngine
 {
     public class Animator : Behaviour
     {
         private const int LayerCount = 1;
+
+        /// <summary>How many transitions one update may take at most (a loop of transitions ends there).</summary>
+        private const int MaxTransitionsPerUpdate = 8;
 
         private static uint[] s_CrcTable;
 
@@ -20,11 +30,20 @@ namespace UnityEngine
         private readonly HashSet<int> triggers = new HashSet<int>();
 
         /// <summary>
-        /// Per layer, the short-name hash of the current state and its name when it was asked
-        /// for by name (0 and null before any state was asked for).
+        /// Per layer, the short-name hash of the current state, its name when known, and how long it has
+        /// played (0 and null before the animator started).
         /// </summary>
         private readonly int[] stateHashes = new int[LayerCount];
         private readonly string[] stateNames = new string[LayerCount];
+        private readonly float[] stateTimes = new float[LayerCount];
+
+        /// <summary>Per layer, the state that Play asked for, entered in the next update, and its normalized time.</summary>
+        private readonly int[] playHashes = new int[LayerCount];
+        private readonly string[] playNames = new string[LayerCount];
+        private readonly float[] playTimes = new float[LayerCount];
+
+        /// <summary>Whether the animator has entered its first state since it was enabled or rebound.</summary>
+        private bool started;
 
         public RuntimeAnimatorController runtimeAnimatorController
         {
@@ -114,18 +133,16 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Sets the trigger and enters the state of the trigger's name on the first layer.
+        /// Sets the trigger; the transition that uses it consumes it during the animator's update.
         /// </summary>
         public void SetTrigger(string name)
         {
-            triggers.Add(StringToHash(name));
-            EnterState(name, StringToHash(name), 0);
+            SetTrigger(StringToHash(name));
         }
 
         public void SetTrigger(int id)
         {
             triggers.Add(id);
-            EnterState(null, id, 0);
         }
 
         public void ResetTrigger(string name)
@@ -139,28 +156,33 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Enters the named state on the layer (the first layer when layer is -1).
+        /// Asks for the named state on the layer (the first layer when layer is -1); it is entered
+        /// in the next update, at the normalized time given.
         /// </summary>
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            EnterState(stateName, StringToHash(stateName), layer < 0 ? 0 : layer);
+            AskForState(stateName, StringToHash(stateName), layer < 0 ? 0 : layer, normalizedTime);
         }
 
         public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
-            EnterState(null, stateNameHash, layer < 0 ? 0 : layer);
+            AskForState(null, stateNameHash, layer < 0 ? 0 : layer, normalizedTime);
         }
 
         /// <summary>
-        /// Steps the animator by the given time; nothing is animated, so states change only when
-        /// asked for.
+        /// Steps the animator by the given time at once, as its update in a frame does.
         /// </summary>
         public void Update(float deltaTime)
         {
+            if (isInitialized)
+            {
+                Advance(deltaTime);
+            }
         }
 
         /// <summary>
-        /// Puts the parameters and layers back to their starting values.
+        /// Puts the parameters and layers back to their starting values; the default state is
+        /// entered again in the next update.
         /// </summary>
         public void Rebind()
         {
@@ -172,70 +194,194 @@ namespace UnityEngine
             {
                 stateHashes[i] = 0;
                 stateNames[i] = null;
+                stateTimes[i] = 0f;
+                playHashes[i] = 0;
+                playNames[i] = null;
             }
+            started = false;
         }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            AnimationClip clip = FindClip(layerIndex);
-            return new AnimatorStateInfo(stateHashes[layerIndex], clip != null ? clip.length : 0f);
+            ControllerState state = FindState(layerIndex);
+            return new AnimatorStateInfo(stateHashes[layerIndex], state != null ? state.length : 0f);
         }
 
+        /// <summary>
+        /// The clip of the current state: named after the state, of its length.
+        /// </summary>
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex)
         {
-            AnimationClip clip = FindClip(layerIndex);
-            return clip != null ? new[] { new AnimatorClipInfo(clip) } : new AnimatorClipInfo[0];
+            ControllerState state = FindState(layerIndex);
+            return state != null ? new[] { new AnimatorClipInfo(new AnimationClip(state.name, state.length)) } : new AnimatorClipInfo[0];
         }
 
-        private void EnterState(string stateName, int stateHash, int layer)
+        /// <summary>
+        /// The animators' update of a frame: the enabled animators of active objects advance, the
+        /// others start again from their default state when they are enabled again.
+        /// </summary>
+        internal static void RunFrame(float deltaTime)
+        {
+            foreach (Animator animator in GameObject.All.Where(g => g && !g.IsAsset).SelectMany(g => g.ComponentList.OfType<Animator>()).ToList())
+            {
+                if (animator.isActiveAndEnabled)
+                {
+                    animator.Advance(deltaTime);
+                }
+                else if (animator && animator.started)
+                {
+                    animator.Rebind();
+                }
+            }
+        }
+
+        private void AskForState(string stateName, int stateHash, int layer, float normalizedTime)
         {
             if (layer >= LayerCount)
             {
                 Debug.LogWarning("Animator: layer " + layer + " does not exist.");
                 return;
             }
-            bool notify = isInitialized && m_Controller != null;
-            if (notify && stateHashes[layer] != 0)
-            {
-                AnimatorStateInfo left = GetCurrentAnimatorStateInfo(layer);
-                foreach (StateMachineBehaviour behaviour in m_Controller.StateMachineBehaviours)
-                {
-                    if (behaviour != null)
-                    {
-                        behaviour.OnStateExit(this, left, layer, new AnimatorControllerPlayable());
-                    }
-                }
-            }
-            stateHashes[layer] = stateHash;
-            stateNames[layer] = stateName;
-            if (notify)
-            {
-                AnimatorStateInfo entered = GetCurrentAnimatorStateInfo(layer);
-                foreach (StateMachineBehaviour behaviour in m_Controller.StateMachineBehaviours)
-                {
-                    if (behaviour != null)
-                    {
-                        behaviour.OnStateEnter(this, entered, layer);
-                        behaviour.OnStateEnter(this, entered, layer, new AnimatorControllerPlayable());
-                    }
-                }
-            }
+            playHashes[layer] = stateHash;
+            playNames[layer] = stateName;
+            playTimes[layer] = float.IsInfinity(normalizedTime) ? 0f : normalizedTime;
         }
 
-        private AnimationClip FindClip(int layerIndex)
+        /// <summary>
+        /// Starts the animator or enters the state Play asked for, then lets the time pass, taking
+        /// each transition as its conditions and exit time allow.
+        /// </summary>
+        private void Advance(float deltaTime)
         {
             if (m_Controller == null)
             {
-                return null;
+                return;
             }
-            foreach (AnimationClip clip in m_Controller.animationClips)
+            const int layer = 0;
+            if (!started)
             {
-                if (clip != null && (clip.name == stateNames[layerIndex] || StringToHash(clip.name) == stateHashes[layerIndex]))
+                started = true;
+                if (playHashes[layer] == 0 && !string.IsNullOrEmpty(m_Controller.DefaultState))
                 {
-                    return clip;
+                    AskForState(m_Controller.DefaultState, StringToHash(m_Controller.DefaultState), layer, 0f);
                 }
             }
-            return null;
+            if (playHashes[layer] != 0)
+            {
+                EnterState(playNames[layer], playHashes[layer], layer);
+                ControllerState played = FindState(layer);
+                stateTimes[layer] = played != null ? playTimes[layer] * played.length : 0f;
+                playHashes[layer] = 0;
+                playNames[layer] = null;
+            }
+            float remaining = deltaTime;
+            for (int taken = 0; taken < MaxTransitionsPerUpdate && stateHashes[layer] != 0;)
+            {
+                ControllerState state = FindState(layer);
+                ControllerTransition transition = m_Controller.AnyStateTransitions
+                    .Where(t => t.to != stateNames[layer])
+                    .Concat(state != null ? state.transitions : new List<ControllerTransition>())
+                    .FirstOrDefault(t => CanTake(t, state, layer));
+                if (transition == null)
+                {
+                    if (remaining <= 0f)
+                    {
+                        break;
+                    }
+                    stateTimes[layer] += remaining;
+                    remaining = 0f;
+                    continue;
+                }
+                foreach (ControllerCondition condition in transition.conditions)
+                {
+                    triggers.Remove(StringToHash(condition.parameter));
+                }
+                float played = transition.hasExitTime && state != null ? stateTimes[layer] - state.length : 0f;
+                string target = transition.to == "Exit" ? m_Controller.DefaultState : transition.to;
+                EnterState(target, StringToHash(target), layer);
+                stateTimes[layer] = played;
+                taken++;
+            }
+        }
+
+        private bool CanTake(ControllerTransition transition, ControllerState state, int layer)
+        {
+            if (transition.hasExitTime && stateTimes[layer] < (state != null ? state.length : 0f))
+            {
+                return false;
+            }
+            if (!transition.hasExitTime && transition.conditions.Count == 0)
+            {
+                return false;
+            }
+            return transition.conditions.All(condition => condition.Holds(ParameterValue(condition.parameter)));
+        }
+
+        /// <summary>
+        /// The parameter's value as a number (a bool or a trigger as 1 or 0); the controller's default
+        /// until it is set.
+        /// </summary>
+        private float ParameterValue(string name)
+        {
+            int id = StringToHash(name);
+            bool boolValue;
+            int intValue;
+            float floatValue;
+            if (triggers.Contains(id))
+            {
+                return 1f;
+            }
+            if (bools.TryGetValue(id, out boolValue))
+            {
+                return boolValue ? 1f : 0f;
+            }
+            if (integers.TryGetValue(id, out intValue))
+            {
+                return intValue;
+            }
+            if (floats.TryGetValue(id, out floatValue))
+            {
+                return floatValue;
+            }
+            ControllerParameter parameter = m_Controller.FindParameter(name);
+            return parameter != null ? parameter.Default : 0f;
+        }
+
+        /// <summary>
+        /// Leaves the current state (OnStateExit) and enters the new one (OnStateEnter), running the
+        /// behaviours of the state and of the layer.
+        /// </summary>
+        private void EnterState(string stateName, int stateHash, int layer)
+        {
+            if (stateHashes[layer] != 0)
+            {
+                AnimatorStateInfo left = GetCurrentAnimatorStateInfo(layer);
+                foreach (StateMachineBehaviour behaviour in BehavioursOf(layer))
+                {
+                    behaviour.OnStateExit(this, left, layer, new AnimatorControllerPlayable());
+                }
+            }
+            stateHashes[layer] = stateHash;
+            stateNames[layer] = stateName ?? (FindState(layer) != null ? FindState(layer).name : null);
+            stateTimes[layer] = 0f;
+            AnimatorStateInfo entered = GetCurrentAnimatorStateInfo(layer);
+            foreach (StateMachineBehaviour behaviour in BehavioursOf(layer))
+            {
+                behaviour.OnStateEnter(this, entered, layer);
+                behaviour.OnStateEnter(this, entered, layer, new AnimatorControllerPlayable());
+            }
+        }
+
+        private List<StateMachineBehaviour> BehavioursOf(int layer)
+        {
+            ControllerState state = FindState(layer);
+            IEnumerable<StateMachineBehaviour> own = state != null ? state.behaviours : new StateMachineBehaviour[0];
+            return own.Concat(m_Controller.StateMachineBehaviours).Where(behaviour => behaviour != null).ToList();
+        }
+
+        private ControllerState FindState(int layer)
+        {
+            return m_Controller != null ? m_Controller.FindState(stateHashes[layer]) : null;
         }
     }
 }

@@ -30,13 +30,17 @@ namespace Game.Tests.Meta
                 menu.Start.Run(0.1f);
                 Assert.Same(dialog, menu.Dialogs.GetForegroundDialog());
                 dialog.GetComponent<Animator>().Play("Open");
+                menu.Start.Run(0.1f);
                 GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(new Reward(EConditionType.SHOP, new List<IReward>
                 {
                     new SimpleValueReward { RewardType = ERewardType.SOFT_CURRENCY, Value = 250 },
                     new SimpleValueReward { RewardType = ERewardType.HARD_CURRENCY, Value = 12 }
                 }));
                 // the intro's Hide state ends and the animator moves on
-                dialog.GetComponentInChildren<RewardIntro>().GetComponent<Animator>().Play("Hidden");
+                var introAnimator = dialog.GetComponentInChildren<RewardIntro>().GetComponent<Animator>();
+                introAnimator.Play("Hide");
+                menu.Start.Run(0.1f);
+                introAnimator.Play("Hidden");
                 menu.Start.Run(0.1f);
                 // the player taps to see every reward at once
                 var widget = dialog.GetComponentInChildren<CurrenciesRewardWidget>();

@@ -39,12 +39,15 @@ namespace Game.Tests.Toolbox
             animator.AddEventListener(EAnimatorStateEventTypes.StateLeft, "Open", () => openLeft++);
 
             animator.Play("Closed");
+            Host.Step(0.1f);
             Assert.Equal((0, 0), (openEntered, openLeft));
 
             animator.Play("Open");
+            Host.Step(0.1f);
             Assert.Equal((1, 0), (openEntered, openLeft));
 
             animator.Play("Closed");
+            Host.Step(0.1f);
             Assert.Equal((1, 1), (openEntered, openLeft));
         }
     }

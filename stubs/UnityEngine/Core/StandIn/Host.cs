@@ -16,7 +16,7 @@ namespace UnityEngine.StandIn
         public static string ResourcesRoot { get; set; }
 
         /// <summary>Runs one frame: due scene loads and async operations, Start for new scripts, Update,
-        /// coroutines, LateUpdate, end-of-frame coroutines, then the destroys asked for.</summary>
+        /// coroutines, the animators, LateUpdate, end-of-frame coroutines, then the destroys asked for.</summary>
         public static void Step(float deltaTime)
         {
             Time.Advance(deltaTime);
@@ -27,6 +27,7 @@ namespace UnityEngine.StandIn
             Lifecycle.RunStarts();
             Lifecycle.RunMessage("Update");
             Coroutines.RunFrame();
+            Animator.RunFrame(deltaTime);
             Lifecycle.RunMessage("LateUpdate");
             Coroutines.RunEndOfFrame();
             Lifecycle.RunDestroyQueue();

@@ -1,6 +1,7 @@
 // Part of the Unity engine stand-in: how JsonUtility writes and reads a field that refers to an engine
 // object. It writes {"instanceID": id}, as the engine does; it reads that form back to a live object,
-// or a string: "#..." a reference inside the prefab being read (PrefabReader), else a Resources path (how
+// an object with "m_Script" as an asset of that class embedded in the data (an animator state's
+// behaviours), or a string: "#..." a reference inside the prefab being read (PrefabReader), else a Resources path (how
 // the game's shipped data files refer to other assets).
 using System;
 using System.Linq;
@@ -39,6 +40,9 @@ namespace UnityEngine.StandIn
                         return PrefabReader.Resolve(path, objectType);
                     }
                     return string.IsNullOrEmpty(path) ? null : Resources.Load(path, objectType);
+                case JTokenType.Object when token["m_Script"] != null:
+                    var type = Resources.FindType((string)token["m_Script"], objectType);
+                    return type == null ? null : Resources.CreateAsset(type, token.ToString(), type.Name);
                 case JTokenType.Object:
                     var id = (int?)token["instanceID"] ?? 0;
                     return id == 0 ? null : FindLive(id, objectType);
