@@ -1,4 +1,6 @@
-// Stand-in for the Unity engine's UnityEvent: a list of listeners with no arguments, called in the order added.
+// Stand-in for the Unity engine's UnityEvent: the persistent calls of its serialized data
+// (m_PersistentCalls, see PersistentCall) and a list of listeners with no arguments added in code;
+// Invoke runs the persistent calls, then the listeners in the order added.
 using System;
 using System.Collections.Generic;
 
@@ -7,6 +9,9 @@ namespace UnityEngine.Events
     [Serializable]
     public class UnityEvent
     {
+        [SerializeField]
+        private List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
+
         [NonSerialized]
         private List<UnityAction> listeners = new List<UnityAction>();
 
@@ -28,9 +33,13 @@ namespace UnityEngine.Events
             Listeners.Clear();
         }
 
-        /// <summary>Calls the listeners registered when the call starts.</summary>
+        /// <summary>Calls the persistent calls, then the listeners registered when the call starts.</summary>
         public void Invoke()
         {
+            foreach (var call in m_PersistentCalls.ToArray())
+            {
+                call.Invoke();
+            }
             foreach (var listener in Listeners.ToArray())
             {
                 listener();
