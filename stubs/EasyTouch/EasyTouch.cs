@@ -1,6 +1,6 @@
 // Stand-in for the touch input library's EasyTouch: the gesture events the game listens to. Nothing
-// reads a screen here: the host raises each gesture through the Raise hooks below, and sets how many
-// fingers touch the screen with UnityEngine.StandIn.Host.SetTouchCount, which GetTouchCount reports.
+// reads a screen here: the host raises each gesture through the Raise hooks below; GetTouchCount reports
+// the engine's touch count.
 using UnityEngine;
 
 namespace HedgehogTeam.EasyTouch

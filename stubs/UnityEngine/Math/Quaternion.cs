@@ -19,8 +19,6 @@ namespace UnityEngine
 
         private const float Deg2Rad = (float)(Math.PI / 180.0);
 
-        private const float Rad2Deg = (float)(180.0 / Math.PI);
-
         public float x;
         public float y;
         public float z;
@@ -35,15 +33,6 @@ namespace UnityEngine
         }
 
         public static Quaternion identity => new Quaternion(0f, 0f, 0f, 1f);
-
-        /// <summary>
-        /// The rotation as Euler angles in degrees, each in [0, 360).
-        /// </summary>
-        public Vector3 eulerAngles
-        {
-            get { return ToEuler(this); }
-            set { this = Euler(value); }
-        }
 
         public static Quaternion Euler(float x, float y, float z)
         {
@@ -142,49 +131,6 @@ namespace UnityEngine
                 return identity;
             }
             return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
-        }
-
-        private static Vector3 ToEuler(Quaternion q)
-        {
-            q = Normalize(q);
-            float xx = q.x * q.x, yy = q.y * q.y, zz = q.z * q.z;
-            float xy = q.x * q.y, xz = q.x * q.z, yz = q.y * q.z;
-            float wx = q.w * q.x, wy = q.w * q.y, wz = q.w * q.z;
-            float m00 = 1f - 2f * (yy + zz);
-            float m02 = 2f * (xz + wy);
-            float m10 = 2f * (xy + wz);
-            float m11 = 1f - 2f * (xx + zz);
-            float m12 = 2f * (yz - wx);
-            float m20 = 2f * (xz - wy);
-            float m22 = 1f - 2f * (xx + yy);
-
-            float sinX = -m12;
-            float ex, ey, ez;
-            if (sinX >= 0.99999f || sinX <= -0.99999f)
-            {
-                // Looking straight up or down: the y and z turns blend into one; give it all to y.
-                ex = sinX > 0f ? 90f : -90f;
-                ey = (float)Math.Atan2(-m20, m00) * Rad2Deg;
-                ez = 0f;
-            }
-            else
-            {
-                ex = (float)Math.Asin(sinX) * Rad2Deg;
-                ey = (float)Math.Atan2(m02, m22) * Rad2Deg;
-                ez = (float)Math.Atan2(m10, m11) * Rad2Deg;
-            }
-            return new Vector3(WrapAngle(ex), WrapAngle(ey), WrapAngle(ez));
-        }
-
-        private static float WrapAngle(float degrees)
-        {
-            float wrapped = degrees % 360f;
-            if (wrapped < 0f)
-            {
-                wrapped += 360f;
-            }
-            // Adding 0 turns a negative zero into zero.
-            return wrapped >= 360f ? 0f : wrapped + 0f;
         }
 
         public static Quaternion operator *(Quaternion lhs, Quaternion rhs)

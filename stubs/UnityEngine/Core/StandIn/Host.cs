@@ -31,7 +31,6 @@ namespace UnityEngine.StandIn
             Lifecycle.RunMessage("LateUpdate");
             Coroutines.RunEndOfFrame();
             Lifecycle.RunDestroyQueue();
-            Input.EndFrame();
         }
 
         private static readonly List<Action> NextFrame = new List<Action>();
@@ -43,7 +42,7 @@ namespace UnityEngine.StandIn
             NextFrame.Add(action);
         }
 
-        /// <summary>Clears all objects, scenes, registrations, pending work, input and time.</summary>
+        /// <summary>Clears all objects, scenes, registrations, pending work and time.</summary>
         public static void Reset()
         {
             foreach (var gameObject in GameObject.All.ToList())
@@ -62,7 +61,6 @@ namespace UnityEngine.StandIn
             Resources.Reset();
             PlayerPrefs.Reset();
             SceneManager.Reset();
-            Input.Reset();
             Time.Reset();
         }
 
@@ -85,18 +83,6 @@ namespace UnityEngine.StandIn
             {
                 CreatingAssets = false;
             }
-        }
-
-        /// <summary>Presses or releases a key; Input reports it as down or up during the next frame.</summary>
-        public static void SetKey(KeyCode key, bool down)
-        {
-            Input.SetKey(key, down);
-        }
-
-        /// <summary>Sets how many fingers touch the screen.</summary>
-        public static void SetTouchCount(int count)
-        {
-            Input.SetTouchCount(count);
         }
 
         /// <summary>Registers a loaded object (a prefab, an asset) under a Resources path.</summary>

@@ -35,11 +35,6 @@ namespace UnityEngine.StandIn
             return found;
         }
 
-        internal static bool Has(Object target, string name)
-        {
-            return Find(target.GetType(), name, 0) != null;
-        }
-
         /// <summary>Calls a message with no arguments; a message written as a coroutine is started as one.
         /// An exception is logged, as the engine does, and the caller goes on.</summary>
         internal static bool Call(Object target, string name)

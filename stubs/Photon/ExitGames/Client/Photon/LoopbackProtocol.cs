@@ -1,6 +1,6 @@
 // Part of the stand-in for the multiplayer service's client: writes event contents to bytes and reads
-// them back, as they would travel over the network. Plain values, strings, their arrays, object arrays
-// and Hashtables are written as they are; other objects need a custom type registered with
+// them back, as they would travel over the network. Null and object arrays are written as they are (the
+// game's events carry nothing or its own types); other objects need a custom type registered with
 // PhotonPeer.RegisterType, and come back as new objects made by its deserialize method.
 using System;
 using System.IO;
@@ -11,19 +11,7 @@ namespace ExitGames.Client.Photon
     internal static class LoopbackProtocol
     {
         private const byte NullTag = 0;
-        private const byte BoolTag = 1;
-        private const byte ByteTag = 2;
-        private const byte ShortTag = 3;
-        private const byte IntTag = 4;
-        private const byte LongTag = 5;
-        private const byte FloatTag = 6;
-        private const byte DoubleTag = 7;
-        private const byte StringTag = 8;
-        private const byte ByteArrayTag = 9;
-        private const byte IntArrayTag = 10;
-        private const byte StringArrayTag = 11;
         private const byte ObjectArrayTag = 12;
-        private const byte HashtableTag = 13;
         private const byte CustomTag = 14;
 
         public static byte[] Serialize(object value)
@@ -53,74 +41,12 @@ namespace ExitGames.Client.Photon
                 case null:
                     writer.Write(NullTag);
                     break;
-                case bool boolValue:
-                    writer.Write(BoolTag);
-                    writer.Write(boolValue);
-                    break;
-                case byte byteValue:
-                    writer.Write(ByteTag);
-                    writer.Write(byteValue);
-                    break;
-                case short shortValue:
-                    writer.Write(ShortTag);
-                    writer.Write(shortValue);
-                    break;
-                case int intValue:
-                    writer.Write(IntTag);
-                    writer.Write(intValue);
-                    break;
-                case long longValue:
-                    writer.Write(LongTag);
-                    writer.Write(longValue);
-                    break;
-                case float floatValue:
-                    writer.Write(FloatTag);
-                    writer.Write(floatValue);
-                    break;
-                case double doubleValue:
-                    writer.Write(DoubleTag);
-                    writer.Write(doubleValue);
-                    break;
-                case string stringValue:
-                    writer.Write(StringTag);
-                    writer.Write(stringValue);
-                    break;
-                case byte[] bytes:
-                    writer.Write(ByteArrayTag);
-                    writer.Write(bytes.Length);
-                    writer.Write(bytes);
-                    break;
-                case int[] ints:
-                    writer.Write(IntArrayTag);
-                    writer.Write(ints.Length);
-                    foreach (var item in ints)
-                    {
-                        writer.Write(item);
-                    }
-                    break;
-                case string[] strings:
-                    writer.Write(StringArrayTag);
-                    writer.Write(strings.Length);
-                    foreach (var item in strings)
-                    {
-                        Write(writer, item);
-                    }
-                    break;
                 case object[] objects:
                     writer.Write(ObjectArrayTag);
                     writer.Write(objects.Length);
                     foreach (var item in objects)
                     {
                         Write(writer, item);
-                    }
-                    break;
-                case Hashtable table:
-                    writer.Write(HashtableTag);
-                    writer.Write(table.Count);
-                    foreach (var entry in table)
-                    {
-                        Write(writer, entry.Key);
-                        Write(writer, entry.Value);
                     }
                     break;
                 default:
@@ -134,7 +60,7 @@ namespace ExitGames.Client.Photon
             if (!PhotonPeer.TryGetSerializer(value.GetType(), out var code, out var serialize))
             {
                 throw new ArgumentException("Can't send an object of type " + value.GetType().FullName
-                    + ": it is not a plain value and no custom type is registered for it with PhotonPeer.RegisterType.");
+                    + ": it is not null or an object array and no custom type is registered for it with PhotonPeer.RegisterType.");
             }
 
             var bytes = serialize(value) ?? new byte[0];
@@ -151,42 +77,6 @@ namespace ExitGames.Client.Photon
             {
                 case NullTag:
                     return null;
-                case BoolTag:
-                    return reader.ReadBoolean();
-                case ByteTag:
-                    return reader.ReadByte();
-                case ShortTag:
-                    return reader.ReadInt16();
-                case IntTag:
-                    return reader.ReadInt32();
-                case LongTag:
-                    return reader.ReadInt64();
-                case FloatTag:
-                    return reader.ReadSingle();
-                case DoubleTag:
-                    return reader.ReadDouble();
-                case StringTag:
-                    return reader.ReadString();
-                case ByteArrayTag:
-                    return reader.ReadBytes(reader.ReadInt32());
-                case IntArrayTag:
-                {
-                    var ints = new int[reader.ReadInt32()];
-                    for (var i = 0; i < ints.Length; i++)
-                    {
-                        ints[i] = reader.ReadInt32();
-                    }
-                    return ints;
-                }
-                case StringArrayTag:
-                {
-                    var strings = new string[reader.ReadInt32()];
-                    for (var i = 0; i < strings.Length; i++)
-                    {
-                        strings[i] = (string)Read(reader);
-                    }
-                    return strings;
-                }
                 case ObjectArrayTag:
                 {
                     var objects = new object[reader.ReadInt32()];
@@ -195,17 +85,6 @@ namespace ExitGames.Client.Photon
                         objects[i] = Read(reader);
                     }
                     return objects;
-                }
-                case HashtableTag:
-                {
-                    var table = new Hashtable();
-                    var count = reader.ReadInt32();
-                    for (var i = 0; i < count; i++)
-                    {
-                        var key = Read(reader);
-                        table[key] = Read(reader);
-                    }
-                    return table;
                 }
                 case CustomTag:
                     return ReadCustom(reader);
