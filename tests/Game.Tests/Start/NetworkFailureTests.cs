@@ -1,5 +1,8 @@
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs.Contexts;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
 using Galbezo.Network.Connection;
 using GameUtilities.Communication.Registries.impl;
 using SuperSpellSaga.Network.ConnectionProvider;
@@ -11,7 +14,7 @@ namespace Game.Tests.Start
     public class NetworkFailureTests
     {
         [Fact]
-        public void FailingConnectionLeavesThePlayersRequestUnanswered()
+        public void LostConnectionFailsThePlayersRequestWithTheNoNetworkPopup()
         {
             using (var start = new GameStart())
             {
@@ -19,17 +22,17 @@ namespace Game.Tests.Start
                 JsonUtility.FromJsonOverwrite("{\"failConnection\": true}", provider);
                 start.ReturningPlayer("player-1");
                 start.Boot();
-                string requested = null;
                 PlayerProfileVO profile = null;
-                GlobalContext.GetSignal<RequestingLoginSignal>().AddListener(id => requested = id);
+                OpenDialogVO dialog = null;
                 GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().AddListener(p => profile = p);
+                GlobalContext.GetSignal<OpenDialogSignal>().AddListener(vo => dialog = vo);
 
                 GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
-                start.Run(5f);
+                start.Run(1f);
 
-                Assert.Equal("player-1", requested);
                 Assert.False(GlobalContext.GetService<IBackendConnetion>().IsConnected);
                 Assert.Null(profile);
+                Assert.Equal("label_ex_no_internet_header", ((PopUpDialogContext)dialog.Context).HeaderLocaKey);
             }
         }
     }

@@ -4,6 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using RSG;
 using GameUtilities.Communication.Registries.impl;
 using SuperSpellSaga.Network.DevTest;
+using Assets._SuperSpellSaga.Scripts.Network;
 using Galbezo.Network.Requests;
 using Galbezo.Network.Serializer;
 using Galbezo.Network.Connection;
@@ -89,16 +90,18 @@ namespace Galbezo.Network.DevTest
 
         private void SendRequest(IBackendRequest request, Type type, IPromiseResolver promiseResolver)
         {
-            // While disconnected the request is never answered, so the returned promise stays
-            // pending.
+            // While disconnected the request fails at once, as the server's client reports no network.
             if (!this.IsConnected)
+            {
+                promiseResolver.Reject(new BackendException("No network connection", EBackendErrorCode.NoNetworkConnection));
                 return;
+            }
             
             byte[] requestBytes = this.serializer.Serialize(request.Message);
 
             if (this.RequestDelay <= 0.001f)
             {
-                this.OnReceiveResponse(request.RequestId, requestBytes, type, promiseResolver);
+                this.OnReceiveResponse(request, requestBytes, type, promiseResolver);
             }
             else
             {
@@ -110,9 +113,9 @@ namespace Galbezo.Network.DevTest
                     GlobalContext.GetService<TimerService>().AddTimer<IPromiseResolver>(this.OnRequestTimout, this.requestTimeout * this.retryCount, false, -1f, false, promiseResolver);
                 }
               
-                GlobalContext.GetService<TimerService>().AddTimer<string, byte[], Type, IPromiseResolver>(
+                GlobalContext.GetService<TimerService>().AddTimer<IBackendRequest, byte[], Type, IPromiseResolver>(
                     this.OnReceiveResponse, this.RequestDelay,
-                    false, -1f, false, request.RequestId, requestBytes, type, promiseResolver);
+                    false, -1f, false, request, requestBytes, type, promiseResolver);
             }
         }
 
@@ -121,27 +124,27 @@ namespace Galbezo.Network.DevTest
             promiseResolver.Reject(new Exception("Request Timeout"));
         }
 
-        private void OnReceiveResponse(string id, byte[] request, Type type, IPromiseResolver promiseResolver)
+        private void OnReceiveResponse(IBackendRequest request, byte[] requestBytes, Type type, IPromiseResolver promiseResolver)
         {
-            // Untyped requests resolve without asking the request handler.
+            byte[] responseBytes;
+            // A request the handler refuses fails, as a refused request to the server does.
+            try
+            {
+                responseBytes = this.requestHandler.CreateResponse(request.RequestId, request.UserId, requestBytes);
+            }
+            catch (Exception exception)
+            {
+                promiseResolver.Reject(exception);
+                return;
+            }
+
+            // Untyped requests resolve with no answer once the handler has taken them.
             if (type == null)
             {
                 promiseResolver.Resolve();
             }
             else
             {
-                byte[] responseBytes;
-                // A request the handler refuses fails, as a refused request to the server does.
-                try
-                {
-                    responseBytes = this.requestHandler.CreateResponse(id, request);
-                }
-                catch (Exception exception)
-                {
-                    promiseResolver.Reject(exception);
-                    return;
-                }
-                
                 promiseResolver.Resolve(this.serializer.Deserialize(responseBytes, type));
             }
         }

@@ -1,4 +1,5 @@
 using Assets._SuperSpellSaga.Scripts.Network;
+using Assets._SuperSpellSaga.Scripts.Network.Data;
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.Tools;
 
@@ -29,13 +30,13 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
         /// Creates the offline connection: a JsonRequestHandler answers its requests through the
         /// response creators registered by request id, with the fail and delay settings above. The
         /// connection is connected at once, so the fail setting takes hold after the connection
-        /// delay and requests sent from then on stay unanswered.
+        /// delay and requests sent from then on fail as with no network.
         /// </summary>
         public override IBackendConnetion RequestConnection() {
             var requestHandler = new JsonRequestHandler();
-            // The login creator keeps the player; the shop, speed-up and cheat creators change that same
-            // player.
-            var userData = new GetUserDataResponseCreator();
+            // The login creator keeps the players by id; the other creators read and change the player
+            // of the request's user.
+            var userData = new GetUserDataResponseCreator(requestHandler);
             requestHandler.AddResponseCreator(GetUserDataBackendRequest.ID, userData);
             requestHandler.AddResponseCreator(BuyShopPackageBackendRequest.ID, new BuyShopPackageResponseCreator(userData));
             requestHandler.AddResponseCreator(BuyIAPBackendRequest.ID, new BuyIAPResponseCreator(userData));
@@ -43,6 +44,19 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
             requestHandler.AddResponseCreator(CheatBackendRequest.ID, new CheatResponseCreator(userData));
             requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
             requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
+            requestHandler.AddResponseCreator(SetSelectedSpellBackendRequest.ID, new SetSelectedSpellResponseCreator(userData));
+            requestHandler.AddResponseCreator(UpgradeSpellBackendRequest.ID, new UpgradeSpellResponseCreator(userData));
+            requestHandler.AddResponseCreator(StartQuestBackendRequest.ID, new StartQuestResponseCreator(userData));
+            requestHandler.AddResponseCreator(SetSelectedHeroBackendRequest.ID, new UpdateUserResponseCreator<BackendString>(userData,
+                (user, request) => user.heroList.ForEach(hero => hero.active = hero.id == request.value)));
+            requestHandler.AddResponseCreator(SetUserNameBackendRequest.ID, new UpdateUserResponseCreator<BackendString>(userData,
+                (user, request) => user.name = user.publicProfile.name = request.value));
+            requestHandler.AddResponseCreator(SetTutorialProgressBackendRequest.ID, new UpdateUserResponseCreator<BackendGenericValue<int>>(userData,
+                (user, request) => user.tutorialProgress = request.value));
+            requestHandler.AddResponseCreator(UpdateUserAccountBackendRequest.ID, new UpdateUserResponseCreator<BackendAccount>(userData,
+                (user, request) => user.account = request));
+            requestHandler.AddResponseCreator(UpdatePublicProfileBackendRequest.ID, new UpdateUserResponseCreator<BackendFriend>(userData,
+                (user, request) => user.publicProfile.facebookId = request.facebookId));
 
             var connection = new DevOfflineBackendConnection(requestHandler, new UnityJsonSerializer()) {
                 FailConnection = failConnection, ConnectionDelay = connectionDelay, RequestDelay = requestDelay

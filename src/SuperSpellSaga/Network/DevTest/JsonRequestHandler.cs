@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using System.Text;
 
+using Assets._SuperSpellSaga.Scripts.Network;
+
 namespace SuperSpellSaga.Network.DevTest
 {
     /// <summary>
@@ -18,18 +20,24 @@ namespace SuperSpellSaga.Network.DevTest
             this.responseMap = new Dictionary<string, IResponseCreator>();
         }
 
+        /// <summary>
+        /// The id of the user whose request is being answered; the creators answer for that user.
+        /// </summary>
+        public string UserId { get; private set; }
+
         public void AddResponseCreator(string id, IResponseCreator creator)
         {
             // Dictionary.Add throws if the same id is registered twice.
             this.responseMap.Add(id, creator);
         }
 
-        public byte[] CreateResponse(string id, byte[] message)
+        public byte[] CreateResponse(string id, string userId, byte[] message)
         {
+            this.UserId = userId;
             if (!this.responseMap.ContainsKey(id))
             {
-                // Unregistered ids produce no response bytes.
-                return null;
+                // An unregistered id is refused, as the server refuses a request it does not know.
+                throw new BackendException("No response for request " + id, EBackendErrorCode.Error);
             }
             
             IResponseCreator responseCreator = this.responseMap[id];

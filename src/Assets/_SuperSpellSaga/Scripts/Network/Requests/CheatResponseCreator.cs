@@ -49,19 +49,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                             continue;
                         }
 
-                        user.heroList.Add(new BackendCharacter
-                        {
-                            id = Guid.NewGuid().ToString(),
-                            heroDefinitionId = hero.Id,
-                            level = 1,
-                            elo = hero.StartElo,
-                            spellTree = new BackendSpellTree
-                            {
-                                id = Guid.NewGuid().ToString(),
-                                spellTreeDefinitionId = hero.SpellTree.Id,
-                                spellSlotList = new List<BackendSpell>()
-                            }
-                        });
+                        user.heroList.Add(GetUserDataResponseCreator.CreateHero(hero));
                     }
                     break;
 

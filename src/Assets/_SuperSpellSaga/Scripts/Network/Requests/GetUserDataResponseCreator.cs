@@ -15,49 +15,43 @@ using SuperSpellSaga.Network.DevTest;
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
-    /// Keeps the player the offline server knows and answers the login with it. The first login
-    /// makes a new player from the game database's user setup: its start currencies, its start
-    /// hero and the first stage of its start area, each map slot of that stage holding one of the
-    /// area's quests.
+    /// Keeps the players the offline server knows, by id, and answers the login with the player
+    /// of the request's user id. The first login of an id makes a new player from the game
+    /// database's user setup: its start currencies, its start hero and the first stage of its start
+    /// area, each map slot of that stage holding one of the area's quests, the tutorial not begun
+    /// (-1), and a tag and friend token of its own.
     /// </summary>
     public class GetUserDataResponseCreator : AResponseCreator
     {
-        /// <summary>
-        /// The player's server-side data; the other response creators of the connection change it.
-        /// </summary>
-        public BackendUser User { get; private set; }
+        private readonly JsonRequestHandler requestHandler;
+        private readonly Dictionary<string, BackendUser> users = new Dictionary<string, BackendUser>();
 
-        public override object CreateResponse()
+        public GetUserDataResponseCreator(JsonRequestHandler requestHandler)
         {
-            if (User == null)
-            {
-                User = CreateNewUser();
-            }
-
-            return User;
+            this.requestHandler = requestHandler;
         }
 
-        private static BackendUser CreateNewUser()
+        /// <summary>
+        /// The player of the request being answered; the other response creators of the connection
+        /// change it.
+        /// </summary>
+        public override object CreateResponse()
+        {
+            string userId = requestHandler.UserId;
+            if (!users.ContainsKey(userId))
+            {
+                users[userId] = CreateNewUser(userId);
+            }
+
+            return users[userId];
+        }
+
+        private static BackendUser CreateNewUser(string userId)
         {
             GameDatabase gameDatabase = GlobalContext.GetModel<GameDatabaseModel>().Datbase;
             var userSetup = gameDatabase.UserSetup;
             AreaDefinition startArea = userSetup.StartArea;
             StageDefinition startStage = startArea.Stages[0];
-
-            var startHero = new BackendCharacter
-            {
-                id = Guid.NewGuid().ToString(),
-                heroDefinitionId = userSetup.StartHero.Id,
-                level = 1,
-                elo = userSetup.StartHero.StartElo,
-                active = true,
-                spellTree = new BackendSpellTree
-                {
-                    id = Guid.NewGuid().ToString(),
-                    spellTreeDefinitionId = userSetup.StartHero.SpellTree.Id,
-                    spellSlotList = new List<BackendSpell>()
-                }
-            };
 
             // The area's quests go to the stage's map slots in list order; a slot past the last
             // quest gets none.
@@ -73,23 +67,56 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 });
             }
 
+            BackendCharacter startHero = CreateHero(userSetup.StartHero);
+            startHero.active = true;
+            string tag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
+
             // The account has no linked services yet; the public profile carries the player's name:
             // the client takes a profile without one as not sent and keeps none.
             return new BackendUser
             {
-                id = GlobalContext.GetModel<IGameState>().Profile.PlayerId.ToString(),
+                id = userId,
                 name = "You",
-                tag = string.Empty,
-                friendToken = string.Empty,
+                tag = tag,
+                friendToken = Guid.NewGuid().ToString("N"),
                 account = new BackendAccount(),
-                publicProfile = new BackendFriend { name = "You", tag = string.Empty },
+                publicProfile = new BackendFriend { name = "You", tag = tag },
+                tutorialProgress = -1,
                 softCurrency = userSetup.StartSoftCurrency,
                 hardCurrency = userSetup.StartHardCurrency,
                 areaDefinitionId = startArea.Id,
                 stageDefinitionId = startStage.Id,
                 heroList = new List<BackendCharacter> { startHero },
+                friendList = new BackendFriendList { friendList = new List<BackendFriend>() },
                 mapSlotList = mapSlots,
                 boughtNonConsumableProducts = new List<int>()
+            };
+        }
+
+        /// <summary>
+        /// A hero at level 1 with every spell of its tree, each with an id of its own: the spells
+        /// with a default deck slot unlocked at their start level in that slot, the others locked.
+        /// </summary>
+        internal static BackendCharacter CreateHero(CharacterDefinition hero)
+        {
+            return new BackendCharacter
+            {
+                id = Guid.NewGuid().ToString(),
+                heroDefinitionId = hero.Id,
+                level = 1,
+                elo = hero.StartElo,
+                spellTree = new BackendSpellTree
+                {
+                    id = Guid.NewGuid().ToString(),
+                    spellTreeDefinitionId = hero.SpellTree.Id,
+                    spellSlotList = hero.SpellTree.Spells.ConvertAll(spell => new BackendSpell
+                    {
+                        id = Guid.NewGuid().ToString(),
+                        spellSlotDefinitionId = spell.Id,
+                        level = spell.DefaultSlotIndex >= 0 ? (int)spell.Spell.StartLevel : 0,
+                        slotIndex = spell.DefaultSlotIndex
+                    })
+                }
             };
         }
 

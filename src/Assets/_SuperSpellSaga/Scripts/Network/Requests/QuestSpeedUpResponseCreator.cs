@@ -6,8 +6,6 @@ using Assets._SuperSpellSaga.Scripts.Network.Data;
 
 using GameUtilities.Communication.Registries.impl;
 
-using SuperSpellSaga.Network.DevTest;
-
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
@@ -16,24 +14,15 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// granted and the slot is left empty. A slot without a quest, or a player who cannot pay, is
     /// refused with a BackendException.
     /// </summary>
-    public class QuestSpeedUpResponseCreator : AResponseCreator<BackendGenericPair<string, int>>
+    public class QuestSpeedUpResponseCreator : AUserResponseCreator<BackendGenericPair<string, int>>
     {
-        private readonly GetUserDataResponseCreator userData;
-
-        public QuestSpeedUpResponseCreator(GetUserDataResponseCreator userData)
+        public QuestSpeedUpResponseCreator(GetUserDataResponseCreator userData) : base(userData)
         {
-            this.userData = userData;
         }
 
-        public override object CreateResponse(BackendGenericPair<string, int> request)
+        protected override object CreateResponse(BackendUser user, BackendGenericPair<string, int> request)
         {
-            var user = (BackendUser)userData.CreateResponse();
-            BackendMapSlot mapSlot = user.mapSlotList.Find(slot => slot.id == request.valueOne);
-
-            if (mapSlot == null || mapSlot.mapReward == null || string.IsNullOrEmpty(mapSlot.mapReward.id))
-            {
-                throw new BackendException("No quest on map slot " + request.valueOne, EBackendErrorCode.Error);
-            }
+            BackendMapSlot mapSlot = FindQuestSlot(user, request.valueOne);
 
             if (user.hardCurrency < request.valueTwo)
             {

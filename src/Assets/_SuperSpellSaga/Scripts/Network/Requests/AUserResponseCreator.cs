@@ -1,0 +1,58 @@
+// Stands in for the game's server, which is not part of this build: the base of the offline
+// connection's answers that read or change the player it keeps.
+using Assets._SuperSpellSaga.Scripts.Network.Data;
+
+using SuperSpellSaga.Network.DevTest;
+
+namespace Assets._SuperSpellSaga.Scripts.Network.Requests
+{
+    /// <summary>
+    /// Answers a request for the player that the login creator keeps for the request's user.
+    /// Requests without a body are read as object (null).
+    /// </summary>
+    public abstract class AUserResponseCreator<TRequest> : AResponseCreator<TRequest>
+    {
+        private readonly GetUserDataResponseCreator userData;
+
+        protected AUserResponseCreator(GetUserDataResponseCreator userData)
+        {
+            this.userData = userData;
+        }
+
+        public override object CreateResponse(TRequest request)
+        {
+            return CreateResponse((BackendUser)userData.CreateResponse(), request);
+        }
+
+        protected abstract object CreateResponse(BackendUser user, TRequest request);
+
+        /// <summary>
+        /// The player's hero of the given id; an unknown hero is refused with a BackendException.
+        /// </summary>
+        protected static BackendCharacter FindHero(BackendUser user, string heroId)
+        {
+            BackendCharacter hero = user.heroList.Find(owned => owned.id == heroId);
+            if (hero == null)
+            {
+                throw new BackendException("Unknown hero " + heroId, EBackendErrorCode.Error);
+            }
+
+            return hero;
+        }
+
+        /// <summary>
+        /// The player's map slot of the given id that holds a quest; a slot without one is refused
+        /// with a BackendException.
+        /// </summary>
+        protected static BackendMapSlot FindQuestSlot(BackendUser user, string mapSlotId)
+        {
+            BackendMapSlot mapSlot = user.mapSlotList.Find(slot => slot.id == mapSlotId);
+            if (mapSlot == null || mapSlot.mapReward == null || string.IsNullOrEmpty(mapSlot.mapReward.id))
+            {
+                throw new BackendException("No quest on map slot " + mapSlotId, EBackendErrorCode.Error);
+            }
+
+            return mapSlot;
+        }
+    }
+}
