@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SceneLoading;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
@@ -23,8 +24,10 @@ namespace Player
     ///
     ///   dotnet run --project player [-- --frames N] [--player ID]
     ///
-    /// --player stores a player id as the device of a returning player has it (the sign-in
-    /// services are not available here, so a new player gets none).
+    /// Without --player the device is new: the identity pool gives it an id and the login makes a
+    /// new player, whose start asks for the tutorial match. --player stores a player id as the
+    /// device of a returning player has it. The menu and game scenes are in the build but empty
+    /// here, so the start ends in the scene it asks for.
     /// </summary>
     public static class Program
     {
@@ -53,14 +56,23 @@ namespace Player
                 PlayerPrefs.SetString("GALBEZO_PLAYER_ID", Convert.ToBase64String(bytes));
             }
 
-            Host.RegisterScene(BootScene, BuildBootScene);
-            SceneManager.LoadScene(BootScene);
+            LoadBootScene();
             for (var frame = 0; frame < frames; frame++)
             {
                 Host.Step(1f / 30f);
             }
             Debug.Log("[Player] Ran " + frames + " frames, " + Time.time.ToString("0.0") + " seconds of game time; active scene: " + SceneManager.GetActiveScene().name);
             return 0;
+        }
+
+        /// <summary>Registers the scenes of the build and loads the boot scene; the menu and game
+        /// scenes are empty here.</summary>
+        public static void LoadBootScene()
+        {
+            Host.RegisterScene(BootScene, BuildBootScene);
+            Host.RegisterScene(Scenes.Menu.SceneName, () => { });
+            Host.RegisterScene(Scenes.Game.SceneName, () => { });
+            SceneManager.LoadScene(BootScene);
         }
 
         /// <summary>The boot scene: the context, the dialog controller with the loading dialog, and

@@ -1,25 +1,22 @@
-// Stand-in for the AWS SDK's identity-pool credentials: the identity service is not reachable in
-// this build, so asking for an identity id answers on a later frame with an exception and no id.
+// Stand-in for the AWS SDK's identity-pool credentials: the pool hands out anonymous ids to guests,
+// so asking for an identity id answers on a later frame with a new id (the region, a colon and a
+// new GUID), as the pool does.
 namespace Amazon.CognitoIdentity
 {
     using System;
 
     public class CognitoAWSCredentials
     {
-        private readonly string identityPoolId;
         private readonly RegionEndpoint region;
 
         public CognitoAWSCredentials(string identityPoolId, RegionEndpoint region)
         {
-            this.identityPoolId = identityPoolId;
             this.region = region;
         }
 
         public void GetIdentityIdAsync(Action<AmazonCognitoIdentityResult<string>> callback)
         {
-            var error = new InvalidOperationException(string.Format(
-                "The identity service is not available in this build (pool {0}, region {1}).", identityPoolId, region));
-            var result = new AmazonCognitoIdentityResult<string>(default(string), error);
+            var result = new AmazonCognitoIdentityResult<string>(region + ":" + Guid.NewGuid(), null);
             UnityEngine.StandIn.Host.RunNextFrame(() => callback(result));
         }
     }

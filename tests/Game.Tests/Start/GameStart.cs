@@ -42,8 +42,7 @@ namespace Game.Tests.Start
         }
 
         /// <summary>
-        /// The player id as a returning player has it stored (sign-in services are unavailable here,
-        /// so a new player could not get one).
+        /// The player id as a returning player's device has it stored.
         /// </summary>
         public void ReturningPlayer(string playerId)
         {

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using GameUtilities.Communication.Registries.impl;
@@ -10,7 +11,7 @@ namespace Game.Tests.Start
     public class QuestTests
     {
         [Fact]
-        public void StartedQuestIsConfirmedAndItsTimerCountsDown()
+        public void StartedQuestIsConfirmedCountsDownAndIsRestoredByTheNextLogin()
         {
             using (var start = new GameStart())
             {
@@ -26,6 +27,14 @@ namespace Game.Tests.Start
                 Assert.Equal(MapReward.ERewardStates.Running, quest.GetState());
                 Assert.InRange(quest.TimeLeft, 56, 58);
                 Assert.Same(quest, profile.GetRunningQuest(profile.ActiveCharacter));
+
+                // the server kept the start: the next login restores the running quest
+                GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
+                start.Run(1f);
+                var restored = profile.MapSlots[0].ActiveMapReward;
+                Assert.NotSame(quest, restored);
+                Assert.Equal(MapReward.ERewardStates.Running, restored.GetState());
+                Assert.Same(restored, profile.GetRunningQuest(profile.ActiveCharacter));
             }
         }
     }
