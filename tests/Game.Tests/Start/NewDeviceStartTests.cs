@@ -29,6 +29,10 @@ namespace Game.Tests.Start
                 Assert.True(PlayerPrefs.HasKey("GALBEZO_PLAYER_ID"));
                 Assert.Equal(-1, (int)profile.TutorialProgress.Value);
                 Assert.False(string.IsNullOrEmpty(profile.PlayerTag));
+                Assert.Equal(500, (int)profile.SoftCurrency);
+                Assert.Equal(50, (int)profile.HardCurrency);
+                Assert.Equal(1, (int)profile.ActiveCharacter.CharacterDefinition.Id);
+                Assert.Equal(1, (int)profile.MapSlots[0].ActiveMapReward.RewardDefinition.Id);
                 Assert.IsType<TutorialGameModeDefinition>(configured);
                 Assert.Equal("Game", SceneManager.GetActiveScene().name);
             }

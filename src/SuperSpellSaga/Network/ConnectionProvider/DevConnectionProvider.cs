@@ -1,3 +1,4 @@
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Network;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
@@ -42,8 +43,17 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
             requestHandler.AddResponseCreator(BuyIAPBackendRequest.ID, new BuyIAPResponseCreator(userData));
             requestHandler.AddResponseCreator(QuestSpeedUpBackendRequest.ID, new QuestSpeedUpResponseCreator(userData));
             requestHandler.AddResponseCreator(CheatBackendRequest.ID, new CheatResponseCreator(userData));
-            requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator());
-            requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator());
+            requestHandler.AddResponseCreator(CollectMapRewardBackendRequest.ID, new CollectMapRewardResponseCreator(userData));
+            requestHandler.AddResponseCreator(GetMatchRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator(userData, EConditionType.MATCH_REWARD));
+            requestHandler.AddResponseCreator(GetAreaBossRewardBackendRequest.ID, new GetMatchRewardRequestResponseCreator(userData, EConditionType.MATCH_REWARD_AREA_BOSS));
+            requestHandler.AddResponseCreator(CollectWinCountRewardBackendRequest.ID, new CollectWinCountRewardResponseCreator(userData));
+            requestHandler.AddResponseCreator(CollectIdleRewardBackendRequest.ID, new CollectIdleRewardResponseCreator(userData));
+            requestHandler.AddResponseCreator(CollectHeroKeysBackendRequest.ID, new CollectHeroKeysResponseCreator(userData));
+            requestHandler.AddResponseCreator(CollectFriendBonusBackendRequest.ID, new CollectFriendBonusResponseCreator(userData));
+            requestHandler.AddResponseCreator(GetTopPlayerListBackendRequest.ID, new GetTopPlayerListResponseCreator(userData));
+            requestHandler.AddResponseCreator(GetFriendListBackendRequest.ID, new GetFriendListResponseCreator(userData));
+            requestHandler.AddResponseCreator(AddFriendBackendRequest.ID, new AddFriendResponseCreator(userData));
+            requestHandler.AddResponseCreator(AddFacebookFriendsBackendRequest.ID, new AddFacebookFriendsResponseCreator(userData));
             requestHandler.AddResponseCreator(SetSelectedSpellBackendRequest.ID, new SetSelectedSpellResponseCreator(userData));
             requestHandler.AddResponseCreator(UpgradeSpellBackendRequest.ID, new UpgradeSpellResponseCreator(userData));
             requestHandler.AddResponseCreator(StartQuestBackendRequest.ID, new StartQuestResponseCreator(userData));

@@ -1,6 +1,10 @@
 // Stands in for the game's server, which is not part of this build: the base of the offline
 // connection's answers that read or change the player it keeps.
+using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
+
+using GameUtilities.Communication.Registries.impl;
 
 using SuperSpellSaga.Network.DevTest;
 
@@ -12,19 +16,30 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// </summary>
     public abstract class AUserResponseCreator<TRequest> : AResponseCreator<TRequest>
     {
-        private readonly GetUserDataResponseCreator userData;
-
         protected AUserResponseCreator(GetUserDataResponseCreator userData)
         {
-            this.userData = userData;
+            this.UserData = userData;
         }
+
+        /// <summary>
+        /// The login creator, which keeps the players.
+        /// </summary>
+        protected GetUserDataResponseCreator UserData { get; }
 
         public override object CreateResponse(TRequest request)
         {
-            return CreateResponse((BackendUser)userData.CreateResponse(), request);
+            return CreateResponse((BackendUser)UserData.CreateResponse(), request);
         }
 
         protected abstract object CreateResponse(BackendUser user, TRequest request);
+
+        /// <summary>
+        /// The area the player is in.
+        /// </summary>
+        protected static AreaDefinition GetArea(BackendUser user)
+        {
+            return GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetAreaDefinition(user.areaDefinitionId);
+        }
 
         /// <summary>
         /// The player's hero of the given id; an unknown hero is refused with a BackendException.

@@ -1,14 +1,34 @@
+using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 
-using SuperSpellSaga.Network.DevTest;
+using GameUtilities.Communication.Registries.impl;
 
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
-    public class CollectMapRewardResponseCreator : AResponseCreator<BackendGenericPair<string, string>>
+    /// <summary>
+    /// Collects the reward of a map slot (its id): the slot's reward is granted to the kept player
+    /// and the slot is left empty. A slot without a reward is refused with a BackendException.
+    /// </summary>
+    public class CollectMapRewardResponseCreator : AUserResponseCreator<BackendGenericValue<string>>
     {
-        public override object CreateResponse(BackendGenericPair<string, string> request)
+        public CollectMapRewardResponseCreator(GetUserDataResponseCreator userData) : base(userData)
         {
-            return new BackendRewardResult();
+        }
+
+        protected override object CreateResponse(BackendUser user, BackendGenericValue<string> request)
+        {
+            return Collect(user, FindQuestSlot(user, request.value));
+        }
+
+        /// <summary>
+        /// Grants the reward of the map slot to the player and empties the slot; shared with the
+        /// quest speed-up.
+        /// </summary>
+        internal static BackendRewardResult Collect(BackendUser user, BackendMapSlot mapSlot)
+        {
+            var reward = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetRewardDefinition(mapSlot.mapReward.rewardDefinitionId);
+            mapSlot.mapReward = null;
+            return BuyShopPackageResponseCreator.GrantRewards(user, reward);
         }
     }
 }

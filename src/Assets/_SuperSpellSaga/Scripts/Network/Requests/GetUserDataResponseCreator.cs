@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
-using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 
@@ -19,7 +19,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// of the request's user id. The first login of an id makes a new player from the game
     /// database's user setup: its start currencies, its start hero and the first stage of its start
     /// area, each map slot of that stage holding one of the area's quests, the tutorial not begun
-    /// (-1), and a tag and friend token of its own.
+    /// (-1), the win-count reward charging, and a tag and friend token of its own.
     /// </summary>
     public class GetUserDataResponseCreator : AResponseCreator
     {
@@ -29,6 +29,14 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         public GetUserDataResponseCreator(JsonRequestHandler requestHandler)
         {
             this.requestHandler = requestHandler;
+        }
+
+        /// <summary>
+        /// Every player the offline server knows.
+        /// </summary>
+        public IEnumerable<BackendUser> Users
+        {
+            get { return users.Values; }
         }
 
         /// <summary>
@@ -82,6 +90,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 account = new BackendAccount(),
                 publicProfile = new BackendFriend { name = "You", tag = tag },
                 tutorialProgress = -1,
+                winCountRewardTimePassed = WinCountRewardHelper.CooldownDuration,
                 softCurrency = userSetup.StartSoftCurrency,
                 hardCurrency = userSetup.StartHardCurrency,
                 areaDefinitionId = startArea.Id,

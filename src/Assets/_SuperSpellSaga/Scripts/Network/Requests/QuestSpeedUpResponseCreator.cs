@@ -1,10 +1,6 @@
 // Stands in for the game's server, which is not part of this build: the offline connection's
 // answer to "quest/speedup".
-using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
-using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
-
-using GameUtilities.Communication.Registries.impl;
 
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
@@ -31,11 +27,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
             user.hardCurrency -= request.valueTwo;
 
-            RewardDefinition quest = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetRewardDefinition(mapSlot.mapReward.rewardDefinitionId);
-            var rewardResult = BuyShopPackageResponseCreator.GrantRewards(user, quest);
-
-            mapSlot.mapReward = null;
-            return rewardResult;
+            return CollectMapRewardResponseCreator.Collect(user, mapSlot);
         }
     }
 }
