@@ -1,3 +1,5 @@
+// Stands in for the game's server, which is not part of this build: the offline connection's
+// answer to "match/reward" and "match/areabossreward".
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
