@@ -5,6 +5,8 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Game.UI;
 using CodeStage.AntiCheat.ObscuredTypes;
+using GameUtilities.Communication;
+using Registries = GameUtilities.Communication.Registries;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using System;
 using System.Collections;
@@ -25,15 +27,15 @@ public class CharacterPanelScript : MonoBehaviour, IPlayerView {
     private SuperSpellPlayer Player;
 
     public void Start() {
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<SpellBlockedSignal>().AddListener(OnSpellBlocked);
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<PlayerReceivedDamageSignal>().AddListener(OnPlayerReceivedDamage);
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<PlayerReceivedHealSignal>().AddListener(OnPlayerReceivedHeal);
+        Registries.impl.GlobalContext.GetSignal<SpellBlockedSignal>().AddListener(OnSpellBlocked);
+        Registries.impl.GlobalContext.GetSignal<PlayerReceivedDamageSignal>().AddListener(OnPlayerReceivedDamage);
+        Registries.impl.GlobalContext.GetSignal<PlayerReceivedHealSignal>().AddListener(OnPlayerReceivedHeal);
     }
 
     private void OnDestroy() {
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<SpellBlockedSignal>().RemoveListener(OnSpellBlocked);
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<PlayerReceivedDamageSignal>().RemoveListener(OnPlayerReceivedDamage);
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<PlayerReceivedHealSignal>().RemoveListener(OnPlayerReceivedHeal);
+        Registries.impl.GlobalContext.GetSignal<SpellBlockedSignal>().RemoveListener(OnSpellBlocked);
+        Registries.impl.GlobalContext.GetSignal<PlayerReceivedDamageSignal>().RemoveListener(OnPlayerReceivedDamage);
+        Registries.impl.GlobalContext.GetSignal<PlayerReceivedHealSignal>().RemoveListener(OnPlayerReceivedHeal);
     }
 
     private void OnPlayerReceivedDamage(PlayerDamageVO data) {
@@ -54,7 +56,7 @@ public class CharacterPanelScript : MonoBehaviour, IPlayerView {
         // Only a full block shows text. A partial block shows the damage number alone through the
         // damage signal.
         if (data.DamageVo.Target == Player && data.IsBlockedCompletely) {
-            var activeSpell = GameUtilities.Communication.Registries.impl.GlobalContext.GetModel<IActiveSpellEffectModel>().GetActiveEffect(data.DamageVo.Target);
+            var activeSpell = Registries.impl.GlobalContext.GetModel<IActiveSpellEffectModel>().GetActiveEffect(data.DamageVo.Target);
             // Gray is used when no active effect is found. Otherwise the text takes the mana
             // colour of the effect's spell.
             var color = Color.gray;
@@ -122,7 +124,7 @@ public class CharacterPanelScript : MonoBehaviour, IPlayerView {
         // Pause is requested only in offline mode, so online matches keep running while the
         // tooltip is open.
         if (PhotonNetwork.offlineMode) {
-            GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<RequestMatchPauseSignal>().Dispatch(true, pauseAnchor);
+            Registries.impl.GlobalContext.GetSignal<RequestMatchPauseSignal>().Dispatch(true, pauseAnchor);
         }
 
         while (EasyTouch.GetTouchCount() > 0) {
@@ -133,6 +135,6 @@ public class CharacterPanelScript : MonoBehaviour, IPlayerView {
 
         // A new object marks this pause request as its own. The unpause is sent even online, where
         // no pause was requested.
-        GameUtilities.Communication.Registries.impl.GlobalContext.GetSignal<RequestMatchPauseSignal>().Dispatch(false, pauseAnchor);
+        Registries.impl.GlobalContext.GetSignal<RequestMatchPauseSignal>().Dispatch(false, pauseAnchor);
     }
 }

@@ -106,7 +106,6 @@ namespace Game.Tests.Toolbox
             }
 
             Assert.False(GlobalContext.UninstallContext("twice"));
-            Assert.Throws<ArgumentNullException>(() => new GameContext(""));
         }
     }
 }

@@ -8,7 +8,6 @@ namespace Assets._SuperSpellSaga.Scripts.Debugging.Definitions
     /// <summary>
     /// Asset listing the mana types, spells and tokens that the debug spell spawner offers.
     /// </summary>
-    [CreateAssetMenu(fileName = "DebugSpellDatabase", menuName = "SuperSpellSaga/Debug/SpellDatabase", order = 1)]
     public class DebugSpellDatabase : ScriptableObject
     {
         public List<ManaDefinition> ManaTypes;

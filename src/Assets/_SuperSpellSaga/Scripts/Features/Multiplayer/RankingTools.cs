@@ -1,4 +1,4 @@
-using UnityEngine;
+using Galbezo.Scripts.Logger;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer
 {
@@ -8,14 +8,16 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer
     /// </summary>
     public static class RankingTools
     {
+        static readonly IGalbezoLogger LOGGER = LogManager.GetLogger(typeof(RankingTools));
+
         public static void ProcessVictory()
         {
-            Debug.Log("[Ranking] PvP match won");
+            LOGGER.LogInfo("PvP match won");
         }
 
         public static void ProcessDefeat()
         {
-            Debug.Log("[Ranking] PvP match lost");
+            LOGGER.LogInfo("PvP match lost");
         }
     }
 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 using UnityUtilities.Animation;

@@ -1,5 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Common.Definitions;
 using GameUtilities.Communication.Registries.impl;

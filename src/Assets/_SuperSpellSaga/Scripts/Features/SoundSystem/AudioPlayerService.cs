@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SoundSystem.Signals;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Communication.Services.api;

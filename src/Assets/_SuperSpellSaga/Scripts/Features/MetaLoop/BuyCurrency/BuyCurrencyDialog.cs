@@ -4,6 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Components;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
+using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets.Source.Prefabed;
 using UnityEngine;
 using UnityEngine.UI;

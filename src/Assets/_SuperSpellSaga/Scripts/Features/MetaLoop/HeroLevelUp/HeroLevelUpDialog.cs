@@ -4,6 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.Localization.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.SoundSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Assets.GameToolBox.GameUtilities.Pooling.impl;
 using GameUtilities.Communication.Registries.impl;

@@ -10,6 +10,7 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
 using Assets._SuperSpellSaga.Scripts.Features.RuntimeStateSystem.Models;
 using Assets._SuperSpellSaga.Scripts.UISystem;
 using Assets._SuperSpellSaga.Scripts.UISystem.TabViews;
+using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets.Prefabed.Runtime;

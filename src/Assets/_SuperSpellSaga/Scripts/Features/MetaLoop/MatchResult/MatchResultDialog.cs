@@ -9,6 +9,7 @@ using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using Assets._SuperSpellSaga.Scripts.Network;
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.UISystem.View;
+using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;

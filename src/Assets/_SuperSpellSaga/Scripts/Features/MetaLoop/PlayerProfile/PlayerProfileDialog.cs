@@ -4,6 +4,7 @@ using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SetPlayerName;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using Assets._SuperSpellSaga.Scripts.UISystem.View.api;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using GameUtilities.Communication.Registries.impl;
 using TMPro;

@@ -7,6 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityUtilities.Extensions;
 using UnityEngine.UI.Extensions;
+using Assets._SuperSpellSaga.Scripts.UISystem.Lists.api;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social
 {

@@ -21,7 +21,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.View.impl
         }
 
         /// <summary>
-        /// The dialog is fully closed; nothing listens for this yet.
+        /// The dialog is fully closed; nothing listens for this.
         /// </summary>
         protected void FinishClose()
         {
