@@ -1,6 +1,12 @@
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Network;
+using Assets._SuperSpellSaga.Scripts.Network.RemoteRequests;
+using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs.Contexts;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
 using Galbezo.Network.Connection;
+using Galbezo.Network;
 using GameUtilities.Communication.Registries.impl;
 using SuperSpellSaga.Network.ConnectionProvider;
 using UnityEngine;
@@ -11,7 +17,7 @@ namespace Game.Tests.Start
     public class NetworkFailureTests
     {
         [Fact]
-        public void FailingConnectionLeavesThePlayersRequestUnanswered()
+        public void LostConnectionFailsThePlayersRequestWithTheNoNetworkPopup()
         {
             using (var start = new GameStart())
             {
@@ -19,18 +25,42 @@ namespace Game.Tests.Start
                 JsonUtility.FromJsonOverwrite("{\"failConnection\": true}", provider);
                 start.ReturningPlayer("player-1");
                 start.Boot();
-                string requested = null;
                 PlayerProfileVO profile = null;
-                GlobalContext.GetSignal<RequestingLoginSignal>().AddListener(id => requested = id);
+                OpenDialogVO dialog = null;
                 GlobalContext.GetSignal<PlayerProfileUpdatedSignal>().AddListener(p => profile = p);
+                GlobalContext.GetSignal<OpenDialogSignal>().AddListener(vo => dialog = vo);
 
                 GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
-                start.Run(5f);
+                start.Run(1f);
 
-                Assert.Equal("player-1", requested);
                 Assert.False(GlobalContext.GetService<IBackendConnetion>().IsConnected);
                 Assert.Null(profile);
+                Assert.Equal("label_ex_no_internet_header", ((PopUpDialogContext)dialog.Context).HeaderLocaKey);
             }
+        }
+
+        [Fact]
+        public void RequestTheServerHasNoAnswerForReachesTheErrorPopup()
+        {
+            using (var start = new GameStart())
+            {
+                start.LoadPlayer();
+                OpenDialogVO dialog = null;
+                GlobalContext.GetSignal<OpenDialogSignal>().AddListener(vo => dialog = vo);
+
+                UnknownRequest.SendRequest<BackendUser>(false, UnknownRequest.DefaultExceptionHandler);
+                start.Run(1f);
+
+                Assert.Equal("label_ex_general_header", ((PopUpDialogContext)dialog.Context).HeaderLocaKey);
+            }
+        }
+
+        /// <summary>A request of an id that the server does not serve.</summary>
+        private sealed class UnknownRequest : ASuperSpellBackendRequest<UnknownRequest>
+        {
+            public override string RequestId => "test/unknown";
+
+            public override EHttpMethodType MethodType => EHttpMethodType.GET;
         }
     }
 }
