@@ -37,10 +37,24 @@ namespace UnityEngine.StandIn
             return property;
         }
 
-        /// <summary>An engine object is read as an object of fields, even where it is a collection (Transform).</summary>
+        /// <summary>
+        /// An engine object is read as an object of fields, even where it is a collection (Transform);
+        /// so is a serializable class that enumerates but is no list or dictionary (a tutorial wave):
+        /// the engine reads only arrays and lists as collections.
+        /// </summary>
         protected override JsonContract CreateContract(Type objectType)
         {
-            return typeof(Object).IsAssignableFrom(objectType) ? CreateObjectContract(objectType) : base.CreateContract(objectType);
+            return typeof(Object).IsAssignableFrom(objectType) || IsEnumerableClass(objectType)
+                ? CreateObjectContract(objectType)
+                : base.CreateContract(objectType);
+        }
+
+        private static bool IsEnumerableClass(Type type)
+        {
+            return type.IsSerializable && type.IsClass && type != typeof(string)
+                && typeof(System.Collections.IEnumerable).IsAssignableFrom(type)
+                && !typeof(System.Collections.IList).IsAssignableFrom(type)
+                && !typeof(System.Collections.IDictionary).IsAssignableFrom(type);
         }
 
         protected override JsonObjectContract CreateObjectContract(Type objectType)
