@@ -11,8 +11,8 @@ using Xunit;
 namespace Game.Tests.Match
 {
     /// <summary>
-    /// What casting rests on: the chain rules refusing an invalid chain, the cast queue's order,
-    /// and the grid filling the cells of a cast chain again.
+    /// What casting rests on, in a bot match of the shipped data: the chain rules refusing a chain
+    /// of one entry, the cast queue's order, and the grid filling the cells of a cast chain again.
     /// </summary>
     [Collection("GlobalContext")]
     public class ChainRuleTests : System.IDisposable
@@ -27,53 +27,62 @@ namespace Game.Tests.Match
         [Fact]
         public void ChainOfOneEntryIsRefused()
         {
-            scene.Start();
+            scene.Load();
             var failed = false;
             var lockedIn = false;
-            GlobalContext.GetSignal<SpellChainLockInFailedSignal>().AddListener(chain => failed = true);
-            GlobalContext.GetSignal<SpellChainLockedInSignal>().AddListener(chain => lockedIn = true);
-            var spell = MatchScene.FindChain(scene.Me, scene.Bolt)[0];
+            GlobalContext.GetSignal<SpellChainLockInFailedSignal>().AddListener(chain => failed |= chain.Owner == scene.Me);
+            GlobalContext.GetSignal<SpellChainLockedInSignal>().AddListener(chain => lockedIn |= chain.Owner == scene.Me);
+            IGridEntry[] chain = null;
+            Assert.True(scene.FramesUntil(() => (chain = MatchScene.FindChain(scene.Me)) != null));
 
-            MatchScene.Cast(scene.Me, new[] { spell });
+            MatchScene.Chain(chain[0]);
 
             Assert.True(scene.FramesUntil(() => failed));
             Assert.False(lockedIn);
-            Assert.Contains(spell, GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me).GetEntries());
+            Assert.Contains(chain[0], GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me).GetEntries());
             scene.AssertNoException();
         }
 
         [Fact]
         public void TwoQueuedCastsResolveInTheirOrder()
         {
-            scene.Start();
+            scene.Load();
             IGridEntry[] first = null;
             IGridEntry[] second = null;
-            Assert.True(scene.FramesUntil(() => (first = MatchScene.FindChain(scene.Me, scene.Bolt)) != null
-                && (second = MatchScene.FindChain(scene.Me, scene.Bolt, first)) != null));
+            Assert.True(scene.FramesUntil(() => (first = MatchScene.FindChain(scene.Me)) != null));
             var queued = new List<SpellCastVO>();
             var resolved = new List<SpellCastVO>();
-            GlobalContext.GetSignal<AddSpellToCastQeueSignal>().AddListener(queued.Add);
-            GlobalContext.GetSignal<ActivateSpellSignal>().AddListener(resolved.Add);
+            GlobalContext.GetSignal<AddSpellToCastQeueSignal>().AddListener(cast => Add(queued, cast));
+            GlobalContext.GetSignal<ActivateSpellSignal>().AddListener(cast => Add(resolved, cast));
 
-            MatchScene.Cast(scene.Me, first);
-            MatchScene.Cast(scene.Me, second);
+            MatchScene.Chain(first);
+            Assert.True(scene.FramesUntil(() => queued.Count == 1 && (second = MatchScene.FindChain(scene.Me, null, first)) != null));
+            MatchScene.Chain(second);
 
             Assert.True(scene.FramesUntil(() => resolved.Count == 2));
             Assert.Equal(queued, resolved);
             scene.AssertNoException();
         }
 
+        private void Add(List<SpellCastVO> casts, SpellCastVO cast)
+        {
+            if (cast.Caster == scene.Me)
+            {
+                casts.Add(cast);
+            }
+        }
+
         [Fact]
         public void CastChainsCellsAreFilledAgain()
         {
-            scene.Start();
+            scene.Load();
             var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
             // A fuller grid, so that entries stand on the chain and have to fall into its cells.
-            Assert.True(scene.FramesUntil(() => grid.GetEntryCount() >= 12));
-            var chain = MatchScene.FindChain(scene.Me, scene.Bolt);
+            IGridEntry[] chain = null;
+            Assert.True(scene.FramesUntil(() => grid.GetEntryCount() >= 12 && (chain = MatchScene.FindChain(scene.Me)) != null, 300));
             var cells = chain.Select(e => (X: (int)e.Coordinates.X, Y: (int)e.Coordinates.Y)).ToArray();
 
-            MatchScene.Cast(scene.Me, chain);
+            MatchScene.Chain(chain);
 
             Assert.True(scene.FramesUntil(() => !grid.GetEntries().Intersect(chain).Any()));
             Assert.True(scene.FramesUntil(() => cells.All(c => grid.GetEntry(c.X, c.Y) != null)));

@@ -1,15 +1,18 @@
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.impl;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
 using GameUtilities.Communication.Registries.impl;
 using Xunit;
 
 namespace Game.Tests.Match
 {
     /// <summary>
-    /// Spells cast as a player casts them (a chain selected on the grid and locked in), each
-    /// changing what the next hit does: a heal, a shield and a damage-over-time token.
+    /// Shipped spells cast through the grid input, each doing what its sequence holds beside its
+    /// hit: the ice shard's shield makes the bot's next spell hit smaller, the thorns grow a token
+    /// on the bot's grid that hurts it over time.
     /// </summary>
     [Collection("GlobalContext")]
     public class SpellCastTests : System.IDisposable
@@ -22,45 +25,30 @@ namespace Game.Tests.Match
         }
 
         [Fact]
-        public void HealCastRaisesHealthAfterAHit()
+        public void IceShardsShieldMakesTheNextHitSmaller()
         {
-            scene.Start(scene.Heal);
-            MatchScene.Cast(scene.Opponent, MatchScene.FindChain(scene.Opponent, scene.Bolt));
-            Assert.True(scene.FramesUntil(() => scene.Me.Hitpoints < scene.Me.MaxHitpoints));
-            var afterHit = (int)scene.Me.Hitpoints;
+            scene.Load();
+            DamageBlockVO block = null;
+            GlobalContext.GetSignal<SpellBlockedSignal>().AddListener(blocked => block = blocked.DamageVo.Target == scene.Me ? blocked : block);
+            var shielded = false;
+            GlobalContext.GetSignal<ActiveSpellEffectSetSignal>().AddListener(active => shielded |= active.SpellData.Caster == scene.Me);
 
-            MatchScene.Cast(scene.Me, MatchScene.FindChain(scene.Me, scene.Heal));
-
-            Assert.True(scene.FramesUntil(() => scene.Me.Hitpoints > afterHit));
+            // The ice shard is cast whenever the grid holds it, until the bot's spell hits its shield.
+            Assert.True(scene.ChainUntil(() => block != null, spell => spell.name == "IceShard"));
+            Assert.True(shielded);
+            Assert.True(block.DamageVo.Damage < block.OriginalDamage);
             scene.AssertNoException();
         }
 
         [Fact]
-        public void ShieldCastMakesTheNextHitSmaller()
+        public void ThornsTokenHurtsTheOpponentOverTime()
         {
-            scene.Start(scene.Shield);
-            var boltPower = 0;
-            GlobalContext.GetSignal<ActivateSpellSignal>().AddListener(cast => boltPower = cast.Caster == scene.Opponent ? (int)cast.CastPower : boltPower);
-            MatchScene.Cast(scene.Me, MatchScene.FindChain(scene.Me, scene.Shield));
-            scene.Frames(20);
-
-            MatchScene.Cast(scene.Opponent, MatchScene.FindChain(scene.Opponent, scene.Bolt));
-
-            Assert.True(scene.FramesUntil(() => scene.Me.Hitpoints < scene.Me.MaxHitpoints));
-            Assert.True(scene.Me.MaxHitpoints - scene.Me.Hitpoints < boltPower);
-            scene.AssertNoException();
-        }
-
-        [Fact]
-        public void PoisonTokenHurtsTheOpponentOverTime()
-        {
-            scene.Start(scene.Poison);
+            scene.Load();
             var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Opponent);
 
-            MatchScene.Cast(scene.Me, MatchScene.FindChain(scene.Me, scene.Poison));
-
-            Assert.True(scene.FramesUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment)));
-            Assert.True(scene.FramesUntil(() => scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints));
+            // A token grows only on a grid that is not full: the thorns are cast until one does.
+            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment), spell => spell.name == "Thorns"));
+            Assert.True(scene.FramesUntil(() => scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints, 300));
             scene.AssertNoException();
         }
     }

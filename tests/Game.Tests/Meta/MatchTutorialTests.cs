@@ -20,7 +20,7 @@ namespace Game.Tests.Meta
         [Fact]
         public void GuidedChainStepsGoOnAsThePlayerStartsTheChainAndCastsIt()
         {
-            scene.Start();
+            scene.Load();
             // the guided part of the first match's tutorial: start a chain, then cast it
             var tutorial = new GameObject("Tutorial").AddComponent<TutorialController>();
             tutorial.RegisterSteps(new ITutorialStep[]
@@ -34,7 +34,8 @@ namespace Game.Tests.Meta
             scene.Frames(10);
             Assert.Equal(0, finishedSteps);
 
-            MatchScene.Cast(scene.Me, MatchScene.FindChain(scene.Me, scene.Bolt));
+            Assert.True(scene.FramesUntil(() => MatchScene.FindChain(scene.Me) != null));
+            MatchScene.Chain(MatchScene.FindChain(scene.Me));
             scene.Frames(40);
 
             Assert.Equal(2, finishedSteps);

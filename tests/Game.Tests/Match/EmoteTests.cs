@@ -1,0 +1,55 @@
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Emotes.UI;
+using _SuperSpellSaga.Scripts;
+using _SuperSpellSaga.Scripts.Features.Emotes;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Match
+{
+    /// <summary>
+    /// The match UI's emote panel in a bot match of the shipped data: it holds the game database's
+    /// emotes; a tapped entry shows its emote over the player; an entry without an emote shows
+    /// nothing; the bot emotes on its own as the match goes on.
+    /// </summary>
+    [Collection("GlobalContext")]
+    public class EmoteTests : System.IDisposable
+    {
+        private readonly MatchScene scene = new MatchScene();
+
+        public void Dispose()
+        {
+            scene.Dispose();
+        }
+
+        private static Transform Child(Component parent, string name)
+        {
+            return parent.GetComponentsInChildren<Transform>(true).First(child => child.name == name);
+        }
+
+        [Fact]
+        public void TappedEmotesAreShownAndTheBotEmotesToo()
+        {
+            // Seeded, so that the bot's mood for this match (its chattiness times a random factor)
+            // is not drawn near zero.
+            Random.InitState(1);
+            scene.Load();
+            var emotes = Object.FindObjectOfType<EmoteManager>();
+            var localAnchor = Child(emotes, "Local");
+            var entries = emotes.GetComponentsInChildren<EmoteEntryRenderer>(true);
+            Child(emotes, "Open").GetComponent<Button>().onClick.Invoke();
+
+            entries[2].GetComponent<Button>().onClick.Invoke();
+            Assert.Equal(0, localAnchor.childCount);
+            entries[0].GetComponent<Button>().onClick.Invoke();
+            entries[1].GetComponent<Button>().onClick.Invoke();
+
+            Assert.Equal(2, localAnchor.childCount);
+            Assert.True(localAnchor.GetChild(1).GetComponent<PlayableComponent>().IsPlaying);
+            var opponentAnchor = Child(emotes, "Opponent");
+            Assert.True(scene.ChainUntil(() => opponentAnchor.childCount > 0));
+            scene.AssertNoException();
+        }
+    }
+}
