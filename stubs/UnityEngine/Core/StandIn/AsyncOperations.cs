@@ -9,7 +9,8 @@ namespace UnityEngine.StandIn
     {
         internal static readonly List<AsyncOperation> Pending = new List<AsyncOperation>();
 
-        /// <summary>Finishes the operations asked for before this frame, in the order asked.</summary>
+        /// <summary>Finishes the operations asked for before this frame, in the order asked; the coroutines
+        /// waiting on each go on as it completes.</summary>
         internal static void RunFrame()
         {
             foreach (var operation in Pending.ToList())
@@ -17,6 +18,7 @@ namespace UnityEngine.StandIn
                 if (operation.Advance())
                 {
                     Pending.Remove(operation);
+                    Coroutines.ResumeWaitingOn(operation);
                 }
                 else
                 {

@@ -48,6 +48,19 @@ namespace UnityEngine.StandIn
             }
         }
 
+        /// <summary>Resumes the coroutines waiting on the operation as it completes, as the engine does: a
+        /// coroutine waiting on a scene load goes on before the loaded scripts' Start.</summary>
+        internal static void ResumeWaitingOn(AsyncOperation operation)
+        {
+            foreach (var coroutine in Running.Where(c => c.Waiting == operation).ToList())
+            {
+                if (!coroutine.Done && coroutine.Owner)
+                {
+                    Advance(coroutine);
+                }
+            }
+        }
+
         internal static void RunEndOfFrame()
         {
             foreach (var coroutine in Running.Where(c => c.Waiting is WaitForEndOfFrame).ToList())
