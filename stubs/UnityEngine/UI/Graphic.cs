@@ -1,8 +1,9 @@
-// Stand-in for the Unity engine's Graphic: the base of the drawn UI elements; nothing is drawn, it keeps its color and material.
+// Stand-in for the Unity engine's Graphic: the base of the drawn UI elements, on a RectTransform; nothing is drawn, it keeps its color and material.
 using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
+    [RequireComponent(typeof(RectTransform))]
     public abstract class Graphic : UIBehaviour, ICanvasElement
     {
         private static Material s_DefaultGraphicMaterial;

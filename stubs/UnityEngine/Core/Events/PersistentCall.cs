@@ -29,7 +29,8 @@ namespace UnityEngine.Events
             foreach (var candidate in new Object[] { gameObject }.Concat(gameObject.ComponentList))
             {
                 var found = candidate.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
-                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == parameterCount);
+                    .FirstOrDefault(m => m.Name == method && m.GetParameters().Length == parameterCount
+                        && (parameterCount == 0 || IsPlain(m.GetParameters()[0].ParameterType)));
                 if (found == null)
                 {
                     continue;
@@ -46,6 +47,11 @@ namespace UnityEngine.Events
                 return;
             }
             Debug.LogError("Persistent call: " + gameObject.name + " has no public method " + method + " taking " + parameterCount + " argument(s).");
+        }
+
+        private static bool IsPlain(Type type)
+        {
+            return type == typeof(int) || type == typeof(float) || type == typeof(string) || type == typeof(bool);
         }
     }
 }
