@@ -45,10 +45,20 @@ namespace UnityEngine
         /// <summary>Whether the animator has entered its first state since it was enabled or rebound.</summary>
         private bool started;
 
+        /// <summary>
+        /// A new controller starts from its default state and parameters in the next update.
+        /// </summary>
         public RuntimeAnimatorController runtimeAnimatorController
         {
             get { return m_Controller; }
-            set { m_Controller = value; }
+            set
+            {
+                if (m_Controller != value)
+                {
+                    m_Controller = value;
+                    Rebind();
+                }
+            }
         }
 
         /// <summary>
