@@ -1,8 +1,8 @@
 // Part of the Unity engine stand-in: how JsonUtility writes and reads a field that refers to an engine
 // object. It writes {"instanceID": id}, as the engine does; it reads that form back to a live object,
 // an object with "m_Script" as an asset of that class embedded in the data (an animator state's
-// behaviours), or a string: "#..." a reference inside the prefab being read (PrefabReader), else a Resources path (how
-// the game's shipped data files refer to other assets).
+// behaviours), or a string: "#..." a reference inside the prefab being read (PrefabReader), else a
+// Resources path (how the game's shipped data files refer to other assets).
 using System;
 using System.Linq;
 using Newtonsoft.Json;
