@@ -19,12 +19,12 @@ namespace Game.Tests.Start
                 Assert.Equal(MapReward.ERewardStates.NotStarted, quest.GetState());
 
                 GlobalContext.GetSignal<StartQuestSignal>().Dispatch(quest, new List<Character> { profile.ActiveCharacter });
-                Assert.Equal(60, quest.TimeLeft);
+                Assert.Equal(600, quest.TimeLeft);
                 start.Run(3f);
 
                 Assert.True(quest.ReceivedFromServer);
                 Assert.Equal(MapReward.ERewardStates.Running, quest.GetState());
-                Assert.InRange(quest.TimeLeft, 56, 58);
+                Assert.InRange(quest.TimeLeft, 596, 598);
                 Assert.Same(quest, profile.GetRunningQuest(profile.ActiveCharacter));
             }
         }

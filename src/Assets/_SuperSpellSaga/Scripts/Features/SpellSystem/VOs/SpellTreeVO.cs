@@ -75,6 +75,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
                 {
                     spellVO.UnlockSpell();
                     this.DeckSlots[spellTreeSpell.DefaultSlotIndex].Spell = spellVO;
+                    spellVO.SlotIndex = spellTreeSpell.DefaultSlotIndex;
                 }
 
                 this.SpellList.Add(spellVO);
