@@ -1,6 +1,8 @@
+using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Debugging;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Meta
@@ -12,14 +14,13 @@ namespace Game.Tests.Meta
         {
             using (var menu = new MenuScene())
             {
-                var cheats = menu.AddCheatDialog();
-                var panel = MenuScene.Child("DebugPanel", menu.Dialogs.gameObject).AddComponent<MainMenuDebugPanel>();
                 menu.Load();
+                var panel = new GameObject("DebugPanel").AddComponent<MainMenuDebugPanel>();
                 string toast = null;
                 GlobalContext.GetSignal<ShowToastSignal>().AddListener(vo => toast = vo.MessageLocaKey);
 
                 panel.UnlockAll();
-                Assert.Same(cheats, menu.Dialogs.GetForegroundDialog());
+                var cheats = menu.Foreground<CheatDialog>();
                 cheats.SetAllCurrenciesTo50000();
                 menu.Start.Run(1f);
 

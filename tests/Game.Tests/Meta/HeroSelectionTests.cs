@@ -4,6 +4,8 @@ using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Network.Signals;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Persistence.api;
+using Assets._SuperSpellSaga.Scripts.Cheats;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using Xunit;
 
 namespace Game.Tests.Meta
@@ -15,9 +17,10 @@ namespace Game.Tests.Meta
         {
             using (var menu = new MenuScene())
             {
-                var cheats = menu.AddCheatDialog();
                 menu.Load();
-                cheats.UnlockAllCharacters();
+                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
+                menu.Start.Run(0.1f);
+                menu.Foreground<CheatDialog>().UnlockAllCharacters();
                 menu.Start.Run(1f);
                 var druid = menu.Profile.Characters.Find(hero => hero.CharacterDefinition.Id == 2);
                 var failed = 0;

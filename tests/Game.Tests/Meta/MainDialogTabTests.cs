@@ -1,7 +1,7 @@
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
-using Assets._SuperSpellSaga.Scripts.UISystem.TabViews;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -11,23 +11,22 @@ namespace Game.Tests.Meta
     public class MainDialogTabTests
     {
         [Fact]
-        public void MenuOpensTheMainDialogOnTheMapAndATapOnTheShopButtonMakesTheShopTheFocusedTab()
+        public void MenuOpensTheMainDialogOnTheMapWithTheAreasStagesAndQuestsAndATapOnTheShopButtonFocusesTheShop()
         {
             using (var menu = new MenuScene())
             {
-                var dialog = menu.AddMainDialog();
-                // the scene's context component opens the main dialog once the scene has started
                 menu.Load();
-                Assert.Same(dialog, menu.Dialogs.GetForegroundDialog());
+                var dialog = menu.Foreground<MainDialog>();
                 var map = dialog.GetComponentInChildren<MapTabPanel>();
                 var shop = dialog.GetComponentInChildren<ShopTabPanel>();
                 Assert.True(dialog.IsTabOpened(EMainDialogTabs.Map));
                 Assert.True(map.IsFocused);
+                Assert.Single(map.AreaMapWidget.GetStageWidgets());
+                Assert.Equal(2, map.AreaMapWidget.GetSlotWidgets().Count);
+                Assert.Equal(2, map.GetComponentsInChildren<QuestSlotRewardWidget>().Length);
 
                 // the player taps the shop's button in the tab bar
-                var button = dialog.GetComponentInChildren<TabBar>().GetComponentsInChildren<Button>()[0];
-                Assert.Same(shop.TabBarButton.gameObject, button.gameObject);
-                ((IPointerClickHandler)button).OnPointerClick(new PointerEventData(EventSystem.current));
+                ((IPointerClickHandler)shop.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
                 menu.Start.Run(1f);
 
                 Assert.True(dialog.IsTabOpened(EMainDialogTabs.Shop));

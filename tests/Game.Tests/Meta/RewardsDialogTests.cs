@@ -22,22 +22,18 @@ namespace Game.Tests.Meta
         {
             using (var menu = new MenuScene())
             {
-                var dialog = menu.AddRewardsDialog();
                 menu.Load();
-
                 // as the shop tab does: the dialog opens first, the rewards arrive with the answer
                 GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<RewardsDialog>();
                 menu.Start.Run(0.1f);
-                Assert.Same(dialog, menu.Dialogs.GetForegroundDialog());
-                dialog.GetComponent<Animator>().Play("Open");
+                var dialog = menu.Foreground<RewardsDialog>();
                 GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(new Reward(EConditionType.SHOP, new List<IReward>
                 {
                     new SimpleValueReward { RewardType = ERewardType.SOFT_CURRENCY, Value = 250 },
                     new SimpleValueReward { RewardType = ERewardType.HARD_CURRENCY, Value = 12 }
                 }));
-                // the intro's Hide state ends and the animator moves on
-                dialog.GetComponentInChildren<RewardIntro>().GetComponent<Animator>().Play("Hidden");
-                menu.Start.Run(0.1f);
+                // the intro hides and the first reward shows
+                menu.Start.Run(1f);
                 // the player taps to see every reward at once
                 var widget = dialog.GetComponentInChildren<CurrenciesRewardWidget>();
                 ((IPointerDownHandler)widget).OnPointerDown(new PointerEventData(EventSystem.current));
