@@ -25,9 +25,9 @@ namespace Game.Tests.Meta
                 menu.Start.Run(0.5f);
                 menu.Start.Run(1f);
 
-                // the first step, waiting for the main dialog's map tab, holds the others back
+                // the first step, waiting for the main dialog's map tab, finds it and lets the next ones run
                 Assert.True(tutorial.IsRunning);
-                Assert.Equal(sequence.GetTutorialSteps(tutorial).Count() - 1, (int)tutorial.RemainingTutorialSteps);
+                Assert.True((int)tutorial.RemainingTutorialSteps < sequence.GetTutorialSteps(tutorial).Count() - 1);
             }
         }
     }

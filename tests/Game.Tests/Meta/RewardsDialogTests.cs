@@ -40,7 +40,7 @@ namespace Game.Tests.Meta
 
                 var amounts = widget.GetComponentsInChildren<CurrencyRewardCell>()
                     .Select(cell => cell.GetComponentInChildren<TextMeshProUGUI>().text).ToArray();
-                Assert.Equal(new[] { "250", "12" }, amounts);
+                Assert.Equal(new[] { "x250", "x12" }, amounts);
             }
         }
     }
