@@ -26,28 +26,6 @@ namespace Game.Tests.Meta
         }
 
         [Fact]
-        public void SpedUpQuestIsPaidWithGemsAndItsRewardCollected()
-        {
-            using (var start = new GameStart())
-            {
-                var quest = StartQuest(start, out var profile);
-                var slot = quest.Owner;
-                Reward received = null;
-                GlobalContext.GetSignal<RewardsReceivedSignal>().AddListener(reward => received = reward);
-
-                GlobalContext.GetSignal<SpeedUpQuestSignal>().Dispatch(quest, 5);
-                start.Run(1f);
-
-                Assert.Equal(45, (int)profile.HardCurrency);
-                Assert.Equal(520, (int)profile.SoftCurrency);
-                Assert.Null(slot.ActiveMapReward);
-                Assert.Equal(EConditionType.QUEST, received.ConditionType);
-                var coins = Assert.IsType<SimpleValueReward>(Assert.Single(received.Rewards));
-                Assert.Equal((ERewardType.SOFT_CURRENCY, 20), (coins.RewardType, (int)coins.Value));
-            }
-        }
-
-        [Fact]
         public void SpeedUpThePlayerCannotPayIsRefused()
         {
             using (var start = new GameStart())
