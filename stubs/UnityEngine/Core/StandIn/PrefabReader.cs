@@ -1,7 +1,8 @@
 // Part of the Unity engine stand-in: reads a prefab of the shipped data (a GameObject tree in JSON: each
 // object's "name", "active", "components" by "m_Script" with their serialized fields, and "children")
 // into an asset GameObject, and resolves the in-prefab references of its fields ("#" = the root,
-// "#A/B" = the object B under the root's child A).
+// "#A/B" = the object B under the root's child A; "#A/B:Class" names the component a field of any
+// component type takes).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -100,6 +101,13 @@ namespace UnityEngine.StandIn
             if (reading == null)
             {
                 return null;
+            }
+            // A field that may hold any component names the component's class after a colon ("#A/B:Class").
+            var colon = path.IndexOf(':');
+            if (colon > 0)
+            {
+                type = Resources.FindType(path.Substring(colon + 1), typeof(Component)) ?? type;
+                path = path.Substring(0, colon);
             }
             var target = reading.transform;
             foreach (var name in path.Substring(1).Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
