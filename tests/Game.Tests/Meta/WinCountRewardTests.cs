@@ -1,4 +1,9 @@
+using Assets._SuperSpellSaga.Scripts.Cheats;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using GameUtilities.Communication.Registries.impl;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.Meta
@@ -14,6 +19,32 @@ namespace Game.Tests.Meta
             Assert.Equal(EWinCountRewardStates.Cooldown, WinCountRewardHelper.GetState(cooldown - 1, wins));
             Assert.Equal(EWinCountRewardStates.Charging, WinCountRewardHelper.GetState(cooldown, wins - 1));
             Assert.Equal(EWinCountRewardStates.Collectable, WinCountRewardHelper.GetState(cooldown, wins));
+        }
+
+        [Fact]
+        public void FilledWinCountRewardIsCollectedOnTheMapAndStartsItsCooldown()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var collect = menu.Foreground<MainDialog>().GetComponentInChildren<WinCountRewardWidget>().GetComponentInChildren<Button>();
+                collect.onClick.Invoke();
+                menu.Start.Run(1f);
+                Assert.Equal(50, (int)menu.Profile.HardCurrency);
+
+                // enough wins, by cheat; the player taps the reward on the map
+                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
+                menu.Start.Run(0.5f);
+                menu.Foreground<CheatDialog>().FinishWinCountReward();
+                menu.Start.Run(1f);
+                GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
+                collect.onClick.Invoke();
+                menu.Start.Run(1f);
+
+                Assert.Equal(55, (int)menu.Profile.HardCurrency);
+                Assert.Equal(EWinCountRewardStates.Cooldown, WinCountRewardHelper.GetState(
+                    menu.Profile.WinCountRewardTimePassed.Value, menu.Profile.WinCountRewardVictoryCount.Value));
+            }
         }
     }
 }
