@@ -46,6 +46,9 @@ namespace Game.Tests.Meta
                 Assert.Equal(520, (int)menu.Profile.SoftCurrency);
                 Assert.Null(menu.Profile.MapSlots[0].ActiveMapReward);
                 menu.Foreground<RewardsDialog>();
+                // the quest's spell points unlock the Mage's fourth spell
+                var spark = menu.Profile.ActiveCharacter.SpellTree.GetSpell(4);
+                Assert.Equal((1, 5), ((int)spark.Level, (int)spark.SpellPoints));
             }
         }
     }
