@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
+using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.BuyCurrency;
@@ -25,12 +28,53 @@ namespace Game.Tests.Meta
         /// <summary>Taps the spell in the tree's collection, its upgrade button, then the details' upgrade button.</summary>
         private static void Upgrade(MenuScene menu, SpellTreeDialog tree, int spellId)
         {
-            tree.GetComponentsInChildren<SpellCollectionEntryWidget>().Single(entry => entry.Spell.SpellSlotDefinition.id == spellId)
-                .SpellWidget.GetComponent<Button>().onClick.Invoke();
+            CollectionSpell(tree, spellId).GetComponent<Button>().onClick.Invoke();
             Tap(tree.GetComponentInChildren<SelectedSpellWidget>(), "Upgrade");
             menu.Start.Run(0.5f);
             Tap(menu.Foreground<SpellDetailsDialog>(), "Upgrade");
             menu.Start.Run(1f);
+        }
+
+        /// <summary>The Mage's cell on the hero tab, then the deck button, open her spell tree.</summary>
+        private static SpellTreeDialog OpenSpellTree(MenuScene menu)
+        {
+            var main = menu.Foreground<MainDialog>();
+            main.ShowTab(EMainDialogTabs.HeroSelection);
+            menu.Start.Run(1f);
+            main.GetComponentsInChildren<HeroListCellRenderer>().First().GetComponent<Button>().onClick.Invoke();
+            Tap(main.GetComponentInChildren<SelectedHeroWidget>(), "Deck");
+            menu.Start.Run(0.5f);
+            return menu.Foreground<SpellTreeDialog>();
+        }
+
+        private static SpellWidget CollectionSpell(SpellTreeDialog tree, int spellId)
+        {
+            return tree.GetComponentsInChildren<SpellCollectionEntryWidget>().Single(entry => entry.Spell.SpellSlotDefinition.id == spellId).SpellWidget;
+        }
+
+        [Fact]
+        public void SpellWonFromAQuestIsPutIntoTheDeckInPlaceOfAnother()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var quest = menu.Profile.MapSlots[0].ActiveMapReward;
+                GlobalContext.GetSignal<StartQuestSignal>().Dispatch(quest, new List<Character> { menu.Profile.ActiveCharacter });
+                menu.Start.Run(1f);
+                GlobalContext.GetSignal<SpeedUpQuestSignal>().Dispatch(quest, 5);
+                menu.Start.Run(1f);
+                var tree = OpenSpellTree(menu);
+                var spellTree = menu.Profile.ActiveCharacter.SpellTree;
+
+                // the player picks the new spell, its select button, then the deck's first slot
+                CollectionSpell(tree, 4).GetComponent<Button>().onClick.Invoke();
+                Tap(tree.GetComponentInChildren<SelectedSpellWidget>(), "Select");
+                tree.GetComponentsInChildren<SpellDeckSlotWidget>()[0].SpellWidget.GetComponent<Button>().onClick.Invoke();
+                menu.Start.Run(2f);
+
+                Assert.Same(spellTree.GetSpell(4), spellTree.GetActiveSpell(0));
+                Assert.Equal(-1, (int)spellTree.GetSpell(1).SlotIndex);
+            }
         }
 
         [Fact]
@@ -44,15 +88,7 @@ namespace Game.Tests.Meta
                 menu.Foreground<CheatDialog>().GetSpellPointsToActiveHero();
                 menu.Start.Run(1f);
                 GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
-                var main = menu.Foreground<MainDialog>();
-                main.ShowTab(EMainDialogTabs.HeroSelection);
-                menu.Start.Run(1f);
-
-                // the Mage's cell, then the deck button, open her spell tree
-                main.GetComponentsInChildren<HeroListCellRenderer>().First().GetComponent<Button>().onClick.Invoke();
-                Tap(main.GetComponentInChildren<SelectedHeroWidget>(), "Deck");
-                menu.Start.Run(0.5f);
-                var tree = menu.Foreground<SpellTreeDialog>();
+                var tree = OpenSpellTree(menu);
                 var hero = menu.Profile.ActiveCharacter;
 
                 Upgrade(menu, tree, 1);
