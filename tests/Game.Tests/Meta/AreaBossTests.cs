@@ -1,6 +1,10 @@
+using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using GameUtilities.Communication.Registries.impl;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -11,23 +15,32 @@ namespace Game.Tests.Meta
     public class AreaBossTests
     {
         [Fact]
-        public void AreaBossStaysLockedUntilTheLastStagesPointsAreReached()
+        public void AreaBossStaysLockedUntilTheLastStagesPointsAreReachedThenItsFightLoadsTheGameScene()
         {
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                var widget = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
-                var bossFight = System.Array.Find(widget.GetComponentsInChildren<Button>(true), button => button.name == "BossFight");
                 Host.RegisterScene(Scenes.Game.SceneName, () => { });
+                var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
+                var boss = map.AreaMapWidget.GetBossWidget().GetComponent<Button>();
+                string toast = null;
+                GlobalContext.GetSignal<ShowToastSignal>().AddListener(vo => toast = vo.MessageLocaKey);
 
-                menu.Profile.StagePoints = 90;
-                bossFight.onClick.Invoke();
+                boss.onClick.Invoke();
                 menu.Start.Run(0.5f);
-                Assert.NotEqual(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                Assert.Equal("label_areaBoss_locked", toast);
 
-                menu.Profile.StagePoints = 100;
-                bossFight.onClick.Invoke();
+                // the stage's points, by cheat; the player taps the boss, then its fight button
+                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
                 menu.Start.Run(0.5f);
+                menu.Foreground<CheatDialog>().UnlockBossStage();
+                menu.Start.Run(1f);
+                GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
+                boss.onClick.Invoke();
+                var fight = map.GetComponentInChildren<AreaBossWidget>().GetComponentsInChildren<Button>();
+                System.Array.Find(fight, button => button.name == "BossFight").onClick.Invoke();
+                menu.Start.Run(1f);
+
                 Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
             }
         }

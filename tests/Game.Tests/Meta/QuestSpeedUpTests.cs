@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
-using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using Assets._SuperSpellSaga.Scripts.UISystem.VOs;

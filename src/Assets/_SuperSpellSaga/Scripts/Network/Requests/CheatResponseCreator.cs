@@ -16,6 +16,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// player: "getCurrency" sets both currencies to 50000, "unlockHeroes" gives the player every
     /// hero of the game database that is neither a developer hero nor an NPC, at level 1;
     /// "spellPointsForActiveHero" gives each spell of the active hero 100 spell points;
+    /// "unlockBossStage" gives the player the stage points the current stage asks;
     /// "resetWinCountReward" starts the win-count reward's cooldown and count again and
     /// "finishWinCountReward" makes it collectable. Other cheats are not simulated and are refused
     /// with a BackendException.
@@ -58,6 +59,11 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
                 case CheatCodes.GetSpellPointsToActiveHero:
                     NetworkParser.GetActiveHero(user.heroList).spellTree.spellSlotList.ForEach(spell => spell.spellPoints += CHEAT_SPELL_POINTS);
+                    break;
+
+                case CheatCodes.UnlockBossStage:
+                    user.stagePoints = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetAreaDefinition(user.areaDefinitionId)
+                        .Stages.Find(stage => stage.Id == user.stageDefinitionId).Points;
                     break;
 
                 case CheatCodes.ResetWinCountReward:
