@@ -1,5 +1,8 @@
 using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Constants;
+using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
@@ -15,7 +18,7 @@ namespace Game.Tests.Meta
     public class AreaBossTests
     {
         [Fact]
-        public void AreaBossStaysLockedUntilTheLastStagesPointsAreReachedThenItsFightLoadsTheGameScene()
+        public void AreaBossStaysLockedUntilTheLastStagesPointsAreReachedThenItsFightLoadsTheGameSceneWithTheBossGameMode()
         {
             using (var menu = new MenuScene())
             {
@@ -25,6 +28,8 @@ namespace Game.Tests.Meta
                 var boss = map.AreaMapWidget.GetBossWidget().GetComponent<Button>();
                 string toast = null;
                 GlobalContext.GetSignal<ShowToastSignal>().AddListener(vo => toast = vo.MessageLocaKey);
+                IGameMode gameMode = null;
+                GlobalContext.GetSignal<ConfigureMatchSignal>().AddListener(mode => gameMode = mode);
 
                 boss.onClick.Invoke();
                 menu.Start.Run(0.5f);
@@ -42,6 +47,7 @@ namespace Game.Tests.Meta
                 menu.Start.Run(1f);
 
                 Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                Assert.IsType<AreaBossGameModeDefinition>(gameMode);
             }
         }
     }
