@@ -1,7 +1,13 @@
+using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Constants;
+using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
-using Game.Tests.Start;
-using UnityEngine;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using GameUtilities.Communication.Registries.impl;
 using UnityEngine.SceneManagement;
 using UnityEngine.StandIn;
 using UnityEngine.UI;
@@ -12,28 +18,36 @@ namespace Game.Tests.Meta
     public class AreaBossTests
     {
         [Fact]
-        public void AreaBossStaysLockedUntilTheLastStagesPointsAreReached()
+        public void AreaBossStaysLockedUntilTheLastStagesPointsAreReachedThenItsFightLoadsTheGameSceneWithTheBossGameMode()
         {
-            using (var start = new GameStart())
+            using (var menu = new MenuScene())
             {
-                var profile = start.LoadPlayer();
-                var widget = new GameObject("AreaBoss").AddComponent<AreaBossWidget>();
-                var bossFight = MenuScene.Child("BossFight", widget.gameObject).AddComponent<Button>();
-                MenuScene.Set(widget, "{\"bossFightButton\": " + MenuScene.Ref(bossFight)
-                    + ", \"normalFightButton\": " + MenuScene.Ref(MenuScene.Child("Fight", widget.gameObject).AddComponent<Button>())
-                    + ", \"closeButton\": " + MenuScene.Ref(MenuScene.Child("Close", widget.gameObject).AddComponent<Button>()) + "}");
-                widget.Initialize();
+                menu.Load();
                 Host.RegisterScene(Scenes.Game.SceneName, () => { });
+                var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
+                var boss = map.AreaMapWidget.GetBossWidget().GetComponent<Button>();
+                string toast = null;
+                GlobalContext.GetSignal<ShowToastSignal>().AddListener(vo => toast = vo.MessageLocaKey);
+                IGameMode gameMode = null;
+                GlobalContext.GetSignal<ConfigureMatchSignal>().AddListener(mode => gameMode = mode);
 
-                profile.StagePoints = 90;
-                bossFight.onClick.Invoke();
-                start.Run(0.5f);
-                Assert.NotEqual(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                boss.onClick.Invoke();
+                menu.Start.Run(0.5f);
+                Assert.Equal("label_areaBoss_locked", toast);
 
-                profile.StagePoints = 100;
-                bossFight.onClick.Invoke();
-                start.Run(0.5f);
+                // the stage's points, by cheat; the player taps the boss, then its fight button
+                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
+                menu.Start.Run(0.5f);
+                menu.Foreground<CheatDialog>().UnlockBossStage();
+                menu.Start.Run(1f);
+                GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
+                boss.onClick.Invoke();
+                var fight = map.GetComponentInChildren<AreaBossWidget>().GetComponentsInChildren<Button>();
+                System.Array.Find(fight, button => button.name == "BossFight").onClick.Invoke();
+                menu.Start.Run(1f);
+
                 Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                Assert.IsType<AreaBossGameModeDefinition>(gameMode);
             }
         }
     }

@@ -22,33 +22,25 @@ namespace Game.Tests.Meta
         {
             using (var menu = new MenuScene())
             {
-                var dialog = menu.AddRewardsDialog();
                 menu.Load();
-
                 // as the shop tab does: the dialog opens first, the rewards arrive with the answer
                 GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<RewardsDialog>();
                 menu.Start.Run(0.1f);
-                Assert.Same(dialog, menu.Dialogs.GetForegroundDialog());
-                dialog.GetComponent<Animator>().Play("Open");
-                menu.Start.Run(0.1f);
+                var dialog = menu.Foreground<RewardsDialog>();
                 GlobalContext.GetSignal<RewardsReceivedSignal>().Dispatch(new Reward(EConditionType.SHOP, new List<IReward>
                 {
                     new SimpleValueReward { RewardType = ERewardType.SOFT_CURRENCY, Value = 250 },
                     new SimpleValueReward { RewardType = ERewardType.HARD_CURRENCY, Value = 12 }
                 }));
-                // the intro's Hide state ends and the animator moves on
-                var introAnimator = dialog.GetComponentInChildren<RewardIntro>().GetComponent<Animator>();
-                introAnimator.Play("Hide");
-                menu.Start.Run(0.1f);
-                introAnimator.Play("Hidden");
-                menu.Start.Run(0.1f);
+                // the intro hides and the first reward shows
+                menu.Start.Run(1f);
                 // the player taps to see every reward at once
                 var widget = dialog.GetComponentInChildren<CurrenciesRewardWidget>();
                 ((IPointerDownHandler)widget).OnPointerDown(new PointerEventData(EventSystem.current));
 
                 var amounts = widget.GetComponentsInChildren<CurrencyRewardCell>()
                     .Select(cell => cell.GetComponentInChildren<TextMeshProUGUI>().text).ToArray();
-                Assert.Equal(new[] { "250", "12" }, amounts);
+                Assert.Equal(new[] { "x250", "x12" }, amounts);
             }
         }
     }
