@@ -38,7 +38,9 @@ namespace Game.Tests.Match
             var emotes = Object.FindObjectOfType<EmoteManager>();
             var localAnchor = Child(emotes, "Local");
             var entries = emotes.GetComponentsInChildren<EmoteEntryRenderer>(true);
+            var panel = Child(emotes, "Selection").GetComponent<VisbilityAnimator>();
             Child(emotes, "Open").GetComponent<Button>().onClick.Invoke();
+            Assert.True(panel.IsVisible);
 
             entries[2].GetComponent<Button>().onClick.Invoke();
             Assert.Equal(0, localAnchor.childCount);
@@ -46,6 +48,7 @@ namespace Game.Tests.Match
             entries[1].GetComponent<Button>().onClick.Invoke();
 
             Assert.Equal(2, localAnchor.childCount);
+            Assert.False(panel.IsVisible);
             Assert.True(localAnchor.GetChild(1).GetComponent<PlayableComponent>().IsPlaying);
             var opponentAnchor = Child(emotes, "Opponent");
             Assert.True(scene.ChainUntil(() => opponentAnchor.childCount > 0));

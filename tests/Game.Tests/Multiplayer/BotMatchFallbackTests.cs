@@ -43,7 +43,7 @@ namespace Game.Tests.Multiplayer
                     // Seeded so that the player hosts: the host's steps create the room.
                     Random.InitState(2);
 
-                    Assert.True(controller.DoStartMatchmaking(ScriptableObject.CreateInstance<PvPGameModeDefinition>()));
+                    Assert.True(controller.DoStartMatchmaking(Resources.Load<PvPGameModeDefinition>("GameModes/PvP")));
                     start.Run(2f);
 
                     Assert.True(PhotonNetwork.offlineMode);

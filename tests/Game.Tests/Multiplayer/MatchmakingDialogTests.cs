@@ -1,0 +1,64 @@
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Matchmaking;
+using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
+using Assets._SuperSpellSaga.Scripts.UISystem.Toasts.Widgets;
+using Game.Tests.Meta;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Multiplayer
+{
+    [Collection("Engine")]
+    public class MatchmakingDialogTests
+    {
+        /// <summary>
+        /// In the menu, the area widget's fight button opens the matchmaking dialog of the shipped
+        /// data, whose arena search goes online with the shipped PvP game mode; the service can't be
+        /// reached, so the menu's toast controller shows the toast about it; the dialog's cancel
+        /// button aborts the search and closes the dialog.
+        /// </summary>
+        [Fact]
+        public void ArenaSearchWithoutConnectionShowsAToastAndCancelClosesTheDialog()
+        {
+            using (var menu = new MenuScene())
+            {
+                try
+                {
+                    var toasts = new GameObject("Toasts");
+                    toasts.SetActive(false);
+                    MenuScene.Set(toasts.AddComponent<ToastController>(), "{\"prefab\": \"Prefabs/UI/Toast\", \"widgetContainer\": "
+                        + MenuScene.Ref(toasts.transform) + "}");
+                    toasts.SetActive(true);
+                    menu.Load();
+                    var area = new GameObject("AreaBoss").AddComponent<AreaBossWidget>();
+                    var fight = area.gameObject.AddComponent<Button>();
+                    var other = MenuScene.Ref(MenuScene.Child("Other", area.gameObject).AddComponent<Button>());
+                    MenuScene.Set(area, "{\"bossFightButton\": " + other + ", \"normalFightButton\": " + MenuScene.Ref(fight)
+                        + ", \"closeButton\": " + other + "}");
+                    area.Initialize();
+
+                    fight.onClick.Invoke();
+                    menu.Start.Run(1f);
+
+                    var dialog = (DefaultMatchmakingDialog)menu.Dialogs.GetForegroundDialog();
+                    Assert.True(dialog.IsOpen);
+                    var shown = toasts.GetComponentsInChildren<ToastWidget>();
+                    Assert.Single(shown);
+                    Assert.Equal("Could not connect to photon!", shown[0].GetComponentInChildren<TMP_Text>().text);
+
+                    dialog.GetComponentsInChildren<Button>()[0].onClick.Invoke();
+                    menu.Start.Run(1f);
+
+                    Assert.False(dialog.IsOpen);
+                    Assert.False(PhotonNetwork.connected);
+                }
+                finally
+                {
+                    Frames.Disconnect();
+                }
+            }
+        }
+    }
+}
