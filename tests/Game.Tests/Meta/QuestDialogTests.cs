@@ -4,10 +4,13 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.BuyCurrency;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.RewardWidgets;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
+using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -21,7 +24,7 @@ namespace Game.Tests.Meta
         }
 
         [Fact]
-        public void QuestStartedWithAHeroFromItsSlotIsSpedUpForItsPriceAndCollected()
+        public void QuestStartedWithAHeroFromItsSlotIsSpedUpForItsPriceAndItsRewardShown()
         {
             using (var menu = new MenuScene())
             {
@@ -45,7 +48,10 @@ namespace Game.Tests.Meta
                 Assert.Equal(45, (int)menu.Profile.HardCurrency);
                 Assert.Equal(520, (int)menu.Profile.SoftCurrency);
                 Assert.Null(menu.Profile.MapSlots[0].ActiveMapReward);
-                menu.Foreground<RewardsDialog>();
+                // the rewards dialog's intro hides; the player taps to see every reward at once
+                var rewards = menu.Foreground<RewardsDialog>().GetComponentInChildren<CurrenciesRewardWidget>();
+                ((IPointerDownHandler)rewards).OnPointerDown(new PointerEventData(EventSystem.current));
+                Assert.Equal("x20", rewards.GetComponentInChildren<CurrencyRewardCell>().GetComponentInChildren<TextMeshProUGUI>().text);
                 // the quest's spell points unlock the Mage's fourth spell
                 var spark = menu.Profile.ActiveCharacter.SpellTree.GetSpell(4);
                 Assert.Equal((1, 5), ((int)spark.Level, (int)spark.SpellPoints));
