@@ -1,12 +1,10 @@
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Cheats;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
-using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
-using GameUtilities.Persistence.api;
 using UnityEngine.UI;
 using Xunit;
 
@@ -20,7 +18,7 @@ namespace Game.Tests.Meta
         }
 
         [Fact]
-        public void LockedHeroCantBePickedAndAnUnlockedOneSelectedOnTheHeroTabBecomesActiveAndIsSaved()
+        public void LockedHeroCantBePickedAndAnUnlockedOneSelectedOnTheHeroTabBecomesActiveAndIsKeptByTheServer()
         {
             using (var menu = new MenuScene())
             {
@@ -45,9 +43,10 @@ namespace Game.Tests.Meta
                 menu.Start.Run(1f);
 
                 Assert.Equal(2, (int)menu.Profile.ActiveCharacter.CharacterDefinition.Id);
-                var saved = new PlayerProfileVO.Serializer().DeserializeFromBytes(
-                    GlobalContext.GetService<ILocalStorageReader>().GetBytes("LOCAL_PLAYER_DATA"));
-                Assert.Equal(2, (int)saved.ActiveCharacter.CharacterDefinition.Id);
+                // the server kept the choice: the next login brings the Druid back as the active hero
+                GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
+                menu.Start.Run(1f);
+                Assert.Equal(2, (int)menu.Profile.ActiveCharacter.CharacterDefinition.Id);
             }
         }
     }
