@@ -1,4 +1,7 @@
+using System.Collections.Generic;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
+using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection;
@@ -18,7 +21,7 @@ namespace Game.Tests.Meta
         }
 
         [Fact]
-        public void LockedHeroCantBePickedAndAnUnlockedOneSelectedOnTheHeroTabBecomesActiveAndIsKeptByTheServer()
+        public void LockedHeroCantBePickedAndOneUnlockedByAQuestsRunesSelectedOnTheHeroTabBecomesActiveAndIsKeptByTheServer()
         {
             using (var menu = new MenuScene())
             {
@@ -30,13 +33,18 @@ namespace Game.Tests.Meta
                     .Single(cell => cell.CellData.CharacterDefinition.Id == heroId);
                 Assert.False(Tapped(Cell(2)).interactable);
 
-                // the Druid is unlocked by cheat; the player taps his cell, then the select button
+                // the second quest's runes unlock the Druid: the Mage goes on it and it is sped up with
+                // gems given by cheat; the player taps his cell, then the select button
                 GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
                 menu.Start.Run(0.5f);
-                menu.Foreground<CheatDialog>().UnlockAllCharacters();
+                menu.Foreground<CheatDialog>().SetAllCurrenciesTo50000();
                 menu.Start.Run(1f);
                 GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
-                menu.Start.Run(0.5f);
+                var quest = menu.Profile.MapSlots[1].ActiveMapReward;
+                GlobalContext.GetSignal<StartQuestSignal>().Dispatch(quest, new List<Character> { menu.Profile.ActiveCharacter });
+                menu.Start.Run(1f);
+                GlobalContext.GetSignal<SpeedUpQuestSignal>().Dispatch(quest, 100);
+                menu.Start.Run(1f);
                 Tapped(Cell(2)).onClick.Invoke();
                 var selected = dialog.GetComponentInChildren<SelectedHeroWidget>();
                 System.Array.Find(selected.GetComponentsInChildren<Button>(), button => button.name == "Select").onClick.Invoke();

@@ -44,8 +44,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
         /// <summary>
-        /// Adds the reward's currencies, spell points and runes to the player and answers them as the reward result; shared
-        /// with the in-app purchase and quest speed-up creators.
+        /// Adds the reward's currencies, spell points and runes to the player and answers them as the
+        /// reward result; shared with the in-app purchase and quest speed-up creators.
         /// </summary>
         internal static BackendRewardResult GrantRewards(BackendUser user, RewardDefinition reward)
         {
