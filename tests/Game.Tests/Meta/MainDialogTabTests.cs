@@ -1,7 +1,10 @@
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using TMPro;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +14,7 @@ namespace Game.Tests.Meta
     public class MainDialogTabTests
     {
         [Fact]
-        public void MenuOpensTheMainDialogOnTheMapWithTheAreasStagesAndQuestsAndATapOnTheShopButtonFocusesTheShop()
+        public void MenuOpensTheMainDialogOnTheMapWithTheAreasStagesAndQuestsAndTheCoinsAndATapOnTheShopButtonFocusesTheShop()
         {
             using (var menu = new MenuScene())
             {
@@ -24,6 +27,8 @@ namespace Game.Tests.Meta
                 Assert.Single(map.AreaMapWidget.GetStageWidgets());
                 Assert.Equal(2, map.AreaMapWidget.GetSlotWidgets().Count);
                 Assert.Equal(2, map.GetComponentsInChildren<QuestSlotRewardWidget>().Length);
+                var coins = dialog.GetComponentInChildren<CurrencyBarWidget>().GetCurrencyWidget(ERewardType.SOFT_CURRENCY);
+                Assert.Equal("500", coins.GetComponentInChildren<TextMeshProUGUI>().text);
 
                 // the player taps the shop's button in the tab bar
                 ((IPointerClickHandler)shop.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
