@@ -54,12 +54,12 @@ namespace Game.Tests.Meta
             return Assert.IsType<T>(Dialogs.GetForegroundDialog());
         }
 
-        private static void Set(UnityEngine.Object target, string fields)
+        public static void Set(UnityEngine.Object target, string fields)
         {
             JsonUtility.FromJsonOverwrite(fields, target);
         }
 
-        private static string Ref(UnityEngine.Object target)
+        public static string Ref(UnityEngine.Object target)
         {
             return "{\"instanceID\": " + target.GetInstanceID() + "}";
         }
