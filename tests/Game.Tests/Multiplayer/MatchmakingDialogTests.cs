@@ -1,3 +1,4 @@
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Matchmaking;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
@@ -32,12 +33,8 @@ namespace Game.Tests.Multiplayer
                         + MenuScene.Ref(toasts.transform) + "}");
                     toasts.SetActive(true);
                     menu.Load();
-                    var area = new GameObject("AreaBoss").AddComponent<AreaBossWidget>();
-                    var fight = area.gameObject.AddComponent<Button>();
-                    var other = MenuScene.Ref(MenuScene.Child("Other", area.gameObject).AddComponent<Button>());
-                    MenuScene.Set(area, "{\"bossFightButton\": " + other + ", \"normalFightButton\": " + MenuScene.Ref(fight)
-                        + ", \"closeButton\": " + other + "}");
-                    area.Initialize();
+                    var area = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
+                    var fight = System.Array.Find(area.GetComponentsInChildren<Button>(true), button => button.name == "Fight");
 
                     fight.onClick.Invoke();
                     menu.Start.Run(1f);
