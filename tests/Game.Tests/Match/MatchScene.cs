@@ -50,6 +50,17 @@ namespace Game.Tests.Match
         public MatchScene Load(string gameModePath = BotGameMode)
         {
             Assert.NotNull(start.LoadPlayer());
+            Build(gameModePath);
+            Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>().IsMatchRunning));
+            return this;
+        }
+
+        /// <summary>
+        /// The game scene's own objects; the game mode (a path of the shipped data) is the one the
+        /// match plays when none was configured before the scene loaded.
+        /// </summary>
+        public void Build(string gameModePath = BotGameMode)
+        {
             var arena = new GameObject("Arena");
             var projector = arena.AddComponent<ArenaProjector>();
             Set(projector, "{\"arenaAnchor\": " + Ref(arena.transform) + ", \"localHeroProjector\": " + Ref(Side(arena, "Local"))
@@ -67,8 +78,6 @@ namespace Game.Tests.Match
             Set(loading.AddComponent<MatchLoadingController>(), "{\"loader\": " + Ref(loading.AddComponent<Loader>())
                 + ", \"arenaProjector\": " + Ref(projector) + "}");
             loading.SetActive(true);
-            Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>().IsMatchRunning));
-            return this;
         }
 
         /// <summary>A side of the arena: where a hero stands, with its anchors for effects.</summary>
