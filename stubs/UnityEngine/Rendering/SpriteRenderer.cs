@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine's SpriteRenderer: keeps its sprite and color; nothing is drawn.
+// Stand-in for the Unity engine's SpriteRenderer: keeps its sprite and color; nothing is drawn. A new one
+// has the engine's default sprite material, as in the engine.
 namespace UnityEngine
 {
     public class SpriteRenderer : Renderer
@@ -8,6 +9,11 @@ namespace UnityEngine
 
         [SerializeField]
         private Color m_Color = Color.white;
+
+        public SpriteRenderer()
+        {
+            sharedMaterial = new Material(Shader.Find("Sprites/Default"));
+        }
 
         public Sprite sprite
         {

@@ -31,9 +31,6 @@ namespace Game.Tests.Match
         [Fact]
         public void TappedEmotesAreShownAndTheBotEmotesToo()
         {
-            // Seeded, so that the bot's mood for this match (its chattiness times a random factor)
-            // is not drawn near zero.
-            Random.InitState(1);
             scene.Load();
             var emotes = Object.FindObjectOfType<EmoteManager>();
             var localAnchor = Child(emotes, "Local");
