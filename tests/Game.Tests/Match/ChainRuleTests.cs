@@ -56,7 +56,10 @@ namespace Game.Tests.Match
             GlobalContext.GetSignal<ActivateSpellSignal>().AddListener(cast => Add(resolved, cast));
 
             MatchScene.Chain(first);
-            Assert.True(scene.FramesUntil(() => queued.Count == 1 && (second = MatchScene.FindChain(scene.Me, null, first)) != null));
+            // The second chain is taken beside the first one's columns, where no entry falls.
+            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
+            var falling = grid.GetEntries().Where(e => first.Any(f => f.Coordinates.X == e.Coordinates.X)).ToArray();
+            Assert.True(scene.FramesUntil(() => queued.Count == 1 && (second = MatchScene.FindChain(scene.Me, null, falling)) != null));
             MatchScene.Chain(second);
 
             Assert.True(scene.FramesUntil(() => resolved.Count == 2));
