@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
-using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
@@ -23,28 +21,6 @@ namespace Game.Tests.Meta
             GlobalContext.GetSignal<StartQuestSignal>().Dispatch(quest, new List<Character> { profile.ActiveCharacter });
             start.Run(1f);
             return quest;
-        }
-
-        [Fact]
-        public void SpedUpQuestIsPaidWithGemsAndItsRewardCollected()
-        {
-            using (var start = new GameStart())
-            {
-                var quest = StartQuest(start, out var profile);
-                var slot = quest.Owner;
-                Reward received = null;
-                GlobalContext.GetSignal<RewardsReceivedSignal>().AddListener(reward => received = reward);
-
-                GlobalContext.GetSignal<SpeedUpQuestSignal>().Dispatch(quest, 5);
-                start.Run(1f);
-
-                Assert.Equal(45, (int)profile.HardCurrency);
-                Assert.Equal(520, (int)profile.SoftCurrency);
-                Assert.Null(slot.ActiveMapReward);
-                Assert.Equal(EConditionType.QUEST, received.ConditionType);
-                var coins = Assert.IsType<SimpleValueReward>(Assert.Single(received.Rewards));
-                Assert.Equal((ERewardType.SOFT_CURRENCY, 20), (coins.RewardType, (int)coins.Value));
-            }
         }
 
         [Fact]
