@@ -1,7 +1,10 @@
 // Stands in for the game's server, which is not part of this build: the offline connection's
 // answer to "match/reward" and "match/areabossreward".
+using System;
+
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 
 using GameUtilities.Communication.Registries.impl;
@@ -32,21 +35,69 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         {
             GameDatabase gameDatabase = GlobalContext.GetModel<GameDatabaseModel>().Datbase;
             AreaDefinition areaDefinition = gameDatabase.GetAreaDefinition(user.areaDefinitionId);
+            var areaRewardList = areaDefinition.Rewards;
 
             // If the area has no rewards of the condition type, this list is empty and
             // Random.Range(0,0) returns 0, so the indexing on the next line throws.
-            var matchRewardList = areaDefinition.GetRewards(conditionType);
+            var matchRewardList = areaRewardList.FindAll((reward)=> reward.ConditionType == conditionType); 
 
             // The upper bound is exclusive for integers, so every entry has an equal chance.
             var chosenReward = matchRewardList[UnityEngine.Random.Range(0,matchRewardList.Count)];
 
-            // Only currencies are granted here; spell points, runes and map rewards come with the
-            // chests that are opened later, and the area and stage stay unchanged.
-            BackendRewardResult rewardResult = BuyShopPackageResponseCreator.GrantRewards(user, chosenReward);
+
+            BackendRewardResult rewardResult = new BackendRewardResult();
+            // Only the reward fields set by AddReward change on the kept player.
+            chosenReward.RewardList.ForEach(reward => AddReward(user, reward, rewardResult));
+
+            // The area and stage stay unchanged; only the stage points and the win count go up.
             user.stagePoints += STAGE_POINTS;
             user.winCountRewardVictoryCount++;
+            rewardResult.user = user;
 
             return rewardResult;
+        }
+
+        private void AddReward(BackendUser user,
+                               RewardPair rewardPair,
+                               BackendRewardResult rewardResult)
+        {
+            // Adding 1 makes MaxValue reachable. For example, Min 10 and Max 20 gives values from
+            // 10 to 20.
+            int randomValue = (int)UnityEngine.Random.Range(rewardPair.MinValue, rewardPair.MaxValue + 1);
+
+            switch (rewardPair.RewardType)
+            {
+                case ERewardType.SOFT_CURRENCY:
+                    user.softCurrency += randomValue;
+                    rewardResult.softCurrency += randomValue;
+                    break;
+
+                case ERewardType.HARD_CURRENCY:
+                    user.hardCurrency += randomValue;
+                    rewardResult.hardCurrency += randomValue;
+                    break;
+                
+                case ERewardType.HERO_RUNES:
+                    //DO NOT ADD. THIS IS REWARDED WHEN HERO CHEST IS OPENED!
+                    break;
+
+                case ERewardType.SPELL_POINTS:
+                    //DO NOT ADD. THIS IS REWARDED WHEN HERO CHEST IS OPENED!
+                    break;
+
+                case ERewardType.STAGE_POINTS:
+                    //DO NOT ADD. THIS IS WORKED ON LOCAL DATA!!
+                    break;
+
+                case ERewardType.MAP_REWARD:
+                    //DO NOT ADD. THIS IS REWARDED WHEN MAP CHEST IS OPENED!
+                    break;
+
+                default:
+                    // A reward type not listed here throws, so any new type needs a case of its
+                    // own.
+                    throw new ArgumentOutOfRangeException();
+            }
         }
     }
 }
