@@ -102,12 +102,12 @@ namespace Game.Tests.Start
                     verifiedPackage = package;
                 });
 
-                StandInStore.SimulatePurchase(gemPack.ProductId, 0.99m, "USD");
+                IAPStore.SimulatePurchase(gemPack.ProductId, 0.99m, "USD");
                 GlobalContext.GetService<ShopService>().PurchaseProduct(gemPack.ProductId);
                 start.Run(2f);
 
                 Assert.Same(gemPack, verifiedPackage);
-                Assert.Equal(StandInStore.StoreName, verified.Store);
+                Assert.Equal(IAPStore.StoreName, verified.Store);
                 Assert.Equal(verifiedProduct.receipt, verified.Payload);
                 Assert.Equal(150, (int)profile.HardCurrency);
             }

@@ -8,7 +8,7 @@ namespace Assets._SuperSpellSaga.Scripts.Fabric
 	/// <summary>
 	/// Forwards verified in-app purchases to Answers as purchase events.
 	/// </summary>
-	public class AnswersTrackingService : ITrackingService
+	public class AnswersTrackingService : IService, ITrackingService
 	{
 		public void Init()
 		{

@@ -1,3 +1,4 @@
+using Assets._SuperSpellSaga.Scripts.Fabric;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Commands;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
@@ -17,7 +18,7 @@ namespace Assets._SuperSpellSaga.Scripts.Native
 {
 	/// <summary>
 	/// Binds the services of the outside platforms (device services, identity pool, push
-	/// notifications) and the commands that schedule and clear the push reminders.
+	/// notifications, purchase analytics) and the commands that schedule and clear the push reminders.
 	/// </summary>
 	public class ThirdPartyConfig : IConfigEntry
 	{
@@ -29,6 +30,10 @@ namespace Assets._SuperSpellSaga.Scripts.Native
 			OneSignalNotificationService notificationService = new OneSignalNotificationService();
 			notificationService.Init();
 			binder.BindService<INotificationService>(notificationService);
+
+			AnswersTrackingService answersTrackingService = new AnswersTrackingService();
+			answersTrackingService.Init();
+			binder.BindService<AnswersTrackingService>(answersTrackingService);
 
 			// The game services account is game centre on iOS and play games elsewhere.
 			if (Application.platform == RuntimePlatform.IPhonePlayer)

@@ -14,8 +14,9 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 {
 	/// <summary>
 	/// Buys a package the shop shows. The free idle reward and free hero keys are collected through
-	/// their own signals; a package priced in game currency is bought from the backend, and the
-	/// profile and reward it answers with are handed on.
+	/// their own signals; an in-app package is bought through the shop service's store; a package
+	/// priced in game currency is bought from the backend, and the profile and reward it answers
+	/// with are handed on.
 	/// </summary>
 	public class BuyShopPackageCommand : ICommand<IShopPackage>
 	{
@@ -30,6 +31,13 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 			if (shopPackage is FreeHeroKeysDefinition)
 			{
 				GlobalContext.GetSignal<CollectHeroKeysSignal>().Dispatch();
+				return;
+			}
+
+			var iapPackage = shopPackage as IIAPPackage;
+			if (iapPackage != null)
+			{
+				GlobalContext.GetService<ShopService>().PurchaseProduct(iapPackage.ProductId);
 				return;
 			}
 

@@ -54,7 +54,7 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 				return;
 			}
 
-			StandInStore.PurchaseProduct(productId, product => OnPurchased(package, product), reason => OnPurchaseFailed(productId, reason));
+			IAPStore.PurchaseProduct(productId, product => OnPurchased(package, product), reason => OnPurchaseFailed(productId, reason));
 		}
 
 		private void LoadPackages()
@@ -66,7 +66,7 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 				packages.AddRange(area.IAPPackages.FindAll(package => !packages.Contains(package)));
 			}
 
-			StandInStore.LoadProducts(packages.ConvertAll(package => package.ProductId), soldProductIds =>
+			IAPStore.LoadProducts(packages.ConvertAll(package => package.ProductId), soldProductIds =>
 			{
 				availablePackages.Clear();
 				availablePackages.AddRange(packages.FindAll(package => soldProductIds.Contains(package.ProductId)));
@@ -76,7 +76,7 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 
 		private void OnPurchased(IIAPPackage package, Product product)
 		{
-			var iapData = new IAPData { Store = StandInStore.StoreName, Payload = product.receipt };
+			var iapData = new IAPData { Store = IAPStore.StoreName, Payload = product.receipt };
 			GlobalContext.GetSignal<IAPSignal>().Dispatch(iapData, product, package);
 
 			BuyIAPBackendRequest.SendRequest<BackendRewardResult>(package, iapData, true, BuyIAPBackendRequest.DefaultExceptionHandler)
