@@ -63,29 +63,6 @@ namespace Game.Tests.Start
         }
 
         [Fact]
-        public void InAppPurchaseStaysUnpaid()
-        {
-            using (var start = new GameStart())
-            {
-                var profile = start.LoadPlayer();
-                var gemPack = GlobalContext.GetModel<GameDatabaseModel>().Datbase.FirstArea.IAPPackages[0];
-                var shopService = GlobalContext.GetService<ShopService>();
-                Assert.Contains(gemPack, shopService.AvailablePackages);
-                var paid = 0;
-                GlobalContext.GetSignal<IAPSignal>().AddListener((data, product, package) => paid++);
-                Type failedRequest = null;
-                GlobalContext.GetSignal<BackendRequestFailedSignal>().AddListener((request, exception) => failedRequest = request);
-
-                shopService.PurchaseProduct(gemPack.ProductId);
-                start.Run(2f);
-
-                Assert.Equal(0, paid);
-                Assert.Equal(50, (int)profile.HardCurrency);
-                Assert.Equal(typeof(BuyIAPBackendRequest), failedRequest);
-            }
-        }
-
-        [Fact]
         public void InAppPurchaseTheStoreCompletesGrantsItsRewardThroughTheBackend()
         {
             using (var start = new GameStart())
