@@ -1,22 +1,22 @@
+// Stands in for the game's server, which is not part of this build: the offline connection's
+// answer to "match/reward" and "match/areabossreward".
 using System;
 
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
-using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
-using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 
 using GameUtilities.Communication.Registries.impl;
 
-using SuperSpellSaga.Network.DevTest;
-
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
-    /// Local simulation of the match reward endpoint. It picks a random match reward from the
-    /// player's current area and builds the updated user data.
+    /// Local simulation of the match reward endpoints (an ordinary match, and with the area boss's
+    /// condition type the area boss fight). It picks a random reward of that condition type from
+    /// the kept player's current area, grants it to that player and counts the win.
     /// </summary>
-    public class GetMatchRewardRequestResponseCreator : AResponseCreator<BackendMatchResult>
+    public class GetMatchRewardRequestResponseCreator : AUserResponseCreator<BackendMatchResult>
     {
         /// <summary>
         /// Every simulated win adds this many stage points. For example, 120 stage points become
@@ -24,43 +24,40 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         /// </summary>
         private const int STAGE_POINTS = 50;
 
+        private readonly EConditionType conditionType;
 
-
-        public override object CreateResponse(BackendMatchResult request)
+        public GetMatchRewardRequestResponseCreator(GetUserDataResponseCreator userData, EConditionType conditionType) : base(userData)
         {
-            var playerProfile = GlobalContext.GetModel<IGameState>().Profile;
-            
+            this.conditionType = conditionType;
+        }
+
+        protected override object CreateResponse(BackendUser user, BackendMatchResult request)
+        {
             GameDatabase gameDatabase = GlobalContext.GetModel<GameDatabaseModel>().Datbase;
-            AreaDefinition areaDefinition = gameDatabase.GetAreaDefinition(playerProfile.AreaDefinitionId.Value);
+            AreaDefinition areaDefinition = gameDatabase.GetAreaDefinition(user.areaDefinitionId);
             var areaRewardList = areaDefinition.Rewards;
 
-            // If the area has no MATCH_REWARD entries, this list is empty and Random.Range(0,0)
-            // returns 0, so the indexing on the next line throws.
-            var matchRewardList = areaRewardList.FindAll((reward)=> reward.ConditionType == EConditionType.MATCH_REWARD); 
+            // If the area has no rewards of the condition type, this list is empty and
+            // Random.Range(0,0) returns 0, so the indexing on the next line throws.
+            var matchRewardList = areaRewardList.FindAll((reward)=> reward.ConditionType == conditionType); 
 
             // The upper bound is exclusive for integers, so every entry has an equal chance.
             var chosenReward = matchRewardList[UnityEngine.Random.Range(0,matchRewardList.Count)];
 
 
             BackendRewardResult rewardResult = new BackendRewardResult();
-            BackendUser user = new BackendUser();
-            // Only the reward fields set by AddReward are filled in; the other user fields keep
-            // their defaults.
-            chosenReward.RewardList.ForEach(reward => AddReward(playerProfile, user, reward, rewardResult));
+            // Only the reward fields set by AddReward change on the kept player.
+            chosenReward.RewardList.ForEach(reward => AddReward(user, reward, rewardResult));
 
-            var stagePoint = playerProfile.StagePoints + STAGE_POINTS;
-
-            // The area and stage stay unchanged; only the stage points go up.
-            user.areaDefinitionId = playerProfile.AreaDefinitionId.Value;
-            user.stageDefinitionId = playerProfile.StageDefinitionId.Value;
-            user.stagePoints = stagePoint;
+            // The area and stage stay unchanged; only the stage points and the win count go up.
+            user.stagePoints += STAGE_POINTS;
+            user.winCountRewardVictoryCount++;
             rewardResult.user = user;
 
             return rewardResult;
         }
 
-        private void AddReward(PlayerProfileVO profile,
-                               BackendUser user,
+        private void AddReward(BackendUser user,
                                RewardPair rewardPair,
                                BackendRewardResult rewardResult)
         {
@@ -71,15 +68,12 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             switch (rewardPair.RewardType)
             {
                 case ERewardType.SOFT_CURRENCY:
-                    // This is an absolute total: the profile's value plus the roll. If a pair
-                    // repeats a type, the later roll overwrites the total, while rewardResult
-                    // keeps adding.
-                    user.softCurrency = (int)profile.SoftCurrency + randomValue;
+                    user.softCurrency += randomValue;
                     rewardResult.softCurrency += randomValue;
                     break;
 
                 case ERewardType.HARD_CURRENCY:
-                    user.hardCurrency = (int)profile.HardCurrency + randomValue;
+                    user.hardCurrency += randomValue;
                     rewardResult.hardCurrency += randomValue;
                     break;
                 
