@@ -1,5 +1,8 @@
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
+using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using GameUtilities.Communication.Registries.impl;
 using Xunit;
 
@@ -9,7 +12,8 @@ namespace Game.Tests.Match
     /// A bot match of the shipped bot game mode as the game scene runs it: the match loading
     /// controller plays the intro, loads the arena, spells, grids and match UI and starts the
     /// match; the player chains spell scrolls through the grid input, the bot casts back, and a
-    /// kill ends the match with its result.
+    /// kill ends the match with its result; the PvP game mode, played offline against a bot, brings
+    /// the area's match reward to its winner.
     /// </summary>
     [Collection("GlobalContext")]
     public class MatchFlowTests : System.IDisposable
@@ -34,6 +38,22 @@ namespace Game.Tests.Match
             Assert.True(result.Loser.IsKilled);
             Assert.False(result.Winner.IsKilled);
             Assert.True(scene.Me.Hitpoints < scene.Me.MaxHitpoints);
+            scene.AssertNoException();
+        }
+
+        [Fact]
+        public void WonPvPMatchAgainstABotBringsTheAreasMatchReward()
+        {
+            scene.Load("GameModes/PvP");
+            MatchResultVO result = null;
+            Reward reward = null;
+            GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(r => result = r);
+            GlobalContext.GetSignal<RewardsReceivedSignal>().AddListener(r => reward = r);
+
+            Assert.True(scene.ChainUntil(() => reward != null));
+
+            Assert.Same(scene.Me, result.Winner);
+            Assert.Equal(EConditionType.MATCH_REWARD, reward.ConditionType);
             scene.AssertNoException();
         }
     }

@@ -4,11 +4,13 @@ using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.Common.View.Anchors;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Services;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.InputRules;
+using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Loading;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
@@ -98,23 +100,38 @@ namespace Game.Tests.Match
         public SuperSpellPlayer Opponent => GlobalContext.GetModel<IPlayerModel>().GetPlayers().First(p => !p.IsLocalPlayer);
 
         /// <summary>
-        /// Finds an entry of a spell on the player's grid and a matching neighbour, leaving out the
+        /// Finds a chain on the player's grid that the chain rules take: an entry of a spell (any
+        /// spell if none is given), then matching neighbours as far as they go, leaving out the
         /// entries given; null if there is none.
         /// </summary>
         public static IGridEntry[] FindChain(SuperSpellPlayer player, Func<SpellDefinition, bool> spell = null, params IGridEntry[] taken)
         {
-            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(player);
-            var gridService = GlobalContext.GetService<GridService>();
-            foreach (var first in grid.GetEntries().Where(e => !taken.Contains(e) && e.Attachment is SpellEntryAttachment attachment
+            var entries = GlobalContext.GetModel<IGridModel>().GetGrid(player).GetEntries().Except(taken).ToList();
+            var rules = GlobalContext.GetModel<IMatchPlayerInputModel>().SpellChainRuleSet;
+            foreach (var first in entries.Where(e => e.Attachment is SpellEntryAttachment attachment
                 && (spell == null || spell(attachment.Spell.SpellDefinition))))
             {
-                var second = grid.GetEntries().FirstOrDefault(e => e != first && !taken.Contains(e) && gridService.IsSpellMatch(first, e));
-                if (second != null)
+                var chain = new SpellChain(player);
+                chain.Entries.Add(first);
+                IGridEntry next;
+                while ((next = entries.FirstOrDefault(e => !chain.Entries.Contains(e) && Extends(chain, e, rules))) != null)
                 {
-                    return new IGridEntry[] { first, second };
+                    chain.Entries.Add(next);
+                }
+                if (chain.Entries.Count > 1)
+                {
+                    return chain.Entries.ToArray();
                 }
             }
             return null;
+        }
+
+        private static bool Extends(SpellChain chain, IGridEntry entry, ISpellChainRuleSet rules)
+        {
+            chain.Entries.Add(entry);
+            var valid = rules.IsSpellChainValid(chain, true);
+            chain.Entries.Remove(entry);
+            return valid;
         }
 
         /// <summary>
