@@ -1,9 +1,13 @@
+using Assets._SuperSpellSaga.Scripts.Features.Characters.Components;
+using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using GameUtilities.Communication.Registries.impl;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Match
@@ -29,6 +33,9 @@ namespace Game.Tests.Match
         public void BotMatchIsPlayedToItsResult()
         {
             scene.Load();
+            Assert.NotNull(Object.FindObjectOfType<MatchArena>());
+            Assert.Equal(2, Object.FindObjectsOfType<MatchCharacter>().Length);
+            Assert.Null(Object.FindObjectOfType<MatchIntroView>());
             MatchResultVO result = null;
             GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(r => result = r);
 
