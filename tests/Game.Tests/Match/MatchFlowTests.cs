@@ -3,10 +3,12 @@ using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
+using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using GameUtilities.Communication.Registries.impl;
+using TMPro;
 using UnityEngine;
 using Xunit;
 
@@ -45,6 +47,7 @@ namespace Game.Tests.Match
             Assert.True(result.Loser.IsKilled);
             Assert.False(result.Winner.IsKilled);
             Assert.True(scene.Me.Hitpoints < scene.Me.MaxHitpoints);
+            Assert.Contains(Object.FindObjectsOfType<CharacterHitpointsPanel>(), panel => panel.GetComponentInChildren<TMP_Text>().text == "0");
             scene.AssertNoException();
         }
 
