@@ -1,6 +1,15 @@
+using Assets._SuperSpellSaga.Scripts.Features.Characters.Components;
+using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
+using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
+using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using GameUtilities.Communication.Registries.impl;
+using TMPro;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests.Match
@@ -9,7 +18,8 @@ namespace Game.Tests.Match
     /// A bot match of the shipped bot game mode as the game scene runs it: the match loading
     /// controller plays the intro, loads the arena, spells, grids and match UI and starts the
     /// match; the player chains spell scrolls through the grid input, the bot casts back, and a
-    /// kill ends the match with its result.
+    /// kill ends the match with its result; the PvP game mode, played offline against a bot, brings
+    /// the area's match reward to its winner.
     /// </summary>
     [Collection("GlobalContext")]
     public class MatchFlowTests : System.IDisposable
@@ -25,6 +35,9 @@ namespace Game.Tests.Match
         public void BotMatchIsPlayedToItsResult()
         {
             scene.Load();
+            Assert.NotNull(Object.FindObjectOfType<MatchArena>());
+            Assert.Equal(2, Object.FindObjectsOfType<MatchCharacter>().Length);
+            Assert.Null(Object.FindObjectOfType<MatchIntroView>());
             MatchResultVO result = null;
             GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(r => result = r);
 
@@ -34,6 +47,23 @@ namespace Game.Tests.Match
             Assert.True(result.Loser.IsKilled);
             Assert.False(result.Winner.IsKilled);
             Assert.True(scene.Me.Hitpoints < scene.Me.MaxHitpoints);
+            Assert.Contains(Object.FindObjectsOfType<CharacterHitpointsPanel>(), panel => panel.GetComponentInChildren<TMP_Text>().text == "0");
+            scene.AssertNoException();
+        }
+
+        [Fact]
+        public void WonPvPMatchAgainstABotBringsTheAreasMatchReward()
+        {
+            scene.Load("GameModes/PvP");
+            MatchResultVO result = null;
+            Reward reward = null;
+            GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(r => result = r);
+            GlobalContext.GetSignal<RewardsReceivedSignal>().AddListener(r => reward = r);
+
+            Assert.True(scene.ChainUntil(() => reward != null));
+
+            Assert.Same(scene.Me, result.Winner);
+            Assert.Equal(EConditionType.MATCH_REWARD, reward.ConditionType);
             scene.AssertNoException();
         }
     }

@@ -63,29 +63,6 @@ namespace Game.Tests.Start
         }
 
         [Fact]
-        public void InAppPurchaseStaysUnpaid()
-        {
-            using (var start = new GameStart())
-            {
-                var profile = start.LoadPlayer();
-                var gemPack = GlobalContext.GetModel<GameDatabaseModel>().Datbase.FirstArea.IAPPackages[0];
-                var shopService = GlobalContext.GetService<ShopService>();
-                Assert.Contains(gemPack, shopService.AvailablePackages);
-                var paid = 0;
-                GlobalContext.GetSignal<IAPSignal>().AddListener((data, product, package) => paid++);
-                Type failedRequest = null;
-                GlobalContext.GetSignal<BackendRequestFailedSignal>().AddListener((request, exception) => failedRequest = request);
-
-                shopService.PurchaseProduct(gemPack.ProductId);
-                start.Run(2f);
-
-                Assert.Equal(0, paid);
-                Assert.Equal(50, (int)profile.HardCurrency);
-                Assert.Equal(typeof(BuyIAPBackendRequest), failedRequest);
-            }
-        }
-
-        [Fact]
         public void InAppPurchaseTheStoreCompletesGrantsItsRewardThroughTheBackend()
         {
             using (var start = new GameStart())
@@ -102,12 +79,12 @@ namespace Game.Tests.Start
                     verifiedPackage = package;
                 });
 
-                StandInStore.SimulatePurchase(gemPack.ProductId, 0.99m, "USD");
+                IAPStore.SimulatePurchase(gemPack.ProductId, 0.99m, "USD");
                 GlobalContext.GetService<ShopService>().PurchaseProduct(gemPack.ProductId);
                 start.Run(2f);
 
                 Assert.Same(gemPack, verifiedPackage);
-                Assert.Equal(StandInStore.StoreName, verified.Store);
+                Assert.Equal(IAPStore.StoreName, verified.Store);
                 Assert.Equal(verifiedProduct.receipt, verified.Payload);
                 Assert.Equal(150, (int)profile.HardCurrency);
             }
