@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's Resources: assets by path. Objects the host registered in code
-// (prefabs) come first; else assets are read from "<path>.json" under Host.ResourcesRoot: a file whose
+// Stand-in for the Unity engine's Resources: assets by path. Assets are read from "<path>.json" under Host.ResourcesRoot: a file whose
 // "m_Script" names a ScriptableObject class (or an engine asset class, as an animator controller) is that
 // asset, read through JsonUtility; a file with "components" or "children" instead is a prefab (see
 // PrefabReader); a TextAsset is the file "<path>.<any extension>" there.
@@ -14,17 +13,10 @@ namespace UnityEngine
 {
     public static class Resources
     {
-        private static readonly Dictionary<string, Object> Registered = new Dictionary<string, Object>();
         private static readonly Dictionary<string, Object> LoadedFromFiles = new Dictionary<string, Object>();
-
-        internal static void Register(string path, Object asset)
-        {
-            Registered[Normalize(path)] = asset;
-        }
 
         internal static void Reset()
         {
-            Registered.Clear();
             LoadedFromFiles.Clear();
         }
 
@@ -37,10 +29,6 @@ namespace UnityEngine
         internal static Object Load(string path, Type type)
         {
             var key = Normalize(path);
-            if (Registered.TryGetValue(key, out var registered) && registered)
-            {
-                return AsType(registered, type);
-            }
             if (LoadedFromFiles.TryGetValue(key, out var loaded) && loaded)
             {
                 return AsType(loaded, type);

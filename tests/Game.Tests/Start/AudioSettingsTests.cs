@@ -16,6 +16,7 @@ namespace Game.Tests.Start
                 Assert.Equal(1f, GlobalContext.GetService<AudioPlayerService>().GetVolume(EAudioCategory.Background));
 
                 GlobalContext.GetSignal<SetAudioVolumeSignal>().Dispatch(EAudioCategory.Background, 0.25f);
+                GameStart.ReleaseRealtimeTimer();
                 GlobalContext.UninstallContext("Core");
                 start.Boot();
 

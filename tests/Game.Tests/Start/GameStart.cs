@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
@@ -90,6 +91,7 @@ namespace Game.Tests.Start
 
         public void Dispose()
         {
+            ReleaseRealtimeTimer();
             foreach (var name in GlobalContext.InstalledContexts.ToList())
             {
                 GlobalContext.UninstallContext(name);
@@ -101,6 +103,13 @@ namespace Game.Tests.Start
             }
             Host.Reset();
             Host.ResourcesRoot = null;
+        }
+
+        /// <summary>The core context unbinds TimerService before RealtimeTimerService, whose Dispose
+        /// removes its timer from TimerService: it is let go first, as the code expects.</summary>
+        public static void ReleaseRealtimeTimer()
+        {
+            GlobalContext.GetService<RealtimeTimerService>()?.Dispose();
         }
     }
 }

@@ -1,5 +1,5 @@
 // Part of the Unity engine stand-in: the hooks of the program that plays the engine's part. It drives
-// the frame loop (Step), clears everything (Reset), and registers scenes, prefabs and resources.
+// the frame loop (Step), clears everything (Reset), and registers scenes and makes prefabs.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -83,12 +83,6 @@ namespace UnityEngine.StandIn
             {
                 CreatingAssets = false;
             }
-        }
-
-        /// <summary>Registers a loaded object (a prefab, an asset) under a Resources path.</summary>
-        public static void RegisterResource(string path, Object asset)
-        {
-            Resources.Register(path, asset);
         }
     }
 }

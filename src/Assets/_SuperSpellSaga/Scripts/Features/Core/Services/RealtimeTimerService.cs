@@ -35,7 +35,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Core.Services
         {
             if(timerHandle != null)
             {
-                GlobalContext.GetService<TimerService>()?.RemoveTimer(timerHandle);
+                GlobalContext.GetService<TimerService>().RemoveTimer(timerHandle);
                 timerHandle = null;
             }
         }
