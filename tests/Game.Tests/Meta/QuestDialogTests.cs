@@ -47,7 +47,8 @@ namespace Game.Tests.Meta
                 menu.Start.Run(1f);
                 Assert.Equal(45, (int)menu.Profile.HardCurrency);
                 Assert.Equal(520, (int)menu.Profile.SoftCurrency);
-                Assert.Null(menu.Profile.MapSlots[0].ActiveMapReward);
+                // the server fills the slot again with a quest not started yet
+                Assert.Equal(MapReward.ERewardStates.NotStarted, menu.Profile.MapSlots[0].ActiveMapReward.GetState());
                 // the rewards dialog's intro hides; the player taps to see every reward at once
                 var rewards = menu.Foreground<RewardsDialog>().GetComponentInChildren<CurrenciesRewardWidget>();
                 ((IPointerDownHandler)rewards).OnPointerDown(new PointerEventData(EventSystem.current));

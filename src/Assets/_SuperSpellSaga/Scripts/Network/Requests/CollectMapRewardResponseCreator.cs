@@ -9,7 +9,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
     /// Collects the reward of a map slot (its id): the slot's reward is granted to the kept player
-    /// and the slot is left empty. A slot without a reward is refused with a BackendException.
+    /// and the slot gets a new quest, as a new player's slot does. A slot without a reward is
+    /// refused with a BackendException.
     /// </summary>
     public class CollectMapRewardResponseCreator : AUserResponseCreator<BackendGenericValue<string>>
     {
@@ -23,13 +24,13 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
         /// <summary>
-        /// Grants the reward of the map slot to the player and empties the slot; shared with the
-        /// quest speed-up.
+        /// Grants the reward of the map slot to the player and fills the slot again with the quest
+        /// of its place in the player's slot list; shared with the quest speed-up.
         /// </summary>
         internal static BackendRewardResult Collect(BackendUser user, BackendMapSlot mapSlot)
         {
             var reward = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetRewardDefinition(mapSlot.mapReward.rewardDefinitionId);
-            mapSlot.mapReward = null;
+            mapSlot.mapReward = GetUserDataResponseCreator.CreateQuest(GetArea(user), user.mapSlotList.IndexOf(mapSlot));
             return BuyShopPackageResponseCreator.GrantRewards(user, reward);
         }
     }

@@ -61,9 +61,6 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             AreaDefinition startArea = userSetup.StartArea;
             StageDefinition startStage = startArea.Stages[0];
 
-            // The area's quests go to the stage's map slots in list order; a slot past the last
-            // quest gets none.
-            var quests = startArea.Rewards.FindAll(reward => reward.ConditionType == EConditionType.QUEST);
             var mapSlots = new List<BackendMapSlot>();
             for (int i = 0; i < startStage.MapSlots.Count; i++)
             {
@@ -71,7 +68,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 {
                     id = Guid.NewGuid().ToString(),
                     mapSlotDefinitionId = startStage.MapSlots[i].Id,
-                    mapReward = i < quests.Count ? CreateQuest(quests[i], startArea) : null
+                    mapReward = CreateQuest(startArea, i)
                 });
             }
 
@@ -130,11 +127,19 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
         /// <summary>
-        /// A quest not started yet (negative time left), with the first hero slot list its details
-        /// offer and no hero assigned.
+        /// The quest of the stage's map slot of the given index: the area's quests go to the slots in
+        /// list order, a slot past the last quest gets none. The quest is not started yet (negative
+        /// time left), with the first hero slot list its details offer and no hero assigned.
         /// </summary>
-        private static BackendMapReward CreateQuest(RewardDefinition quest, AreaDefinition area)
+        internal static BackendMapReward CreateQuest(AreaDefinition area, int slotIndex)
         {
+            var quests = area.Rewards.FindAll(reward => reward.ConditionType == EConditionType.QUEST);
+            if (slotIndex >= quests.Count)
+            {
+                return null;
+            }
+
+            RewardDefinition quest = quests[slotIndex];
             return new BackendMapReward
             {
                 id = Guid.NewGuid().ToString(),
