@@ -29,6 +29,7 @@ namespace Game.Tests.Meta
                 menu.Start.Run(3f);
 
                 Assert.Equal(525, (int)menu.Profile.SoftCurrency);
+                Assert.Equal(3600, menu.Profile.NextIdleRewardTimeLeft.Value);
                 Assert.Equal(5, (int)menu.Profile.ActiveCharacter.Keys);
             }
         }

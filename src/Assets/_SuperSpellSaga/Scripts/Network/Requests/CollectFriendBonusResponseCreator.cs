@@ -6,8 +6,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
     /// Grants the kept player the friend bonus of the highest tier of the area that the player's
-    /// friend bonus score reaches, and starts the score again from 0. A score below every tier is
-    /// refused with a BackendException.
+    /// friend bonus score reaches, starts the score again from 0 and starts the bonus's cooldown,
+    /// the tier's duration. A score below every tier is refused with a BackendException.
     /// </summary>
     public class CollectFriendBonusResponseCreator : AUserResponseCreator<object>
     {
@@ -33,6 +33,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             }
 
             user.publicProfile.friendBonusScore = 0;
+            user.publicProfile.friendBonusTimeLeft = bonus.DurationInSeconds;
             return BuyShopPackageResponseCreator.GrantRewards(user, bonus);
         }
     }

@@ -3,7 +3,8 @@
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
-    /// Grants the kept player the reward of the area's idle reward package.
+    /// Grants the kept player the reward of the area's idle reward package and starts its cooldown,
+    /// the reward's duration.
     /// </summary>
     public class CollectIdleRewardResponseCreator : AUserResponseCreator<object>
     {
@@ -13,6 +14,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
         protected override object CreateResponse(BackendUser user, object request)
         {
+            user.nextIdleRewardTimeLeft = GetArea(user).IdleRewardPackage.Reward.DurationInSeconds;
             return BuyShopPackageResponseCreator.GrantRewards(user, GetArea(user).IdleRewardPackage.Reward);
         }
     }
