@@ -6,7 +6,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
     /// Finishes the quest of a map slot at once for the hard currency cost the client sends,
-    /// taken from the player that the login creator keeps; the quest's currency rewards are
+    /// taken from the player that the login creator keeps; the quest's rewards are
     /// granted and the slot gets a new quest. A slot without a quest, or a player who cannot pay, is
     /// refused with a BackendException.
     /// </summary>
