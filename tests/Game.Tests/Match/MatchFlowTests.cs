@@ -1,15 +1,21 @@
+using System.Linq;
+using _SuperSpellSaga.Scripts.Game.UI;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Components;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views;
+using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
 using GameUtilities.Communication.Registries.impl;
 using TMPro;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using Xunit;
 
 namespace Game.Tests.Match
@@ -18,8 +24,9 @@ namespace Game.Tests.Match
     /// A bot match of the shipped bot game mode as the game scene runs it: the match loading
     /// controller plays the intro, loads the arena, spells, grids and match UI and starts the
     /// match; the player chains spell scrolls through the grid input, the bot casts back, and a
-    /// kill ends the match with its result; the PvP game mode, played offline against a bot, brings
-    /// the area's match reward to its winner.
+    /// kill ends the match with its result, which the result dialog shows until a tap leads back to
+    /// the menu; the PvP game mode, played offline against a bot, brings the area's match reward to
+    /// its winner, shown in the result dialog.
     /// </summary>
     [Collection("GlobalContext")]
     public class MatchFlowTests : System.IDisposable
@@ -48,6 +55,15 @@ namespace Game.Tests.Match
             Assert.False(result.Winner.IsKilled);
             Assert.True(scene.Me.Hitpoints < scene.Me.MaxHitpoints);
             Assert.Contains(Object.FindObjectsOfType<CharacterHitpointsPanel>(), panel => panel.GetComponentInChildren<TMP_Text>().text == "0");
+            var widget = Assert.IsType<MatchResultDialog>(scene.Dialogs.GetForegroundDialog()).GetComponentInChildren<MatchResultWidget>();
+            var tapArea = widget.GetComponent<ClickablePanel>();
+            scene.Frames(1);
+            Assert.True(scene.FramesUntil(() => tapArea.enabled, 20));
+            Assert.Equal(result.Winner.IsLocalPlayer ? "Victory!" : "Defeat", widget.GetComponentInChildren<TMP_Text>().text);
+            string loaded = null;
+            GlobalContext.GetSignal<LoadSceneSignal>().AddListener(vo => loaded = vo.Scene.SceneName);
+            tapArea.OnPointerClick(new PointerEventData(EventSystem.current));
+            Assert.Equal("Menu", loaded);
             scene.AssertNoException();
         }
 
@@ -64,6 +80,9 @@ namespace Game.Tests.Match
 
             Assert.Same(scene.Me, result.Winner);
             Assert.Equal(EConditionType.MATCH_REWARD, reward.ConditionType);
+            var victory = scene.Dialogs.GetDialog<MatchResultDialog>(false).GetComponentInChildren<MatchVictoryWidget>();
+            Assert.True(scene.FramesUntil(() => reward.Rewards.All(r => victory.GetComponentsInChildren<CurrencyRewardCell>()
+                .Any(cell => cell.GetComponentInChildren<TMP_Text>().text == "x" + r.Amount)), 50));
             scene.AssertNoException();
         }
     }

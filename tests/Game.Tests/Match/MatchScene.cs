@@ -16,6 +16,8 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Game.Match.UI;
+using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Game.Tests.Start;
 using GameUtilities.Communication.Registries.impl;
 using HedgehogTeam.EasyTouch;
@@ -28,7 +30,8 @@ namespace Game.Tests.Match
     /// <summary>
     /// The game scene as the engine loads it, for a game mode of the shipped data: a returning
     /// player's core context (as the menu leaves it), then the scene's own objects (the arena
-    /// projector and its config, the match context, the loader with the match loading controller).
+    /// projector and its config, the match context, the dialog controller with the match's UI service,
+    /// the loader with the match loading controller).
     /// The game's code loads the rest and starts the match.
     /// </summary>
     internal sealed class MatchScene : IDisposable
@@ -39,6 +42,9 @@ namespace Game.Tests.Match
         private readonly GameStart start = new GameStart();
         private readonly System.IO.StringWriter log = new System.IO.StringWriter();
         private readonly System.IO.TextWriter console = Console.Error;
+
+        /// <summary>The scene's dialog controller, which finds its dialogs in the shipped dialog providers.</summary>
+        public DialogController Dialogs { get; private set; }
 
         public MatchScene()
         {
@@ -75,6 +81,12 @@ namespace Game.Tests.Match
                 + "\", \"contextName\": \"Match\", \"spellSystemConfig\": \"" + SpellSystemConfig
                 + "\", \"fallbackGameMode\": \"" + gameModePath + "\", \"arenaConfig\": " + Ref(arenaConfig) + "}");
             context.SetActive(true);
+            var ui = new GameObject("DialogController");
+            ui.SetActive(false);
+            Dialogs = ui.AddComponent<DialogController>();
+            Set(Dialogs, "{\"commonDialogProvider\": \"UI/CommonDialogs\", \"sceneDialogProvider\": \"UI/GameDialogs\"}");
+            Set(ui.AddComponent<UIMatchService>(), "{\"dialogController\": " + Ref(Dialogs) + "}");
+            ui.SetActive(true);
             var loading = new GameObject("MatchLoading");
             loading.SetActive(false);
             Set(loading.AddComponent<MatchLoadingController>(), "{\"loader\": " + Ref(loading.AddComponent<Loader>())
