@@ -80,7 +80,7 @@ namespace Game.Tests.Match
 
             Assert.Same(scene.Me, result.Winner);
             Assert.Equal(EConditionType.MATCH_REWARD, reward.ConditionType);
-            var victory = scene.Dialogs.GetDialog<MatchResultDialog>(false).GetComponentInChildren<MatchVictoryWidget>();
+            var victory = Assert.IsType<MatchResultDialog>(scene.Dialogs.GetForegroundDialog()).GetComponentInChildren<MatchVictoryWidget>();
             Assert.True(scene.FramesUntil(() => reward.Rewards.All(r => victory.GetComponentsInChildren<CurrencyRewardCell>()
                 .Any(cell => cell.GetComponentInChildren<TMP_Text>().text == "x" + r.Amount)), 50));
             scene.AssertNoException();

@@ -49,8 +49,10 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             // Only the reward fields set by AddReward change on the kept player.
             chosenReward.RewardList.ForEach(reward => AddReward(user, reward, rewardResult));
 
-            // The area and stage stay unchanged; only the stage points and the win count go up.
+            // The area and stage stay unchanged; only the stage points and the win count go up. The
+            // answer names the stage points won, as the match reward's readers expect.
             user.stagePoints += STAGE_POINTS;
+            rewardResult.stagePoints = STAGE_POINTS;
             user.winCountRewardVictoryCount++;
             rewardResult.user = user;
 
