@@ -1,0 +1,65 @@
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Localization.Services;
+using Assets._SuperSpellSaga.Scripts.Features.Localization.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Dialogs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
+using Assets._SuperSpellSaga.Scripts.Features.SoundSystem;
+using Game.Tests.Start;
+using GameUtilities.Communication.Registries.impl;
+using TMPro;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Meta
+{
+    public class GameOptionsTests
+    {
+        [Fact]
+        public void OptionsOpenedFromTheMapSwitchTheLanguageAndKeepTheSoundsTurnedOff()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
+                map.GetComponentsInChildren<Button>().Single(button => button.name == "Options").onClick.Invoke();
+                menu.Start.Run(1f);
+                var options = menu.Foreground<GameOptionsDialog>();
+                var title = options.GetComponentsInChildren<TextMeshProUGUI>().Single(text => text.name == "Title");
+                var languages = options.GetComponentsInChildren<LanguageSelectionWidget>();
+                var localization = GlobalContext.GetService<LocalizationService>();
+                Assert.Equal("Options", title.text);
+                Assert.Equal("1.0.0 #1", options.GetComponentsInChildren<TextMeshProUGUI>().Single(text => text.name == "Version").text);
+
+                // the list offers only the languages of the data; the player picks German
+                Assert.Equal(new[] { "en-US", "de-DE" }, languages.Select(cell => cell.GetComponentInChildren<TextMeshProUGUI>().text));
+                languages[1].GetComponent<Button>().onClick.Invoke();
+                GlobalContext.GetSignal<ChangeLanguageSignal>().Dispatch("fr-FR");
+                menu.Start.Run(0.5f);
+
+                Assert.Equal("Optionen", title.text);
+                Assert.Equal("de-DE", localization.GetCurrentLanguage().languageCode);
+                Assert.Equal("|no_such_key|", localization.GetText("no_such_key"));
+                Assert.Equal(new[] { false, true }, languages.Select(cell => cell.transform.GetChild(1).gameObject.activeSelf));
+
+                // the player turns the music off, then the sound effects
+                var audio = GlobalContext.GetService<AudioPlayerService>();
+                var sounds = options.GetComponentInChildren<SoundsOptionWidget>().GetComponentsInChildren<Button>();
+                sounds.Single(button => button.name == "Music").onClick.Invoke();
+                Assert.Equal(new[] { 0f, 1f }, new[] { audio.GetVolume(EAudioCategory.Background), audio.GetVolume(EAudioCategory.Effect) });
+                sounds.Single(button => button.name == "Effects").onClick.Invoke();
+                menu.Start.Run(0.5f);
+
+                // the next start's core context reads the kept volumes
+                GameStart.ReleaseRealtimeTimer();
+                GlobalContext.UninstallContext("Core");
+                menu.Start.Boot();
+                audio = GlobalContext.GetService<AudioPlayerService>();
+                Assert.True(audio.IsMuted(EAudioCategory.Background));
+                Assert.True(audio.IsMuted(EAudioCategory.Effect));
+                Assert.False(audio.IsMuted(EAudioCategory.All));
+            }
+        }
+    }
+}
