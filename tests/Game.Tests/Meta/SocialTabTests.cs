@@ -1,13 +1,16 @@
 using System.Collections.Generic;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Chat.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social;
 using Assets._SuperSpellSaga.Scripts.Network;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using ExitGames.Client.Photon.Chat;
 using Galbezo.Network.Connection;
 using GameUtilities.Communication.Registries.impl;
 using TMPro;
+using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -26,8 +29,9 @@ namespace Game.Tests.Meta
         }
 
         [Fact]
-        public void FriendIsAddedByTagThroughTheOfflineServerAndTheOwnTagIsRefused()
+        public void FriendIsAddedByTagThroughTheOfflineServerAndTheOwnTagIsRefusedAndTheChatTriesToReachTheFriend()
         {
+            ChatClient.ConnectingUserIds.Clear();
             using (var menu = new MenuScene())
             {
                 // another player's device logs in to the same server
@@ -52,6 +56,8 @@ namespace Game.Tests.Meta
                 tagInput.text = profile.PlayerTag;
                 add.onClick.Invoke();
                 menu.Start.Run(1f);
+                // the chat connects once at login, and with no friend to reach it tries no more
+                Assert.Equal(new[] { (string)profile.PlayerTag }, ChatClient.ConnectingUserIds);
                 tagInput.text = friendTag;
                 add.onClick.Invoke();
                 menu.Start.Run(1f);
@@ -60,7 +66,12 @@ namespace Game.Tests.Meta
                 // the list holds the player's own public profile and the new friend
                 var friend = Assert.Single(profile.Friends.Value, f => f.Tag == friendTag);
                 Assert.Equal(2, profile.Friends.Value.Count);
-                Assert.Contains(friend, friends.GetComponentsInChildren<FriendListCellRenderer>().Select(cell => cell.CellData.Friend));
+                var cell = Assert.Single(friends.GetComponentsInChildren<FriendListCellRenderer>(), c => c.CellData.Friend == friend);
+                // the chat keeps trying to connect, to tell the friend; the friend shows offline
+                Assert.True(ChatClient.ConnectingUserIds.Count > 2);
+                Assert.All(ChatClient.ConnectingUserIds, id => Assert.Equal((string)profile.PlayerTag, id));
+                Assert.Equal(ChatModel.PlayerStatus.OFFLINE, GlobalContext.GetModel<IChatModel>().GetOnlineStatus(friend.Tag).status);
+                Assert.True(cell.GetComponentsInChildren<RectTransform>(true).Single(t => t.name == "Offline").gameObject.activeSelf);
             }
         }
     }

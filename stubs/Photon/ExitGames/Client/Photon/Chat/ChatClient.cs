@@ -1,11 +1,17 @@
 // Stand-in for the chat client (ExitGames.Client.Photon.Chat.ChatClient): no connection to the chat
 // service can be made from here. Connect starts an attempt; the next Service call reports that it
 // failed (state Disconnected, OnChatStateChange and OnDisconnected to the listener). Calls that need
-// a connection answer false.
+// a connection answer false. The user ids that clients ask to connect with are kept, in order, for
+// a test to read (ConnectingUserIds).
 namespace ExitGames.Client.Photon.Chat
 {
+    using System.Collections.Generic;
+
     public class ChatClient
     {
+        /// <summary>The user id of each connection attempt, in order.</summary>
+        public static readonly List<string> ConnectingUserIds = new List<string>();
+
         private readonly IChatClientListener listener;
 
         /// <summary>True when the state changed to Disconnected and the listener has not been told yet.</summary>
@@ -29,6 +35,7 @@ namespace ExitGames.Client.Photon.Chat
         {
             State = ChatState.ConnectingToNameServer;
             disconnectToReport = false;
+            ConnectingUserIds.Add(authValues.UserId);
             return true;
         }
 
