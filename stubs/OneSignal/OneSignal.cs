@@ -1,6 +1,8 @@
 // Stand-in for the OneSignal push SDK: push is not available in this build. Start-up succeeds
-// silently, the device is never subscribed, prompts and clears are accepted and dropped, and
-// posting a notification reports failure on a later frame.
+// silently, the device is not subscribed (a test may play a subscribed device by setting the state's
+// subscription), prompts and clears are accepted and dropped, and posting a notification reports
+// failure on a later frame; the notifications posted are kept, in order, for a test to read
+// (PostedNotifications).
 using System;
 using System.Collections.Generic;
 
@@ -19,6 +21,9 @@ public static class OneSignal
     public static OSInFocusDisplayOption inFocusDisplayType;
 
     private static readonly OSPermissionSubscriptionState State = new OSPermissionSubscriptionState();
+
+    /// <summary>The data of each notification posted, in order.</summary>
+    public static readonly List<Dictionary<string, object>> PostedNotifications = new List<Dictionary<string, object>>();
 
     public static void SetLogLevel(LOG_LEVEL logLevel, LOG_LEVEL visualLevel)
     {
@@ -44,6 +49,7 @@ public static class OneSignal
 
     public static void PostNotification(Dictionary<string, object> data, Action<Dictionary<string, object>> onSuccess, Action<Dictionary<string, object>> onFailure)
     {
+        PostedNotifications.Add(data);
         var response = new Dictionary<string, object>
         {
             { "errors", new List<string> { "Push notifications are not available in this build." } }

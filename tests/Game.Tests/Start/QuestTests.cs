@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
@@ -11,8 +12,13 @@ namespace Game.Tests.Start
     public class QuestTests
     {
         [Fact]
-        public void StartedQuestIsConfirmedCountsDownAndIsRestoredByTheNextLogin()
+        public void StartedQuestIsConfirmedCountsDownSchedulesItsReminderAndIsRestoredByTheNextLogin()
         {
+            // the device is subscribed to push notifications
+            var push = OneSignal.GetPermissionSubscriptionState().subscriptionStatus;
+            push.subscribed = true;
+            push.userId = "push-1";
+            OneSignal.PostedNotifications.Clear();
             using (var start = new GameStart())
             {
                 var profile = start.LoadPlayer();
@@ -27,6 +33,10 @@ namespace Game.Tests.Start
                 Assert.Equal(MapReward.ERewardStates.Running, quest.GetState());
                 Assert.InRange(quest.TimeLeft, 596, 598);
                 Assert.Same(quest, profile.GetRunningQuest(profile.ActiveCharacter));
+                // the reminder for the quest's end is posted, and the push service's refusal is let pass
+                var reminder = Assert.Single(OneSignal.PostedNotifications);
+                Assert.Equal(new[] { "push-1" }, (List<string>)reminder["include_player_ids"]);
+                Assert.InRange(DateTime.Parse((string)reminder["send_after"]) - DateTime.UtcNow, TimeSpan.FromSeconds(590), TimeSpan.FromSeconds(600));
 
                 // the server kept the start: the next login restores the running quest
                 GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
@@ -36,6 +46,8 @@ namespace Game.Tests.Start
                 Assert.Equal(MapReward.ERewardStates.Running, restored.GetState());
                 Assert.Same(restored, profile.GetRunningQuest(profile.ActiveCharacter));
             }
+            push.subscribed = false;
+            push.userId = null;
         }
     }
 }

@@ -7,6 +7,7 @@ using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs.Contexts;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
+using Fabric.Answers;
 using GameUtilities.Communication.Registries.impl;
 using IAPBridge.Scripts.Store;
 using UnityEngine.Purchasing;
@@ -63,8 +64,9 @@ namespace Game.Tests.Start
         }
 
         [Fact]
-        public void InAppPurchaseTheStoreCompletesGrantsItsRewardThroughTheBackend()
+        public void InAppPurchaseTheStoreCompletesGrantsItsRewardThroughTheBackendAndIsTracked()
         {
+            Answers.LoggedPurchases.Clear();
             using (var start = new GameStart())
             {
                 var profile = start.LoadPlayer();
@@ -87,6 +89,8 @@ namespace Game.Tests.Start
                 Assert.Equal(IAPStore.StoreName, verified.Store);
                 Assert.Equal(verifiedProduct.receipt, verified.Payload);
                 Assert.Equal(150, (int)profile.HardCurrency);
+                // the verified purchase reaches its tracker
+                Assert.Equal(new[] { gemPack.ProductId }, Answers.LoggedPurchases);
             }
         }
     }
