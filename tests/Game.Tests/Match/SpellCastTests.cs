@@ -46,8 +46,9 @@ namespace Game.Tests.Match
             scene.Load();
             var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Opponent);
 
-            // A token grows only on a grid that is not full: the thorns are cast until one does.
-            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment), spell => spell.name == "Thorns"));
+            // A token grows only on a grid that is not full when the cast ends, a wave (3 entries) later:
+            // the thorns are cast while the bot's grid has room for more than a wave, until one grows.
+            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment), spell => spell.name == "Thorns" && grid.Size - grid.GetEntryCount() > 3));
             Assert.True(scene.FramesUntil(() => scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints, 300));
             scene.AssertNoException();
         }
