@@ -14,22 +14,18 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
     /// Takes a reported in-app purchase of any area's package as paid when it comes with a store
-    /// receipt, and grants the package's currency rewards to the player that the login creator
-    /// keeps; other reward kinds are not simulated. A bought non-consumable is recorded as owned.
+    /// receipt, and grants the package's currency, spell point and rune rewards to the player that
+    /// the login creator keeps. A bought non-consumable is recorded as owned.
     /// An unknown package or a purchase with no receipt is refused with a BackendException.
     /// </summary>
-    public class BuyIAPResponseCreator : AResponseCreator<BackendIAPData>
+    public class BuyIAPResponseCreator : AUserResponseCreator<BackendIAPData>
     {
-        private readonly GetUserDataResponseCreator userData;
-
-        public BuyIAPResponseCreator(GetUserDataResponseCreator userData)
+        public BuyIAPResponseCreator(GetUserDataResponseCreator userData) : base(userData)
         {
-            this.userData = userData;
         }
 
-        public override object CreateResponse(BackendIAPData request)
+        protected override object CreateResponse(BackendUser user, BackendIAPData request)
         {
-            var user = (BackendUser)userData.CreateResponse();
             InAppPurchaseDefinition package = FindIAPPackage(request.definitionId);
 
             if (string.IsNullOrEmpty(request.store) || string.IsNullOrEmpty(request.payload))

@@ -19,18 +19,14 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// the login creator keeps, and grants the package's currency, spell point and rune rewards. A
     /// player who cannot pay is refused with a BackendException.
     /// </summary>
-    public class BuyShopPackageResponseCreator : AResponseCreator<BackendGenericValue<int>>
+    public class BuyShopPackageResponseCreator : AUserResponseCreator<BackendGenericValue<int>>
     {
-        private readonly GetUserDataResponseCreator userData;
-
-        public BuyShopPackageResponseCreator(GetUserDataResponseCreator userData)
+        public BuyShopPackageResponseCreator(GetUserDataResponseCreator userData) : base(userData)
         {
-            this.userData = userData;
         }
 
-        public override object CreateResponse(BackendGenericValue<int> request)
+        protected override object CreateResponse(BackendUser user, BackendGenericValue<int> request)
         {
-            var user = (BackendUser)userData.CreateResponse();
             ShopPackageDefinition package = FindShopPackage(request.value);
 
             if (user.hardCurrency < package.CostAsInt)

@@ -21,22 +21,18 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// "finishWinCountReward" makes it collectable. Other cheats are not simulated and are refused
     /// with a BackendException.
     /// </summary>
-    public class CheatResponseCreator : AResponseCreator<BackendString>
+    public class CheatResponseCreator : AUserResponseCreator<BackendString>
     {
         private const int CHEAT_CURRENCY = 50000;
 
         private const int CHEAT_SPELL_POINTS = 100;
 
-        private readonly GetUserDataResponseCreator userData;
-
-        public CheatResponseCreator(GetUserDataResponseCreator userData)
+        public CheatResponseCreator(GetUserDataResponseCreator userData) : base(userData)
         {
-            this.userData = userData;
         }
 
-        public override object CreateResponse(BackendString request)
+        protected override object CreateResponse(BackendUser user, BackendString request)
         {
-            var user = (BackendUser)userData.CreateResponse();
 
             switch (request.value)
             {
