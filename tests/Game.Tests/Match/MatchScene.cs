@@ -24,6 +24,7 @@ using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
+using static Game.Tests.Meta.MenuScene;
 
 namespace Game.Tests.Match
 {
@@ -104,16 +105,6 @@ namespace Game.Tests.Match
             Set(projector, "{\"effectContainer\": " + Ref(side.transform) + ", \"entrySpawnAnchor\": " + Ref(anchor)
                 + ", \"activeSpellAnchor\": " + Ref(anchor) + ", \"heroAnchor\": " + Ref(side.AddComponent<HeroAnchor>()) + "}");
             return projector;
-        }
-
-        private static void Set(object target, string json)
-        {
-            JsonUtility.FromJsonOverwrite(json, target);
-        }
-
-        private static string Ref(UnityEngine.Object target)
-        {
-            return "{\"instanceID\": " + target.GetInstanceID() + "}";
         }
 
         public SuperSpellPlayer Me => GlobalContext.GetModel<IPlayerModel>().GetPlayers().First(p => p.IsLocalPlayer);
