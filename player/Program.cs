@@ -1,9 +1,23 @@
 using System;
 using System.IO;
 using Assets._SuperSpellSaga.Scripts.Constants;
+using Assets._SuperSpellSaga.Scripts.Debugging;
+using Assets._SuperSpellSaga.Scripts.Features.Common.View.Anchors;
+using Assets._SuperSpellSaga.Scripts.Features.MainMenu;
+using Assets._SuperSpellSaga.Scripts.Features.MainMenu.Views;
+using Assets._SuperSpellSaga.Scripts.Features.MatchArena;
+using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Loading;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Configs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SceneLoading;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
+using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Controllers.impl;
+using Assets._SuperSpellSaga.Scripts.Game.Match.UI;
 using Assets._SuperSpellSaga.Scripts.GameContexts;
 using Assets._SuperSpellSaga.Scripts.LoadingScreen;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
@@ -26,8 +40,8 @@ namespace Player
     ///
     /// Without --player the device is new: the identity pool gives it an id and the login makes a
     /// new player, whose start asks for the tutorial match. --player stores a player id as the
-    /// device of a returning player has it. The menu and game scenes are in the build but empty
-    /// here, so the start ends in the scene it asks for.
+    /// device of a returning player has it. The other scenes the game loads (Menu, Game and the
+    /// SceneLoading curtain) are built here too, each with the objects its scene file holds.
     /// </summary>
     public static class Program
     {
@@ -65,14 +79,22 @@ namespace Player
             return 0;
         }
 
-        /// <summary>Registers the scenes of the build and loads the boot scene; the menu and game
-        /// scenes are empty here.</summary>
+        /// <summary>Registers the scenes of the build and loads the boot scene.</summary>
         public static void LoadBootScene()
         {
-            Host.RegisterScene(BootScene, BuildBootScene);
-            Host.RegisterScene(Scenes.Menu.SceneName, () => { });
-            Host.RegisterScene(Scenes.Game.SceneName, () => { });
+            RegisterScenes();
             SceneManager.LoadScene(BootScene);
+        }
+
+        /// <summary>Registers each scene the game loads with the builder of its objects. The
+        /// Matchmaking scene (loaded only by commands whose signals nothing sends) and GameUI (loaded
+        /// only by LoaderTester) are not built.</summary>
+        public static void RegisterScenes()
+        {
+            Host.RegisterScene(BootScene, BuildBootScene);
+            Host.RegisterScene(Scenes.Menu.SceneName, BuildMenuScene);
+            Host.RegisterScene(Scenes.Game.SceneName, BuildGameScene);
+            Host.RegisterScene(Scenes.SceneLoadCurtain.SceneName, BuildCurtainScene);
         }
 
         /// <summary>The boot scene: the context, the dialog controller with the loading dialog, and
@@ -109,6 +131,100 @@ namespace Player
                 + ", \"waitDuration\": 1.0, \"tutorialGameMode\": \"GameModes/Tutorial\"}");
             start.SetActive(true);
             context.gameObject.SetActive(true);
+        }
+
+        /// <summary>The main menu: its context with the UI config, the dialog controller, the toasts,
+        /// the menu tutorials in the order of their progress, the play button, and the debug panel,
+        /// which the live build's disabler (inactive here) would remove.</summary>
+        private static void BuildMenuScene()
+        {
+            var root = Inactive("MainMenu");
+            var dialogController = Child<DialogController>(root, "DialogController",
+                "{\"commonDialogProvider\": \"UI/CommonDialogs\", \"sceneDialogProvider\": \"UI/MenuDialogs\"}");
+            var uiConfig = root.AddComponent<UiSystemConfig>();
+            Set(uiConfig, "{\"dialogController\": " + Ref(dialogController) + "}");
+            Set(root.AddComponent<MainMenuContextComponent>(), "{\"coreContext\": \"Contexts/CoreContext\", \"contextName\": \"MainMenu\", "
+                + "\"uiSystemConfig\": " + Ref(uiConfig) + "}");
+            var toasts = Child<ToastController>(root, "Toasts", "{\"prefab\": \"Prefabs/UI/Toast\"}");
+            Set(toasts, "{\"widgetContainer\": " + Ref(toasts.transform) + "}");
+            Child<MenuTutorialController>(root, "MenuTutorial", "{\"tutorials\": [\"Tutorial/Menu/FirstFight\", \"Tutorial/Menu/StartQuest\", "
+                + "\"Tutorial/Menu/UpgradeSpell\", \"Tutorial/Menu/StartQuest2\", \"Tutorial/Menu/UpgradeSpell2\", \"Tutorial/Menu/Reminder\", "
+                + "\"Tutorial/Menu/HeroLevelUp\", \"Tutorial/Menu/Deckbuild\", \"Tutorial/Menu/NoKeys\", \"Tutorial/Menu/CollectKeys\"]}");
+            var play = Child<MainMenuPlayButton>(root, "Play", "{\"tutorialGameMode\": \"GameModes/Tutorial\", \"botGameMode\": \"GameModes/Bot\"}");
+            Button(play.gameObject, play, "Play");
+            var debugCanvas = Child<MainMenuDebugPanel>(root, "DebugCanvas", "{}");
+            var cheats = new GameObject("Cheats");
+            cheats.transform.SetParent(debugCanvas.transform, false);
+            Button(cheats, debugCanvas, "UnlockAll");
+            var live = Child<LiveDisabler>(root, "Live", "{\"objectToDisable\": " + Ref(debugCanvas.gameObject) + "}");
+            live.gameObject.SetActive(false);
+            root.SetActive(true);
+        }
+
+        /// <summary>The game scene: the arena projector with its two sides, the match context with the
+        /// bot game mode for a match that nothing configured, the dialog controller with the match's
+        /// UI service, and the loader with the match loading controller.</summary>
+        private static void BuildGameScene()
+        {
+            var arena = new GameObject("Arena");
+            var projector = arena.AddComponent<ArenaProjector>();
+            Set(projector, "{\"arenaAnchor\": " + Ref(arena.transform) + ", \"localHeroProjector\": " + Ref(Side(arena, "Local"))
+                + ", \"opponentHeroProjector\": " + Ref(Side(arena, "Opponent")) + "}");
+            var arenaConfig = arena.AddComponent<MatchArenaConfig>();
+            Set(arenaConfig, "{\"arenaProjector\": " + Ref(projector) + "}");
+            Add<MatchContextComponent>("MatchContext", "{\"coreContext\": \"Contexts/CoreContext\", \"contextName\": \"Match\", "
+                + "\"spellSystemConfig\": \"Configs/SpellSystemConfig\", \"fallbackGameMode\": \"GameModes/Bot\", \"arenaConfig\": " + Ref(arenaConfig) + "}")
+                .gameObject.SetActive(true);
+            var dialogController = Add<DialogController>("DialogController",
+                "{\"commonDialogProvider\": \"UI/CommonDialogs\", \"sceneDialogProvider\": \"UI/GameDialogs\"}");
+            Set(dialogController.gameObject.AddComponent<UIMatchService>(), "{\"dialogController\": " + Ref(dialogController) + "}");
+            dialogController.gameObject.SetActive(true);
+            var loading = Inactive("MatchLoading");
+            Set(loading.AddComponent<MatchLoadingController>(), "{\"loader\": " + Ref(loading.AddComponent<Loader>())
+                + ", \"arenaProjector\": " + Ref(projector) + "}");
+            loading.SetActive(true);
+        }
+
+        /// <summary>A side of the arena: where a hero stands, with its anchors for effects.</summary>
+        private static ArenaCharacterProjector Side(GameObject arena, string name)
+        {
+            var side = new GameObject(name);
+            side.transform.SetParent(arena.transform, false);
+            var anchor = side.AddComponent<AnchorComponent>();
+            var projector = side.AddComponent<ArenaCharacterProjector>();
+            Set(projector, "{\"effectContainer\": " + Ref(side.transform) + ", \"entrySpawnAnchor\": " + Ref(anchor)
+                + ", \"activeSpellAnchor\": " + Ref(anchor) + ", \"heroAnchor\": " + Ref(side.AddComponent<HeroAnchor>()) + "}");
+            return projector;
+        }
+
+        /// <summary>The loading curtain: its panel's animation with the intro, loop and outro clips.</summary>
+        private static void BuildCurtainScene()
+        {
+            var curtain = Inactive("SceneLoadingCurtain");
+            var panel = curtain.AddComponent<Animation>();
+            Set(panel, "{\"m_PlayAutomatically\": false, \"m_Animations\": [\"UI/Animations/CurtainIntro\", \"UI/Animations/CurtainLoop\", "
+                + "\"UI/Animations/CurtainOutro\"]}");
+            Set(curtain.AddComponent<SceneLoadingCurtain>(), "{\"introAnimation\": \"CurtainIntro\", \"outroAnimation\": \"CurtainOutro\", "
+                + "\"loopAnimation\": \"CurtainLoop\", \"panel\": " + Ref(panel) + "}");
+            curtain.SetActive(true);
+        }
+
+        /// <summary>A child of the parent with the component, its fields set.</summary>
+        private static T Child<T>(GameObject parent, string name, string fields) where T : Component
+        {
+            var child = new GameObject(name);
+            child.transform.SetParent(parent.transform, false);
+            var component = child.AddComponent<T>();
+            Set(component, fields);
+            return component;
+        }
+
+        /// <summary>A button on the object whose tap calls the target's method, as the scene wires it.</summary>
+        private static Button Button(GameObject gameObject, UnityEngine.Object target, string method)
+        {
+            var button = gameObject.AddComponent<Button>();
+            Set(button, "{\"m_OnClick\": {\"m_PersistentCalls\": [{\"target\": " + Ref(target) + ", \"method\": \"" + method + "\"}]}}");
+            return button;
         }
 
         /// <summary>An inactive object with the component, its fields set; it wakes when activated.</summary>

@@ -1,22 +1,19 @@
 using System;
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.Common.api;
-using Assets._SuperSpellSaga.Scripts.Features.Common.View.Anchors;
+using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.MatchArena;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.InputRules;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Loading;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
+using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Game.Match.UI;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Game.Tests.Start;
 using GameUtilities.Communication.Registries.impl;
@@ -24,28 +21,24 @@ using HedgehogTeam.EasyTouch;
 using UnityEngine;
 using UnityEngine.StandIn;
 using Xunit;
-using static Game.Tests.Meta.MenuScene;
 
 namespace Game.Tests.Match
 {
     /// <summary>
     /// The game scene as the engine loads it, for a game mode of the shipped data: a returning
-    /// player's core context (as the menu leaves it), then the scene's own objects (the arena
-    /// projector and its config, the match context, the dialog controller with the match's UI service,
-    /// the loader with the match loading controller).
-    /// The game's code loads the rest and starts the match.
+    /// player's core context (as the menu leaves it), then the scene, whose objects the start's
+    /// builder creates. The game's code loads the rest and starts the match.
     /// </summary>
     internal sealed class MatchScene : IDisposable
     {
         public const string BotGameMode = "GameModes/Bot";
-        public const string SpellSystemConfig = "Configs/SpellSystemConfig";
 
         private readonly GameStart start = new GameStart();
         private readonly System.IO.StringWriter log = new System.IO.StringWriter();
         private readonly System.IO.TextWriter console = Console.Error;
 
         /// <summary>The scene's dialog controller, which finds its dialogs in the shipped dialog providers.</summary>
-        public DialogController Dialogs { get; private set; }
+        public DialogController Dialogs => UnityEngine.Object.FindObjectOfType<DialogController>();
 
         public MatchScene()
         {
@@ -53,58 +46,16 @@ namespace Game.Tests.Match
         }
 
         /// <summary>
-        /// Builds the game scene for the game mode (a path of the shipped data) and runs its frames
-        /// until the match runs.
+        /// Configures the match with the game mode (a path of the shipped data) and loads the game
+        /// scene, as the menu's play button does; runs its frames until the match runs.
         /// </summary>
         public MatchScene Load(string gameModePath = BotGameMode)
         {
             Assert.NotNull(start.LoadPlayer());
-            Build(gameModePath);
-            Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>().IsMatchRunning));
+            GlobalContext.GetSignal<ConfigureMatchSignal>().Dispatch(Resources.Load<AGameModeDefinition>(gameModePath));
+            GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Game));
+            Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>()?.IsMatchRunning == true));
             return this;
-        }
-
-        /// <summary>
-        /// The game scene's own objects; the game mode (a path of the shipped data) is the one the
-        /// match plays when none was configured before the scene loaded.
-        /// </summary>
-        public void Build(string gameModePath = BotGameMode)
-        {
-            var arena = new GameObject("Arena");
-            var projector = arena.AddComponent<ArenaProjector>();
-            Set(projector, "{\"arenaAnchor\": " + Ref(arena.transform) + ", \"localHeroProjector\": " + Ref(Side(arena, "Local"))
-                + ", \"opponentHeroProjector\": " + Ref(Side(arena, "Opponent")) + "}");
-            var arenaConfig = arena.AddComponent<MatchArenaConfig>();
-            Set(arenaConfig, "{\"arenaProjector\": " + Ref(projector) + "}");
-            var context = new GameObject("MatchContext");
-            context.SetActive(false);
-            Set(context.AddComponent<MatchContextComponent>(), "{\"coreContext\": \"" + GameStart.CoreContextPath
-                + "\", \"contextName\": \"Match\", \"spellSystemConfig\": \"" + SpellSystemConfig
-                + "\", \"fallbackGameMode\": \"" + gameModePath + "\", \"arenaConfig\": " + Ref(arenaConfig) + "}");
-            context.SetActive(true);
-            var ui = new GameObject("DialogController");
-            ui.SetActive(false);
-            Dialogs = ui.AddComponent<DialogController>();
-            Set(Dialogs, "{\"commonDialogProvider\": \"UI/CommonDialogs\", \"sceneDialogProvider\": \"UI/GameDialogs\"}");
-            Set(ui.AddComponent<UIMatchService>(), "{\"dialogController\": " + Ref(Dialogs) + "}");
-            ui.SetActive(true);
-            var loading = new GameObject("MatchLoading");
-            loading.SetActive(false);
-            Set(loading.AddComponent<MatchLoadingController>(), "{\"loader\": " + Ref(loading.AddComponent<Loader>())
-                + ", \"arenaProjector\": " + Ref(projector) + "}");
-            loading.SetActive(true);
-        }
-
-        /// <summary>A side of the arena: where a hero stands, with its anchors for effects.</summary>
-        private static ArenaCharacterProjector Side(GameObject arena, string name)
-        {
-            var side = new GameObject(name);
-            side.transform.SetParent(arena.transform, false);
-            var anchor = side.AddComponent<AnchorComponent>();
-            var projector = side.AddComponent<ArenaCharacterProjector>();
-            Set(projector, "{\"effectContainer\": " + Ref(side.transform) + ", \"entrySpawnAnchor\": " + Ref(anchor)
-                + ", \"activeSpellAnchor\": " + Ref(anchor) + ", \"heroAnchor\": " + Ref(side.AddComponent<HeroAnchor>()) + "}");
-            return projector;
         }
 
         public SuperSpellPlayer Me => GlobalContext.GetModel<IPlayerModel>().GetPlayers().First(p => p.IsLocalPlayer);

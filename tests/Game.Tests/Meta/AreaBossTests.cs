@@ -23,7 +23,6 @@ namespace Game.Tests.Meta
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                Host.RegisterScene(Scenes.Game.SceneName, () => { });
                 var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
                 var boss = map.AreaMapWidget.GetBossWidget().GetComponent<Button>();
                 string toast = null;

@@ -60,7 +60,7 @@ namespace Game.Tests.Meta
                 Assert.Equal(new[] { (string)profile.PlayerTag }, ChatClient.ConnectingUserIds);
                 tagInput.text = friendTag;
                 add.onClick.Invoke();
-                menu.Start.Run(1f);
+                menu.Start.Run(2f);
 
                 Assert.Equal(new[] { "Cannot add yourself!" }, toasts);
                 // the list holds the player's own public profile and the new friend

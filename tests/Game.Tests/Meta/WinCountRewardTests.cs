@@ -39,7 +39,7 @@ namespace Game.Tests.Meta
                 menu.Start.Run(1f);
                 GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
                 collect.onClick.Invoke();
-                menu.Start.Run(1f);
+                menu.Start.Run(2f);
 
                 Assert.Equal(55, (int)menu.Profile.HardCurrency);
                 Assert.Equal(EWinCountRewardStates.Cooldown, WinCountRewardHelper.GetState(

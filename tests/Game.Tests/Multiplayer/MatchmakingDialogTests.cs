@@ -27,12 +27,8 @@ namespace Game.Tests.Multiplayer
             {
                 try
                 {
-                    var toasts = new GameObject("Toasts");
-                    toasts.SetActive(false);
-                    MenuScene.Set(toasts.AddComponent<ToastController>(), "{\"prefab\": \"Prefabs/UI/Toast\", \"widgetContainer\": "
-                        + MenuScene.Ref(toasts.transform) + "}");
-                    toasts.SetActive(true);
                     menu.Load();
+                    var toasts = Object.FindObjectOfType<ToastController>();
                     var area = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
                     var fight = System.Array.Find(area.GetComponentsInChildren<Button>(true), button => button.name == "Fight");
 

@@ -1,3 +1,5 @@
+extern alias BootScene;
+
 using System;
 using System.IO;
 using System.Linq;
@@ -14,8 +16,9 @@ using UnityEngine.StandIn;
 namespace Game.Tests.Start
 {
     /// <summary>
-    /// Plays the engine's part of the start for a test: the engine reads the shipped data, and the
-    /// boot scene's context component installs the core context from its asset. Disposing clears
+    /// Plays the engine's part of the start for a test: the engine reads the shipped data, the
+    /// start's builders make the scenes the game loads, and the boot scene's context component
+    /// installs the core context from its asset. Disposing clears
     /// the contexts, the signals' listeners and the engine.
     /// </summary>
     internal sealed class GameStart : IDisposable
@@ -26,6 +29,7 @@ namespace Game.Tests.Start
         {
             Host.Reset();
             Host.ResourcesRoot = DataFolder;
+            BootScene::Player.Program.RegisterScenes();
         }
 
         /// <summary>src/Assets/_SuperSpellSaga/Resources of the checkout the tests were built from.</summary>

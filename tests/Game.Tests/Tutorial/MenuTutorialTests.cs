@@ -14,11 +14,6 @@ namespace Game.Tests.Tutorial
 {
     public class MenuTutorialTests
     {
-        /// <summary>The menu tutorials in the order of the tutorial progress they stand for.</summary>
-        private const string Tutorials = "[\"Tutorial/Menu/FirstFight\", \"Tutorial/Menu/StartQuest\", \"Tutorial/Menu/UpgradeSpell\", "
-            + "\"Tutorial/Menu/StartQuest2\", \"Tutorial/Menu/UpgradeSpell2\", \"Tutorial/Menu/Reminder\", \"Tutorial/Menu/HeroLevelUp\", "
-            + "\"Tutorial/Menu/Deckbuild\", \"Tutorial/Menu/NoKeys\", \"Tutorial/Menu/CollectKeys\"]";
-
         private static void Tap(Component view)
         {
             view.GetComponentInChildren<Button>().onClick.Invoke();
@@ -31,12 +26,8 @@ namespace Game.Tests.Tutorial
             {
                 Assert.Equal(-1, menu.Profile.TutorialProgress.Value);
                 menu.Load();
-                // the menu scene's tutorial controller, its tutorials set as the scene sets them
-                var scene = new GameObject("MenuTutorial");
-                scene.SetActive(false);
-                var tutorial = scene.AddComponent<MenuTutorialController>();
-                JsonUtility.FromJsonOverwrite("{\"tutorials\": " + Tutorials + "}", tutorial);
-                scene.SetActive(true);
+                // the menu scene's tutorial controller, which lists the shipped menu tutorials
+                var tutorial = Object.FindObjectOfType<MenuTutorialController>();
                 var finished = 0;
                 tutorial.TutorialFinishedSignal.AddListener(() => finished++);
                 menu.Start.Run(1f);

@@ -40,7 +40,6 @@ namespace Game.Tests.Tutorial
         public void FirstLevelIsPlayedFromANewPlayersStartAlongItsGuidedPaths()
         {
             BootScene::Player.Program.LoadBootScene();
-            Host.RegisterScene(Scenes.Game.SceneName, () => scene.Build());
             var paths = new Queue<IEnumerable<GridCoordinateVO>>();
             GlobalContext.GetSignal<ShowGridPathSignal>().AddListener(path => paths.Enqueue(path.Coordinates));
             MatchResultVO result = null;
