@@ -1,5 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -8,7 +9,7 @@ namespace Game.Tests.Meta
     public class FreePackTests
     {
         [Fact]
-        public void IdleRewardAndHeroKeysAreCollectedFromTheShopsFreePacks()
+        public void IdleRewardAndHeroKeysAreCollectedFromTheShopsFreePacksAndTheKeysRefusedWhileTheirCooldownRuns()
         {
             using (var menu = new MenuScene())
             {
@@ -27,9 +28,14 @@ namespace Game.Tests.Meta
                 idleReward.onClick.Invoke();
                 heroKeys.onClick.Invoke();
                 menu.Start.Run(3f);
+                // the keys' pack waits for its cooldown: a tap on it is refused
+                ((IPointerClickHandler)heroKeys).OnPointerClick(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
 
                 Assert.Equal(525, (int)menu.Profile.SoftCurrency);
                 Assert.Equal(3600, menu.Profile.NextIdleRewardTimeLeft.Value);
+                Assert.Equal(3600, menu.Profile.NextHeroKeysTimeLeft.Value);
+                Assert.False(heroKeys.interactable);
                 Assert.Equal(5, (int)menu.Profile.ActiveCharacter.Keys);
             }
         }

@@ -5,8 +5,12 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social;
 using Assets._SuperSpellSaga.Scripts.Network;
+using Assets._SuperSpellSaga.Scripts.Network.Data;
+using Assets._SuperSpellSaga.Scripts.Network.RemoteRequests;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using ExitGames.Client.Photon.Chat;
+using Galbezo.Network;
 using Galbezo.Network.Connection;
 using GameUtilities.Communication.Registries.impl;
 using TMPro;
@@ -25,6 +29,42 @@ namespace Game.Tests.Meta
             public override string UserId
             {
                 get { return "player-2"; }
+            }
+        }
+
+        /// <summary>The won match that another player's device reports.</summary>
+        private sealed class OtherDeviceMatchWin : ASuperSpellBackendRequest<OtherDeviceMatchWin>
+        {
+            public override string RequestId => GetMatchRewardBackendRequest.ID;
+
+            public override EHttpMethodType MethodType => EHttpMethodType.POST;
+
+            public override string UserId => "player-2";
+        }
+
+        [Fact]
+        public void LeaderboardIsOrderedByProgressAfterTheOtherPlayerWinsAMatch()
+        {
+            using (var menu = new MenuScene())
+            {
+                // another player's device logs in to the same server after the player, and wins a match
+                string otherTag = null;
+                GlobalContext.GetService<IBackendConnetion>().SendRequest<BackendUser>(new OtherDeviceLogin()).Then(user => otherTag = user.tag);
+                OtherDeviceMatchWin.SendRequest<BackendRewardResult>(new BackendMatchResult { winnerId = "player-2" }, false, OtherDeviceMatchWin.DefaultExceptionHandler);
+                menu.Start.Run(1f);
+                menu.Load();
+
+                var social = menu.Foreground<MainDialog>().GetComponentInChildren<SocialTabPanel>();
+                ((IPointerClickHandler)social.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
+                var leaderboard = social.GetComponentsInChildren<LeaderboardTabPanel>(true).Single();
+                ((IPointerClickHandler)leaderboard.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
+
+                // the winner leads with the 50 stage points won, the player has none yet
+                var cells = leaderboard.GetComponentsInChildren<LeaderboardListCellRenderer>();
+                Assert.Equal(new[] { otherTag, (string)menu.Profile.PlayerTag }, cells.Select(cell => (string)cell.CellData.Friend.Tag));
+                Assert.Equal(new[] { "50", "0" }, cells.Select(cell => cell.GetComponentsInChildren<TMP_Text>().Single(text => text.name == "StagePoints").text));
             }
         }
 

@@ -10,7 +10,10 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree.View;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellUpgrade;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
+using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs.Contexts;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 using UnityEngine.UI;
@@ -74,6 +77,27 @@ namespace Game.Tests.Meta
 
                 Assert.Same(spellTree.GetSpell(4), spellTree.GetActiveSpell(0));
                 Assert.Equal(-1, (int)spellTree.GetSpell(1).SlotIndex);
+            }
+        }
+
+        [Fact]
+        public void UpgradeWithoutEnoughSpellPointsIsRefusedByTheServerAndTheSpellKeepsItsLevel()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var tree = OpenSpellTree(menu);
+                OpenDialogVO popup = null;
+                GlobalContext.GetSignal<OpenDialogSignal>().AddListener(vo => popup = vo);
+
+                Upgrade(menu, tree, 1);
+
+                Assert.Equal("label_ex_general_header", ((PopUpDialogContext)popup.Context).HeaderLocaKey);
+                // the server kept the spell and the coins as they were: the next login brings them back
+                GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
+                menu.Start.Run(1f);
+                Assert.Equal(1, (int)menu.Profile.ActiveCharacter.SpellTree.GetSpell(1).Level);
+                Assert.Equal(500, (int)menu.Profile.SoftCurrency);
             }
         }
 

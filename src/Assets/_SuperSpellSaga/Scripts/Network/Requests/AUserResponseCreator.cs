@@ -42,6 +42,15 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
         /// <summary>
+        /// Keeps the public profile's score, the player's progress score as the leaderboard reads it:
+        /// the map points of the player's stage plus its stage points.
+        /// </summary>
+        protected static void KeepScore(BackendUser user)
+        {
+            user.publicProfile.score = GetArea(user).Stages.Find(stage => stage.Id == user.stageDefinitionId).MapPoints + user.stagePoints;
+        }
+
+        /// <summary>
         /// The player's hero of the given id; an unknown hero is refused with a BackendException.
         /// </summary>
         protected static BackendCharacter FindHero(BackendUser user, string heroId)

@@ -60,6 +60,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 case CheatCodes.UnlockBossStage:
                     user.stagePoints = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetAreaDefinition(user.areaDefinitionId)
                         .Stages.Find(stage => stage.Id == user.stageDefinitionId).Points;
+                    KeepScore(user);
                     break;
 
                 case CheatCodes.ResetWinCountReward:

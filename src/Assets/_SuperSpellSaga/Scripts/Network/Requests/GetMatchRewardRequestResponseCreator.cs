@@ -52,6 +52,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             // The area and stage stay unchanged; only the stage points and the win count go up. The
             // answer names the stage points won, as the match reward's readers expect.
             user.stagePoints += STAGE_POINTS;
+            KeepScore(user);
             rewardResult.stagePoints = STAGE_POINTS;
             user.winCountRewardVictoryCount++;
             rewardResult.user = user;

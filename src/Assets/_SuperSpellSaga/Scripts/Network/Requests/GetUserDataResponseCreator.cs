@@ -76,8 +76,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             startHero.active = true;
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
 
-            // The account has no linked services yet; the public profile carries the player's name:
-            // the client takes a profile without one as not sent and keeps none.
+            // The account has no linked services yet; the public profile carries the player's name
+            // (the client takes a profile without one as not sent and keeps none) and progress score.
             return new BackendUser
             {
                 id = userId,
@@ -85,7 +85,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 tag = tag,
                 friendToken = Guid.NewGuid().ToString("N"),
                 account = new BackendAccount(),
-                publicProfile = new BackendFriend { name = "You", tag = tag },
+                publicProfile = new BackendFriend { name = "You", tag = tag, score = startStage.MapPoints },
                 tutorialProgress = -1,
                 winCountRewardTimePassed = WinCountRewardHelper.CooldownDuration,
                 softCurrency = userSetup.StartSoftCurrency,

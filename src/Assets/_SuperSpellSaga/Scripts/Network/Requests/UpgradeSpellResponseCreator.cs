@@ -10,8 +10,9 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
     /// <summary>
     /// Upgrades a hero's spell (hero id, spell id) as the client does, through the game's own spell
     /// and hero rules: the spell's points pay the cost and it gains a level, the hero gains the
-    /// cost's xp and the player pays its soft currency. A spell without a next level is refused
-    /// with a BackendException.
+    /// cost's xp and the player pays its soft currency. A spell without a next level, or one whose
+    /// spell points or the player's soft currency can't pay the cost, is refused with a
+    /// BackendException.
     /// </summary>
     public class UpgradeSpellResponseCreator : AUserResponseCreator<BackendGenericPair<string, string>>
     {
@@ -24,7 +25,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             BackendCharacter hero = FindHero(user, request.valueOne);
             Character character = NetworkParser.ParseBackendCharacter(hero);
             SpellVO spell = character.SpellTree.GetSpell(request.valueTwo);
-            if (spell == null || !spell.HasNextLevel())
+            if (spell == null || !spell.HasEnoughSpellPointsForUpgrade() || user.softCurrency < spell.GetUpgradeCost().SoftCurrency)
             {
                 throw new BackendException("Spell " + request.valueTwo + " cannot be upgraded", EBackendErrorCode.Error);
             }
