@@ -4,11 +4,13 @@ using Assets._SuperSpellSaga.Scripts.Features.Characters.Components;
 using Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Rewards;
@@ -23,10 +25,11 @@ namespace Game.Tests.Match
     /// <summary>
     /// A bot match of the shipped bot game mode as the game scene runs it: the match loading
     /// controller plays the intro, loads the arena, spells, grids and match UI and starts the
-    /// match; the player chains spell scrolls through the grid input, the bot casts back, and a
-    /// kill ends the match with its result, which the result dialog shows until a tap leads back to
-    /// the menu; the PvP game mode, played offline against a bot, brings the area's match reward to
-    /// its winner, shown in the result dialog.
+    /// match; the player chains spell scrolls through the grid input (a tap on the panel of the
+    /// spell being cast shows its details), the bot casts back, and a kill ends the match with its
+    /// result, which the result dialog shows until a tap leads back to the menu; the PvP game mode,
+    /// played offline against a bot, brings the area's match reward to its winner, shown in the
+    /// result dialog.
     /// </summary>
     [Collection("GlobalContext")]
     public class MatchFlowTests : System.IDisposable
@@ -64,6 +67,25 @@ namespace Game.Tests.Match
             GlobalContext.GetSignal<LoadSceneSignal>().AddListener(vo => loaded = vo.Scene.SceneName);
             tapArea.OnPointerClick(new PointerEventData(EventSystem.current));
             Assert.Equal("Menu", loaded);
+            scene.AssertNoException();
+        }
+
+        [Fact]
+        public void TapOnTheCastPanelShowsTheCastSpellsDetails()
+        {
+            scene.Load();
+            var panel = Object.FindObjectOfType<MatchCastPanel>();
+            var casting = false;
+            GlobalContext.GetSignal<SpellCastStartedSignal>().AddListener(cast => casting |= cast.Caster == scene.Me);
+            Assert.True(scene.ChainUntil(() => casting));
+
+            // the player taps the panel of the spell being cast
+            panel.OnPointerClick(new PointerEventData(EventSystem.current));
+            scene.Frames(5);
+
+            var details = Assert.IsType<SpellDetailsDialog>(scene.Dialogs.GetForegroundDialog());
+            var name = details.GetComponentsInChildren<TMP_Text>().Single(text => text.name == "Name").text;
+            Assert.Equal(panel.GetComponentInChildren<TMP_Text>().text, name);
             scene.AssertNoException();
         }
 

@@ -13,6 +13,45 @@ namespace Game.Tests.Meta
 {
     public class ShopTabTests
     {
+        private static ShopPackElement Pack(ShopTabPanel shop, EShopPackageCategory category)
+        {
+            return shop.GetComponentsInChildren<ShopPackElement>().First(pack => pack.ShopPackage?.MetaInfo.Category == category);
+        }
+
+        [Fact]
+        public void RunePackAndSpellbookAreBoughtWithGemsAndAPackageTheGemsCantPayScrollsToTheGemPacks()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var shop = menu.Foreground<MainDialog>().GetComponentInChildren<ShopTabPanel>();
+                ((IPointerClickHandler)shop.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
+
+                // the player taps the rune pack, then the spellbook and its details' buy button
+                Pack(shop, EShopPackageCategory.Runes).Button.onClick.Invoke();
+                menu.Start.Run(2f);
+                Pack(shop, EShopPackageCategory.Spellbooks).Button.onClick.Invoke();
+                menu.Start.Run(1f);
+                menu.Foreground<ShopSpellbookDetailsDialog>().GetComponentInChildren<Button>().onClick.Invoke();
+                menu.Start.Run(2f);
+
+                Assert.Equal(5, (int)menu.Profile.Characters.Single(hero => hero.CharacterDefinition.Id == 2).Runes.Value);
+                Assert.Equal(10, (int)menu.Profile.ActiveCharacter.SpellTree.GetSpell(1).SpellPoints);
+                Assert.Equal(10, (int)menu.Profile.HardCurrency);
+
+                // the coin pack costs more gems than are left
+                Pack(shop, EShopPackageCategory.SCPack).Button.onClick.Invoke();
+                menu.Start.Run(1f);
+
+                // no request was sent, so no refusal popup: the shop scrolled down to its gem packs
+                menu.Foreground<MainDialog>();
+                Assert.Equal(0f, shop.GetComponent<ScrollRect>().normalizedPosition.y);
+                Assert.Equal(10, (int)menu.Profile.HardCurrency);
+                Assert.Equal(500, (int)menu.Profile.SoftCurrency);
+            }
+        }
+
         [Fact]
         public void InAppPackageTappedInTheShopIsDeclinedByTheStoreAndStaysUnpaid()
         {

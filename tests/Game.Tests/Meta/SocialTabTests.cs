@@ -3,6 +3,7 @@ using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.Chat.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Social.Friends;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social;
 using Assets._SuperSpellSaga.Scripts.Network;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
@@ -25,6 +26,33 @@ namespace Game.Tests.Meta
             public override string UserId
             {
                 get { return "player-2"; }
+            }
+        }
+
+        [Fact]
+        public void FriendBonusTimerCountsDownWhileTheServerKeepsAnswering()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var main = menu.Foreground<MainDialog>();
+                var social = main.GetComponentInChildren<SocialTabPanel>();
+                ((IPointerClickHandler)social.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
+                var bonus = social.GetComponentInChildren<FriendBonusWidget>();
+
+                // the player collects the friend bonus, whose hour then runs down
+                bonus.GetComponentsInChildren<Button>().Single(button => button.name == "Collect").onClick.Invoke();
+                menu.Start.Run(3f);
+                Assert.Matches("^59m [0-9]+s$", bonus.GetComponentsInChildren<TMP_Text>().Single(text => text.name == "Timer").text);
+                // then the shop's idle reward, which the server answers while the timer runs
+                main.ShowTab(EMainDialogTabs.Shop);
+                menu.Start.Run(1f);
+                main.GetComponentsInChildren<Button>().Single(button => button.name == "IdleReward").onClick.Invoke();
+                menu.Start.Run(2f);
+
+                // the bonus's 10 coins and the idle reward's 25
+                Assert.Equal(535, (int)menu.Profile.SoftCurrency);
             }
         }
 

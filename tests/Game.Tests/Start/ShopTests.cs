@@ -2,11 +2,6 @@ using System;
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Meta.Shop;
 using Assets._SuperSpellSaga.Scripts.Network.Requests;
-using Assets._SuperSpellSaga.Scripts.Network.Signals;
-using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
-using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs.Contexts;
-using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
-using Assets._SuperSpellSaga.Scripts.UISystem.VOs;
 using Fabric.Answers;
 using GameUtilities.Communication.Registries.impl;
 using IAPBridge.Scripts.Store;
@@ -34,32 +29,6 @@ namespace Game.Tests.Start
                 Assert.Same(coinPack, received);
                 Assert.Equal(30, (int)profile.HardCurrency);
                 Assert.Equal(600, (int)profile.SoftCurrency);
-            }
-        }
-
-        [Fact]
-        public void ShopPackageThePlayerCannotPayIsRefused()
-        {
-            using (var start = new GameStart())
-            {
-                var profile = start.LoadPlayer();
-                var coinPack = GlobalContext.GetModel<GameDatabaseModel>().Datbase.FirstArea.ShopPackages[0];
-                var refused = 0;
-                GlobalContext.GetSignal<BackendRequestFailedSignal>().AddListener((request, exception) => refused++);
-                OpenDialogVO dialog = null;
-                GlobalContext.GetSignal<OpenDialogSignal>().AddListener(vo => dialog = vo);
-
-                for (var i = 0; i < 3; i++)
-                {
-                    GlobalContext.GetSignal<BuyShopPackageSignal>().Dispatch(coinPack);
-                    start.Run(2f);
-                }
-
-                Assert.Equal(1, refused);
-                Assert.Equal(10, (int)profile.HardCurrency);
-                Assert.Equal(700, (int)profile.SoftCurrency);
-                Assert.Equal(typeof(PopupDialog), dialog.DialogType);
-                Assert.Equal("label_ex_general_header", ((PopUpDialogContext)dialog.Context).HeaderLocaKey);
             }
         }
 

@@ -16,7 +16,8 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 	/// Buys a package the shop shows. The free idle reward and free hero keys are collected through
 	/// their own signals; an in-app package is bought through the shop service's store; a package
 	/// priced in game currency is bought from the backend, and the profile and reward it answers
-	/// with are handed on.
+	/// with are handed on; one priced above the player's hard currency shows the hard currency
+	/// packages instead.
 	/// </summary>
 	public class BuyShopPackageCommand : ICommand<IShopPackage>
 	{
@@ -44,6 +45,12 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Shop
 			var shopPackageDefinition = shopPackage as ShopPackageDefinition;
 			if (shopPackageDefinition == null)
 			{
+				return;
+			}
+
+			if (shopPackageDefinition.CostAsInt > (int)GlobalContext.GetModel<IGameState>().Profile.HardCurrency)
+			{
+				GlobalContext.GetSignal<ShowHardCurrencyPackages>().Dispatch();
 				return;
 			}
 
