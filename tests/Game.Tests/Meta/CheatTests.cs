@@ -1,32 +1,67 @@
+using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Cheats;
+using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Debugging;
+using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Arena.impl;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Matchmaking;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
+using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Game.Tests.Meta
 {
     public class CheatTests
     {
+        private static void Tap(Component view, string name)
+        {
+            view.GetComponentsInChildren<Button>().Single(button => button.name == name).onClick.Invoke();
+        }
+
         [Fact]
-        public void CheatChosenInTheDebugPanelsDialogIsAppliedByTheServer()
+        public void CheatsTappedInTheDebugPanelsDialogAreAppliedByTheServerAndItsFightSetupStartsABotGameInTheChosenArena()
         {
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                var panel = new GameObject("DebugPanel").AddComponent<MainMenuDebugPanel>();
+                Host.RegisterScene(Scenes.Game.SceneName, () => { });
                 string toast = null;
                 GlobalContext.GetSignal<ShowToastSignal>().AddListener(vo => toast = vo.MessageLocaKey);
+                IGameMode gameMode = null;
+                GlobalContext.GetSignal<ConfigureMatchSignal>().AddListener(mode => gameMode = mode);
 
-                panel.UnlockAll();
+                new GameObject("DebugPanel").AddComponent<MainMenuDebugPanel>().UnlockAll();
+                menu.Start.Run(0.5f);
                 var cheats = menu.Foreground<CheatDialog>();
-                cheats.SetAllCurrenciesTo50000();
+                var currencies = cheats.GetComponentsInChildren<Button>().Single(button => button.name == "SetAllCurrenciesTo50000");
+                Assert.Equal("50000 coins and gems", currencies.GetComponentInChildren<TextMeshProUGUI>().text);
+                currencies.onClick.Invoke();
                 menu.Start.Run(1f);
 
                 Assert.Equal(50000, (int)menu.Profile.SoftCurrency);
                 Assert.Equal(50000, (int)menu.Profile.HardCurrency);
                 Assert.Equal("Cheat Executed", toast);
+
+                // the fight cheat opens the fight setup: the player picks the Meadow, then a bot game
+                Tap(cheats, "CheatAFight");
+                menu.Start.Run(0.5f);
+                var setup = menu.Foreground<MatchSetupDialog>();
+                var arena = Assert.Single(setup.GetComponentsInChildren<ArenaCellRenderer>());
+                Assert.Equal(new[] { "Arena 1", "Meadow" }, arena.GetComponentsInChildren<TextMeshProUGUI>().Select(text => text.text));
+                arena.GetComponent<Button>().onClick.Invoke();
+                Tap(setup, "BotGame");
+                menu.Start.Run(1f);
+
+                Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                var bot = Assert.IsType<BotGameModeDefinition>(gameMode);
+                Assert.Equal("Arenas/Meadow", Assert.IsType<PathArenaProvider>(bot.GetArenaProvider()).GetArenaAssetPath());
             }
         }
     }

@@ -1,0 +1,64 @@
+using System.Collections.Generic;
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.PlayerProfile;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SetPlayerName;
+using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
+using GameUtilities.Communication.Registries.impl;
+using TMPro;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Game.Tests.Meta
+{
+    public class PlayerProfileTests
+    {
+        private static void Tap(Component view, string name)
+        {
+            view.GetComponentsInChildren<Button>().Single(button => button.name == name).onClick.Invoke();
+        }
+
+        [Fact]
+        public void NameChangedFromTheProfileOnTheMapIsKeptForTheNextLoginAndAnEmptyNameIsRefused()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                var toasts = new List<string>();
+                GlobalContext.GetSignal<ShowToastSignal>().AddListener(toast => toasts.Add(toast.MessageLocaKey));
+                Tap(menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>(), "PlayerProfile");
+                menu.Start.Run(1f);
+                var profile = menu.Foreground<PlayerProfileDialog>();
+                var texts = profile.GetComponentsInChildren<TextMeshProUGUI>();
+                var name = texts.Single(text => text.name == "Name");
+                Assert.Equal((string)menu.Profile.PlayerName, name.text);
+                Assert.Equal("#" + menu.Profile.PlayerTag, texts.Single(text => text.name == "Tag").text);
+
+                // the player types a new name in the name dialog, then tries an empty one
+                Tap(profile, "SetName");
+                menu.Start.Run(1f);
+                var dialog = menu.Foreground<SetPlayerNameDialog>();
+                var input = dialog.GetComponentInChildren<TMP_InputField>();
+                input.text = "Merlin";
+                Tap(dialog, "Apply");
+                menu.Start.Run(1f);
+                input.text = "";
+                Tap(dialog, "Apply");
+                menu.Start.Run(1f);
+                Tap(dialog, "Close");
+                menu.Start.Run(1f);
+
+                Assert.Equal(new[] { "Player name updated!", "label_invalidPlayerName" }, toasts);
+                Assert.Same(profile, menu.Dialogs.GetForegroundDialog());
+                Assert.Equal("Merlin", name.text);
+                // the server kept the name: the next login brings it back
+                GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
+                menu.Start.Run(1f);
+                Assert.Equal("Merlin", (string)menu.Profile.PlayerName);
+            }
+        }
+    }
+}
