@@ -244,6 +244,11 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
                 return;
             }
 
+            if (IsValidTabIndex(FocusedTabIndex))
+            {
+                tabPanels[FocusedTabIndex].SetFocused(false);
+            }
+
             var localPosition = GetContentPositionForTab(index);
             content.anchoredPosition = localPosition;
             UpdateFocusedTab(index);
