@@ -5,6 +5,7 @@ using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
 using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.BuyCurrency;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroLevelUp;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree;
@@ -33,6 +34,17 @@ namespace Game.Tests.Meta
             menu.Start.Run(0.5f);
             Tap(menu.Foreground<SpellDetailsDialog>(), "Upgrade");
             menu.Start.Run(1f);
+        }
+
+        /// <summary>Taps the spell upgrade dialog in front through its steps until it closes.</summary>
+        private static void TapThrough(MenuScene menu)
+        {
+            var upgrade = menu.Foreground<SpellUpgradeDialog>();
+            for (var step = 0; step < 4; step++)
+            {
+                Tap(upgrade, "ClickArea");
+                menu.Start.Run(1f);
+            }
         }
 
         /// <summary>The Mage's cell on the hero tab, then the deck button, open her spell tree.</summary>
@@ -78,7 +90,7 @@ namespace Game.Tests.Meta
         }
 
         [Fact]
-        public void TwoSpellsAreUpgradedForTheirCostAndTheHeroLevelsUpAThirdTheCoinsCantPayOpensTheBuyCurrencyDialog()
+        public void TwoSpellsAreUpgradedForTheirCostTheHeroLevelsUpAndItsDialogClosesAfterItsAnimationAThirdTheCoinsCantPayOpensTheBuyCurrencyDialog()
         {
             using (var menu = new MenuScene())
             {
@@ -92,18 +104,24 @@ namespace Game.Tests.Meta
                 var hero = menu.Profile.ActiveCharacter;
 
                 Upgrade(menu, tree, 1);
-                var upgrade = menu.Foreground<SpellUpgradeDialog>();
-                for (var step = 0; step < 4; step++)
-                {
-                    Tap(upgrade, "ClickArea");
-                    menu.Start.Run(1f);
-                }
+                TapThrough(menu);
                 Assert.Same(tree, menu.Dialogs.GetForegroundDialog());
                 Upgrade(menu, tree, 2);
                 Assert.Equal(2, (int)hero.SpellTree.GetSpell(1).Level);
                 Assert.Equal(2, (int)hero.SpellTree.GetSpell(2).Level);
                 Assert.Equal(100, (int)menu.Profile.SoftCurrency);
                 Assert.Equal(2, (int)hero.Level);
+
+                // the level-up dialog drains the hero's bar, waits, and a tap closes it
+                TapThrough(menu);
+                var levelUp = menu.Foreground<HeroLevelUpDialog>();
+                var animator = levelUp.GetComponent<Animator>();
+                Assert.Equal(Animator.StringToHash("ProgressBarAnimation"), animator.GetCurrentAnimatorStateInfo(0).shortNameHash);
+                menu.Start.Run(1f);
+                Assert.Equal(Animator.StringToHash("Finished"), animator.GetCurrentAnimatorStateInfo(0).shortNameHash);
+                Tap(levelUp, "ClickArea");
+                menu.Start.Run(0.5f);
+                Assert.Same(tree, menu.Dialogs.GetForegroundDialog());
 
                 Upgrade(menu, tree, 3);
                 menu.Foreground<BuyCurrencyDialog>();
