@@ -53,6 +53,11 @@ namespace Game.Tests.Meta
                 var rewards = menu.Foreground<RewardsDialog>().GetComponentInChildren<CurrenciesRewardWidget>();
                 ((IPointerDownHandler)rewards).OnPointerDown(new PointerEventData(EventSystem.current));
                 Assert.Equal("x20", rewards.GetComponentInChildren<CurrencyRewardCell>().GetComponentInChildren<TextMeshProUGUI>().text);
+                // the next tap hides the coins; the quest's spell points follow, a new spell for the Mage
+                ((IPointerDownHandler)rewards).OnPointerDown(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
+                var spellPoints = menu.Foreground<RewardsDialog>().GetComponentInChildren<SpellPointsRewardWidget>();
+                Assert.Contains(spellPoints.GetComponentsInChildren<TextMeshProUGUI>(), text => text.text == "New spell!");
                 // the quest's spell points unlock the Mage's fourth spell
                 var spark = menu.Profile.ActiveCharacter.SpellTree.GetSpell(4);
                 Assert.Equal((1, 5), ((int)spark.Level, (int)spark.SpellPoints));
