@@ -1,10 +1,15 @@
-// Stand-in for the multiplayer service's PhotonNetwork: the client's static entry point.
-// Offline mode works for real: the client counts as connected to the master server, CreateRoom and
-// JoinRandomRoom make and join a room on this machine with the local player alone in it, RaiseEvent
-// brings the event back to the OnEventCall subscribers (its content written and read through the
-// registered custom types, as over the network) and RPCs run on the local views. Going online never
-// works: a connection attempt fails on the next frame with OnFailedToConnectToPhoton, and connected
-// stays false. Callbacks are sent by name to the scene's MonoBehaviours on the next frame.
+// Stand-in for the multiplayer service's PhotonNetwork: the client's static entry point, as against a
+// service where no other player is online. Going online works: a connection attempt reaches the master
+// server on the next frame (and the lobby, when autoJoinLobby asks for it); a random join finds no room
+// (OnPhotonRandomJoinFailed); CreateRoom makes a room that holds the local player alone, and nobody
+// joins; leaving a room goes back to the master server. Offline mode works too: the client counts as
+// connected to a master server, and CreateRoom and JoinRandomRoom make and join a room on this machine
+// with the local player alone in it. In a room, RaiseEvent brings the event back to the OnEventCall
+// subscribers (its content written and read through the registered custom types, as over the network)
+// and RPCs run on the local views. Only a test's own call (SimulateConnectionFailure) makes a connection
+// attempt fail, with OnFailedToConnectToPhoton. Callbacks are sent by name to the scene's MonoBehaviours
+// on the next frame; those of a disconnect and of turning offline mode on at once, as the client sends
+// them itself.
 using System;
 using ExitGames.Client.Photon;
 using UnityEngine;
@@ -19,15 +24,21 @@ public static class PhotonNetwork
     /// <summary>The number the local player gets in a room; it is the room's first and only player.</summary>
     private const int LocalPlayerId = 1;
 
+    /// <summary>The service's error code for a random join that finds no room.</summary>
+    private const short NoRandomMatchFound = 32760;
+
     private static readonly PhotonPlayer localPlayer = new PhotonPlayer(true);
 
     private static bool isOffline;
+    private static bool isOnline;
     private static bool isConnecting;
+    private static bool isInLobby;
+    private static bool failNextConnection;
     private static Room currentRoom;
 
     /// <summary>
-    /// Turning it on connects to a master server of this machine (OnConnectedToMaster on the next
-    /// frame); turning it off leaves the local room and disconnects.
+    /// Turning it on connects to a master server of this machine (OnConnectedToMaster at once); turning
+    /// it off drops the local room and the offline connection without a callback.
     /// </summary>
     public static bool offlineMode
     {
@@ -39,15 +50,15 @@ public static class PhotonNetwork
                 return;
             }
 
+            isOffline = value;
             if (value)
             {
                 isConnecting = false;
-                isOffline = true;
-                PhotonCallbacks.Send("OnConnectedToMaster");
+                PhotonCallbacks.SendNow("OnConnectedToMaster");
             }
-            else
+            else if (currentRoom != null)
             {
-                LeaveOfflineMode();
+                ExitRoom();
             }
         }
     }
@@ -56,19 +67,19 @@ public static class PhotonNetwork
 
     public static bool automaticallySyncScene { get; set; }
 
-    /// <summary>Connected only in offline mode: no server can be reached.</summary>
-    public static bool connected => isOffline;
+    /// <summary>Connected to the service's master server (or a room of it), or in offline mode.</summary>
+    public static bool connected => isOffline || isOnline;
 
-    public static bool connectedAndReady => isOffline;
+    public static bool connectedAndReady => connected;
 
-    /// <summary>True from a connection attempt until its failure is reported.</summary>
+    /// <summary>True from a connection attempt until it is answered.</summary>
     public static bool connecting => isConnecting;
 
     public static ConnectionState connectionState =>
-        isOffline ? ConnectionState.Connected : isConnecting ? ConnectionState.Connecting : ConnectionState.Disconnected;
+        connected ? ConnectionState.Connected : isConnecting ? ConnectionState.Connecting : ConnectionState.Disconnected;
 
-    /// <summary>Lobbies are on the server, so the client is never in one.</summary>
-    public static bool insideLobby => false;
+    /// <summary>In the service's lobby: reached on connecting while autoJoinLobby is on, left for a room.</summary>
+    public static bool insideLobby => isInLobby;
 
     public static TypedLobby lobby { get; } = TypedLobby.Default;
 
@@ -81,34 +92,56 @@ public static class PhotonNetwork
 
     public static bool inRoom => currentRoom != null;
 
-    /// <summary>In offline mode the local client is alone, so it is the master client.</summary>
-    public static bool isMasterClient => isOffline;
+    /// <summary>In offline mode, or in a room, the local client is alone, so it is the master client.</summary>
+    public static bool isMasterClient => isOffline || currentRoom != null;
 
-    /// <summary>Starts a connection attempt, which fails on the next frame. Turns offline mode off.</summary>
+    /// <summary>
+    /// For tests only: the next connection attempt fails on the next frame with
+    /// OnFailedToConnectToPhoton, as when the service can't be reached. Nothing in the game or its
+    /// start calls it.
+    /// </summary>
+    public static void SimulateConnectionFailure()
+    {
+        failNextConnection = true;
+    }
+
+    /// <summary>Starts a connection attempt, which reaches the master server on the next frame. Turns offline mode off.</summary>
     public static bool ConnectUsingSettings(string gameVersion)
     {
         return StartConnecting("ConnectUsingSettings");
     }
 
-    /// <summary>Starts a connection attempt, which fails on the next frame. Turns offline mode off.</summary>
+    /// <summary>Starts a connection attempt, which reaches the master server on the next frame. Turns offline mode off.</summary>
     public static bool ReconnectAndRejoin()
     {
         return StartConnecting("ReconnectAndRejoin");
     }
 
-    /// <summary>Leaves offline mode (and its room) or stops a connection attempt.</summary>
+    /// <summary>
+    /// Stops a connection attempt, or leaves the service or offline mode: the room (OnLeftRoom) and the
+    /// connection (OnDisconnectedFromPhoton), reported at once.
+    /// </summary>
     public static void Disconnect()
     {
-        if (isOffline)
+        isConnecting = false;
+        if (!connected)
         {
-            LeaveOfflineMode();
+            return;
         }
 
-        isConnecting = false;
+        isOffline = false;
+        isOnline = false;
+        isInLobby = false;
+        if (currentRoom != null)
+        {
+            ExitRoom();
+            PhotonCallbacks.SendNow("OnLeftRoom");
+        }
+        PhotonCallbacks.SendNow("OnDisconnectedFromPhoton");
     }
 
     /// <summary>
-    /// In offline mode, makes a room on this machine and joins it (OnCreatedRoom, then OnJoinedRoom, on
+    /// Makes a room that holds the local player alone and joins it (OnCreatedRoom, then OnJoinedRoom, on
     /// the next frame). Returns false when not connected or already in a room.
     /// </summary>
     public static bool CreateRoom(string roomName, RoomOptions roomOptions, TypedLobby typedLobby)
@@ -130,7 +163,8 @@ public static class PhotonNetwork
     }
 
     /// <summary>
-    /// In offline mode no other rooms exist, so this makes a room on this machine and joins it
+    /// On the service no other player has a room, so the join fails (OnPhotonRandomJoinFailed on the next
+    /// frame). In offline mode no other rooms exist, so this makes a room on this machine and joins it
     /// (OnJoinedRoom on the next frame). Returns false when not connected or already in a room.
     /// </summary>
     public static bool JoinRandomRoom(Hashtable expectedCustomRoomProperties, byte expectedMaxPlayers,
@@ -141,12 +175,21 @@ public static class PhotonNetwork
             return false;
         }
 
+        if (isOnline)
+        {
+            PhotonCallbacks.Send("OnPhotonRandomJoinFailed", new object[] { new object[] { NoRandomMatchFound, "No match found" } });
+            return true;
+        }
+
         EnterRoom(new Room(Guid.NewGuid().ToString(), null));
         PhotonCallbacks.Send("OnJoinedRoom");
         return true;
     }
 
-    /// <summary>Leaves the current room (OnLeftRoom on the next frame); false outside a room.</summary>
+    /// <summary>
+    /// Leaves the current room (OnLeftRoom on the next frame), on the service back to the master server;
+    /// false outside a room.
+    /// </summary>
     public static bool LeaveRoom()
     {
         if (currentRoom == null)
@@ -157,6 +200,10 @@ public static class PhotonNetwork
 
         ExitRoom();
         PhotonCallbacks.Send("OnLeftRoom");
+        if (isOnline)
+        {
+            PhotonCallbacks.Enqueue(ReachMaster);
+        }
         return true;
     }
 
@@ -181,20 +228,21 @@ public static class PhotonNetwork
 
     private static bool StartConnecting(string call)
     {
-        if (isConnecting)
+        if (isConnecting || isOnline)
         {
-            Debug.LogWarning(call + ": a connection attempt is under way already.");
+            Debug.LogWarning(call + ": the client is connecting or connected already.");
             return false;
         }
 
         if (isOffline)
         {
             Debug.LogWarning(call + " turns offline mode off.");
-            LeaveOfflineMode();
+            offlineMode = false;
         }
 
         isConnecting = true;
-        PhotonCallbacks.Enqueue(FailConnecting);
+        PhotonCallbacks.Enqueue(failNextConnection ? (Action)FailConnecting : Connect);
+        failNextConnection = false;
         return true;
     }
 
@@ -210,20 +258,34 @@ public static class PhotonNetwork
         PhotonCallbacks.SendNow("OnFailedToConnectToPhoton", DisconnectCause.ExceptionOnConnect);
     }
 
-    private static void LeaveOfflineMode()
+    private static void Connect()
     {
-        isOffline = false;
-        if (currentRoom != null)
+        if (!isConnecting)
         {
-            ExitRoom();
-            PhotonCallbacks.Send("OnLeftRoom");
+            return;
         }
-        PhotonCallbacks.Send("OnDisconnectedFromPhoton");
+
+        isConnecting = false;
+        isOnline = true;
+        PhotonCallbacks.SendNow("OnConnectedToPhoton");
+        ReachMaster();
+    }
+
+    /// <summary>On the master server: into the lobby while autoJoinLobby is on (OnJoinedLobby), else OnConnectedToMaster.</summary>
+    private static void ReachMaster()
+    {
+        if (!isOnline || currentRoom != null)
+        {
+            return;
+        }
+
+        isInLobby = autoJoinLobby;
+        PhotonCallbacks.SendNow(isInLobby ? "OnJoinedLobby" : "OnConnectedToMaster");
     }
 
     private static bool CanEnterRoom(string call)
     {
-        if (!isOffline)
+        if (!connected)
         {
             Debug.LogWarning(call + ": the client is not connected to a master server.");
             return false;
@@ -241,6 +303,7 @@ public static class PhotonNetwork
     private static void EnterRoom(Room newRoom)
     {
         currentRoom = newRoom;
+        isInLobby = false;
         localPlayer.ID = LocalPlayerId;
         currentRoom.Players.Add(localPlayer);
     }

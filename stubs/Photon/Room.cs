@@ -1,5 +1,5 @@
-// Stand-in for the multiplayer service's Room: the room the local client is in. Rooms exist only in
-// offline mode, on this machine, with the local player as their only player.
+// Stand-in for the multiplayer service's Room: the room the local client is in, on the service or, in
+// offline mode, on this machine, with the local player as its only player.
 using System.Collections.Generic;
 using ExitGames.Client.Photon;
 

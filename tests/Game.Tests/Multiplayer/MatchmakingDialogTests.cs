@@ -1,11 +1,19 @@
+using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Constants;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Matchmaking;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.Toasts.Widgets;
 using Game.Tests.Meta;
+using GameUtilities.Communication.Registries.impl;
 using TMPro;
 using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
@@ -15,10 +23,45 @@ namespace Game.Tests.Multiplayer
     public class MatchmakingDialogTests
     {
         /// <summary>
-        /// In the menu, the area widget's fight button opens the matchmaking dialog of the shipped
-        /// data, whose arena search goes online with the shipped PvP game mode; the service can't be
-        /// reached, so the menu's toast controller shows the toast about it; the dialog's cancel
-        /// button aborts the search and closes the dialog.
+        /// The map tab's fight button opens the matchmaking dialog of the shipped data, whose arena
+        /// controller connects to the service; no other player is online, so its joins find no room
+        /// and its own waits and attempts fall back to a bot match: offline, the shipped PvP game mode
+        /// configured and the game scene loaded.
+        /// </summary>
+        [Fact]
+        public void FightFindsNoPlayerAndTheArenaSearchFallsBackToABotMatchInTheGameScene()
+        {
+            using (var menu = new MenuScene())
+            {
+                try
+                {
+                    menu.Load();
+                    Host.RegisterScene(Scenes.Game.SceneName, () => { });
+                    var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
+
+                    map.GetComponentsInChildren<Button>().First(button => button.transform.parent == map.transform && button.name == "Fight").onClick.Invoke();
+                    menu.Start.Run(1f);
+
+                    Assert.True(menu.Foreground<DefaultMatchmakingDialog>().IsOpen);
+                    Assert.True(PhotonNetwork.connected);
+                    menu.Start.Run(20f);
+
+                    Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                    Assert.Same(Resources.Load<PvPGameModeDefinition>("GameModes/PvP"), GlobalContext.GetModel<IMatchConfigurationModel>().GameMode);
+                    Assert.True(PhotonNetwork.offlineMode);
+                }
+                finally
+                {
+                    Frames.Disconnect();
+                }
+            }
+        }
+
+        /// <summary>
+        /// In the menu, the area widget's fight button opens the matchmaking dialog, whose arena
+        /// search goes online; the connection fails (the test's own call), so the menu's toast
+        /// controller shows the toast about it; the dialog's cancel button aborts the search and
+        /// closes the dialog.
         /// </summary>
         [Fact]
         public void ArenaSearchWithoutConnectionShowsAToastAndCancelClosesTheDialog()
@@ -35,6 +78,7 @@ namespace Game.Tests.Multiplayer
                     menu.Load();
                     var area = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
                     var fight = System.Array.Find(area.GetComponentsInChildren<Button>(true), button => button.name == "Fight");
+                    PhotonNetwork.SimulateConnectionFailure();
 
                     fight.onClick.Invoke();
                     menu.Start.Run(1f);

@@ -3,6 +3,7 @@ using Assets._SuperSpellSaga.Scripts;
 using Assets._SuperSpellSaga.Scripts.Components.Common.Configs;
 using Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Game.Tests.Start;
 using GameUtilities.Communication.Configs.impl;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
@@ -14,13 +15,14 @@ namespace Game.Tests.Multiplayer
     public class MatchmakingFailureTests
     {
         /// <summary>
-        /// The match setup's controller goes online to find a room; the service can't be reached, so
-        /// matchmaking reports Connecting, then falls back to Disconnected and raises its abort event
-        /// once, ready to be started again.
+        /// The match setup's controller goes online to find a room for the shipped bot game mode; the
+        /// connection fails (the test's own call), so matchmaking reports Connecting, then falls back to
+        /// Disconnected and raises its abort event once, ready to be started again.
         /// </summary>
         [Fact]
         public void GoingOnlineFailsAndMatchmakingIsAborted()
         {
+            var start = new GameStart();
             Assert.True(GlobalContext.InstallContext(new GameContext("matchmaking", new PhotonCallbacksConfig())));
             var states = new List<EMatchmakingStates>();
             System.Action<EMatchmakingStates> onState = states.Add;
@@ -32,8 +34,9 @@ namespace Game.Tests.Multiplayer
                 JsonUtility.FromJsonOverwrite("{\"onMatchmakingAborted\":{}}", controller);
                 var aborted = 0;
                 controller.OnMatchmakingAborted.AddListener(() => aborted++);
-                controller.SetGameMode(ScriptableObject.CreateInstance<BotGameModeDefinition>());
+                controller.SetGameMode(Resources.Load<BotGameModeDefinition>(Match.MatchScene.BotGameMode));
                 states.Clear();
+                PhotonNetwork.SimulateConnectionFailure();
 
                 Assert.True(controller.StartMatchmaking(SuperMatchmakingController.EMatchmakingMode.JoinRoom));
                 Frames.Run(5);
@@ -45,9 +48,8 @@ namespace Game.Tests.Multiplayer
             }
             finally
             {
-                GlobalContext.GetSignal<MatchmakingStateUpdatedSignal>().RemoveListener(onState);
                 Frames.Disconnect();
-                GlobalContext.UninstallContext("matchmaking");
+                start.Dispose();
             }
         }
     }

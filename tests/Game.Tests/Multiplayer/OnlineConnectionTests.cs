@@ -1,7 +1,6 @@
-using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Components.Common.Configs;
 using Assets._SuperSpellSaga.Scripts.Components.Common.Models;
-using Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Signals.PhotonRequestSignals;
 using GameUtilities.Communication.Configs.impl;
 using GameUtilities.Communication.Registries.impl;
@@ -13,16 +12,13 @@ namespace Game.Tests.Multiplayer
     public class OnlineConnectionTests
     {
         /// <summary>
-        /// Asking for the lobby starts a connection to the service, which can't be reached: the
-        /// failure comes back as the game's ConnectToPhotonFailedSignal.
+        /// Asking for the lobby starts a connection to the service, which leads into its lobby: the
+        /// connection model is connected and in the lobby, its state Lobby.
         /// </summary>
         [Fact]
-        public void ConnectingToTheLobbyReportsNoConnection()
+        public void ConnectingToTheLobbyJoinsIt()
         {
             Assert.True(GlobalContext.InstallContext(new GameContext("online", new PhotonCallbacksConfig())));
-            var failures = new List<DisconnectCause>();
-            System.Action<DisconnectCause> onFailed = failures.Add;
-            GlobalContext.GetSignal<ConnectToPhotonFailedSignal>().AddListener(onFailed);
             try
             {
                 var connection = GlobalContext.GetModel<IConnectionModel>();
@@ -31,14 +27,13 @@ namespace Game.Tests.Multiplayer
 
                 Frames.Run(3);
 
-                Assert.Equal(new[] { DisconnectCause.ExceptionOnConnect }, failures);
                 Assert.False(connection.IsConnecting);
-                Assert.False(connection.IsConnected);
-                Assert.False(connection.InLobby);
+                Assert.True(connection.IsConnected);
+                Assert.True(connection.InLobby);
+                Assert.Equal(EConnectionState.Lobby, connection.ConnectionState);
             }
             finally
             {
-                GlobalContext.GetSignal<ConnectToPhotonFailedSignal>().RemoveListener(onFailed);
                 Frames.Disconnect();
                 GlobalContext.UninstallContext("online");
             }

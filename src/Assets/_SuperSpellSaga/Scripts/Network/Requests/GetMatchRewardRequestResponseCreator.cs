@@ -13,8 +13,9 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
     /// <summary>
     /// Local simulation of the match reward endpoints (an ordinary match, and with the area boss's
-    /// condition type the area boss fight). It picks a random reward of that condition type from
-    /// the kept player's current area, grants it to that player and counts the win.
+    /// condition type the area boss fight). For a match the kept player won, it picks a random reward
+    /// of that condition type from the player's current area, grants it to that player and counts the
+    /// win; a match the player lost earns nothing.
     /// </summary>
     public class GetMatchRewardRequestResponseCreator : AUserResponseCreator<BackendMatchResult>
     {
@@ -33,6 +34,13 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
         protected override object CreateResponse(BackendUser user, BackendMatchResult request)
         {
+            // The game asks after a match the bot won too: the loser gets no reward and no win, and
+            // is answered unchanged.
+            if (request.winnerId != user.id)
+            {
+                return new BackendRewardResult { user = user };
+            }
+
             GameDatabase gameDatabase = GlobalContext.GetModel<GameDatabaseModel>().Datbase;
             AreaDefinition areaDefinition = gameDatabase.GetAreaDefinition(user.areaDefinitionId);
             var areaRewardList = areaDefinition.Rewards;
