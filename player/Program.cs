@@ -133,14 +133,16 @@ namespace Player
             context.gameObject.SetActive(true);
         }
 
-        /// <summary>The main menu: its context with the UI config, the dialog controller, the toasts,
-        /// the menu tutorials in the order of their progress, the play button, and the debug panel,
-        /// which the live build's disabler (inactive here) would remove.</summary>
+        /// <summary>The main menu: its context with the UI config, the dialog controller holding the
+        /// main dialog, the toasts, the menu tutorials in the order of their progress, the play
+        /// button, and the debug panel, which the live build's disabler (inactive here) would remove.</summary>
         private static void BuildMenuScene()
         {
             var root = Inactive("MainMenu");
+            root.AddComponent<Canvas>();
             var dialogController = Child<DialogController>(root, "DialogController",
                 "{\"commonDialogProvider\": \"UI/CommonDialogs\", \"sceneDialogProvider\": \"UI/MenuDialogs\"}");
+            UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/Dialogs/MainDialog"), dialogController.transform, false);
             var uiConfig = root.AddComponent<UiSystemConfig>();
             Set(uiConfig, "{\"dialogController\": " + Ref(dialogController) + "}");
             Set(root.AddComponent<MainMenuContextComponent>(), "{\"coreContext\": \"Contexts/CoreContext\", \"contextName\": \"MainMenu\", "

@@ -3,6 +3,7 @@ using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Game.Tests.Start;
@@ -22,9 +23,19 @@ namespace Game.Tests.Meta
 
         public readonly PlayerProfileVO Profile;
 
-        public MenuScene()
+        /// <summary>
+        /// A new player, whose first menu tutorial starts in the menu, or (without tutorials) a
+        /// returning player who has played them all, as the cheat dialog's tutorial cheat keeps it.
+        /// </summary>
+        public MenuScene(bool tutorials = false)
         {
             Profile = Start.LoadPlayer();
+            if (!tutorials)
+            {
+                Profile.TutorialProgress.Value = int.MaxValue;
+                SetTutorialProgressBackendRequest.SendRequest(int.MaxValue, false);
+                Start.Run(1f);
+            }
         }
 
         /// <summary>The scene's dialog controller, which finds its dialogs in the shipped dialog providers.</summary>

@@ -1,10 +1,12 @@
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Shop;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using GameUtilities.Communication.Registries.impl;
+using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -16,6 +18,16 @@ namespace Game.Tests.Meta
         private static ShopPackElement Pack(ShopTabPanel shop, EShopPackageCategory category)
         {
             return shop.GetComponentsInChildren<ShopPackElement>().First(pack => pack.ShopPackage?.MetaInfo.Category == category);
+        }
+
+        /// <summary>Taps the rewards dialog's widgets until the dialog closes.</summary>
+        private static void TapThroughRewards(MenuScene menu)
+        {
+            for (var tap = 0; tap < 10 && menu.Dialogs.GetForegroundDialog() is RewardsDialog rewards; tap++)
+            {
+                rewards.GetComponentsInChildren<MonoBehaviour>().OfType<IPointerDownHandler>().First().OnPointerDown(new PointerEventData(EventSystem.current));
+                menu.Start.Run(1f);
+            }
         }
 
         [Fact]
@@ -31,10 +43,12 @@ namespace Game.Tests.Meta
                 // the player taps the rune pack, then the spellbook and its details' buy button
                 Pack(shop, EShopPackageCategory.Runes).Button.onClick.Invoke();
                 menu.Start.Run(2f);
+                TapThroughRewards(menu);
                 Pack(shop, EShopPackageCategory.Spellbooks).Button.onClick.Invoke();
                 menu.Start.Run(1f);
                 menu.Foreground<ShopSpellbookDetailsDialog>().GetComponentInChildren<Button>().onClick.Invoke();
                 menu.Start.Run(2f);
+                TapThroughRewards(menu);
 
                 Assert.Equal(5, (int)menu.Profile.Characters.Single(hero => hero.CharacterDefinition.Id == 2).Runes.Value);
                 Assert.Equal(10, (int)menu.Profile.ActiveCharacter.SpellTree.GetSpell(1).SpellPoints);

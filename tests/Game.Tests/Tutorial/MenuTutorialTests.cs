@@ -22,7 +22,7 @@ namespace Game.Tests.Tutorial
         [Fact]
         public void FirstFightTutorialOfANewPlayerLeadsToTheFightAndItsProgressIsKept()
         {
-            using (var menu = new MenuScene())
+            using (var menu = new MenuScene(tutorials: true))
             {
                 Assert.Equal(-1, menu.Profile.TutorialProgress.Value);
                 menu.Load();
