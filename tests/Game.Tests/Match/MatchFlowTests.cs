@@ -9,7 +9,9 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchIntro;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.MatchResult;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views;
-using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.SceneManagement;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
@@ -18,6 +20,7 @@ using GameUtilities.Communication.Registries.impl;
 using TMPro;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Game.Tests.Match
@@ -63,10 +66,12 @@ namespace Game.Tests.Match
             scene.Frames(1);
             Assert.True(scene.FramesUntil(() => tapArea.enabled, 20));
             Assert.Equal(result.Winner.IsLocalPlayer ? "Victory!" : "Defeat", widget.GetComponentInChildren<TMP_Text>().text);
-            string loaded = null;
-            GlobalContext.GetSignal<LoadSceneSignal>().AddListener(vo => loaded = vo.Scene.SceneName);
             tapArea.OnPointerClick(new PointerEventData(EventSystem.current));
-            Assert.Equal("Menu", loaded);
+
+            // the loading curtain closes over the match, the menu loads behind it, and the curtain goes
+            Assert.True(scene.FramesUntil(() => SceneManager.GetActiveScene().name == "Menu" && Object.FindObjectOfType<SceneLoadingCurtain>() == null, 50));
+            Assert.True(scene.FramesUntil(() => scene.Dialogs.GetForegroundDialog() is MainDialog));
+            Assert.False(GlobalContext.GetModel<ISceneModel>().IsLoadingScene);
             scene.AssertNoException();
         }
 

@@ -12,7 +12,6 @@ using GameUtilities.Communication.Registries.impl;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
@@ -31,13 +30,12 @@ namespace Game.Tests.Meta
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                Host.RegisterScene(Scenes.Game.SceneName, () => { });
                 string toast = null;
                 GlobalContext.GetSignal<ShowToastSignal>().AddListener(vo => toast = vo.MessageLocaKey);
                 IGameMode gameMode = null;
                 GlobalContext.GetSignal<ConfigureMatchSignal>().AddListener(mode => gameMode = mode);
 
-                new GameObject("DebugPanel").AddComponent<MainMenuDebugPanel>().UnlockAll();
+                Object.FindObjectOfType<MainMenuDebugPanel>().GetComponentInChildren<Button>().onClick.Invoke();
                 menu.Start.Run(0.5f);
                 var cheats = menu.Foreground<CheatDialog>();
                 var currencies = cheats.GetComponentsInChildren<Button>().Single(button => button.name == "SetAllCurrenciesTo50000");

@@ -2,6 +2,7 @@ using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
@@ -13,7 +14,6 @@ using GameUtilities.Communication.Registries.impl;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 
@@ -26,7 +26,7 @@ namespace Game.Tests.Multiplayer
         /// The map tab's fight button opens the matchmaking dialog of the shipped data, whose arena
         /// controller connects to the service; no other player is online, so its joins find no room
         /// and its own waits and attempts fall back to a bot match: offline, the shipped PvP game mode
-        /// configured and the game scene loaded.
+        /// configured, the game scene loaded and its match running.
         /// </summary>
         [Fact]
         public void FightFindsNoPlayerAndTheArenaSearchFallsBackToABotMatchInTheGameScene()
@@ -36,7 +36,6 @@ namespace Game.Tests.Multiplayer
                 try
                 {
                     menu.Load();
-                    Host.RegisterScene(Scenes.Game.SceneName, () => { });
                     var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
 
                     map.GetComponentsInChildren<Button>().First(button => button.transform.parent == map.transform && button.name == "Fight").onClick.Invoke();
@@ -49,6 +48,7 @@ namespace Game.Tests.Multiplayer
                     Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
                     Assert.Same(Resources.Load<PvPGameModeDefinition>("GameModes/PvP"), GlobalContext.GetModel<IMatchConfigurationModel>().GameMode);
                     Assert.True(PhotonNetwork.offlineMode);
+                    Assert.True(GlobalContext.GetModel<IMatchStateModel>().IsMatchRunning);
                 }
                 finally
                 {
