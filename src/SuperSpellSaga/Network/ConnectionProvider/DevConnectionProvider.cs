@@ -53,7 +53,6 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
             requestHandler.AddResponseCreator(GetTopPlayerListBackendRequest.ID, new GetTopPlayerListResponseCreator(userData));
             requestHandler.AddResponseCreator(GetFriendListBackendRequest.ID, new GetFriendListResponseCreator(userData));
             requestHandler.AddResponseCreator(AddFriendBackendRequest.ID, new AddFriendResponseCreator(userData));
-            requestHandler.AddResponseCreator(AddFacebookFriendsBackendRequest.ID, new AddFacebookFriendsResponseCreator(userData));
             requestHandler.AddResponseCreator(SetSelectedSpellBackendRequest.ID, new SetSelectedSpellResponseCreator(userData));
             requestHandler.AddResponseCreator(UpgradeSpellBackendRequest.ID, new UpgradeSpellResponseCreator(userData));
             requestHandler.AddResponseCreator(StartQuestBackendRequest.ID, new StartQuestResponseCreator(userData));
@@ -63,10 +62,6 @@ namespace SuperSpellSaga.Network.ConnectionProvider {
                 (user, request) => user.name = user.publicProfile.name = request.value));
             requestHandler.AddResponseCreator(SetTutorialProgressBackendRequest.ID, new UpdateUserResponseCreator<BackendGenericValue<int>>(userData,
                 (user, request) => user.tutorialProgress = request.value));
-            requestHandler.AddResponseCreator(UpdateUserAccountBackendRequest.ID, new UpdateUserResponseCreator<BackendAccount>(userData,
-                (user, request) => user.account = request));
-            requestHandler.AddResponseCreator(UpdatePublicProfileBackendRequest.ID, new UpdateUserResponseCreator<BackendFriend>(userData,
-                (user, request) => user.publicProfile.facebookId = request.facebookId));
 
             var connection = new DevOfflineBackendConnection(requestHandler, new UnityJsonSerializer()) {
                 FailConnection = failConnection, ConnectionDelay = connectionDelay, RequestDelay = requestDelay

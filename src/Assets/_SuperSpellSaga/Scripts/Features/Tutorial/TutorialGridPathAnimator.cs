@@ -75,7 +75,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial
                 return;
             }
             
-            if ( actionType == EActionTypes.Select )
+            if ( actionType is EActionTypes.Select )
             {
                 // A chain of length 1 hides the path but keeps listening, so a later empty lock-in
                 // replays it.

@@ -38,7 +38,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 user.boughtNonConsumableProducts.Add(request.definitionId);
             }
 
-            return BuyShopPackageResponseCreator.GrantRewards(user, package.Reward);
+            return GrantRewards(user, package.Reward);
         }
 
         private static InAppPurchaseDefinition FindIAPPackage(int id)

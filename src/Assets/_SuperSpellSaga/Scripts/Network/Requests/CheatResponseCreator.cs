@@ -33,7 +33,6 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
         protected override object CreateResponse(BackendUser user, BackendString request)
         {
-
             switch (request.value)
             {
                 case CheatCodes.GetCurrency:
@@ -49,7 +48,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                             continue;
                         }
 
-                        user.heroList.Add(GetUserDataResponseCreator.CreateHero(hero));
+                        user.heroList.Add(CreateHero(hero));
                     }
                     break;
 
@@ -58,8 +57,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                     break;
 
                 case CheatCodes.UnlockBossStage:
-                    user.stagePoints = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetAreaDefinition(user.areaDefinitionId)
-                        .Stages.Find(stage => stage.Id == user.stageDefinitionId).Points;
+                    user.stagePoints = GetStage(user).Points;
                     KeepScore(user);
                     break;
 

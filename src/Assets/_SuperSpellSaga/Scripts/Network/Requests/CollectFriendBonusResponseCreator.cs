@@ -34,7 +34,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
             user.publicProfile.friendBonusScore = 0;
             user.publicProfile.friendBonusTimeLeft = bonus.DurationInSeconds;
-            return BuyShopPackageResponseCreator.GrantRewards(user, bonus);
+            return GrantRewards(user, bonus);
         }
     }
 }

@@ -15,7 +15,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         protected override object CreateResponse(BackendUser user, object request)
         {
             user.nextIdleRewardTimeLeft = GetArea(user).IdleRewardPackage.Reward.DurationInSeconds;
-            return BuyShopPackageResponseCreator.GrantRewards(user, GetArea(user).IdleRewardPackage.Reward);
+            return GrantRewards(user, GetArea(user).IdleRewardPackage.Reward);
         }
     }
 }

@@ -1,9 +1,6 @@
-// Stands in for the game's server, which is not part of this build: the offline connection's
-// answer to "reward/collectmapreward".
-using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 
-using GameUtilities.Communication.Registries.impl;
+using SuperSpellSaga.Network.DevTest;
 
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {
@@ -21,17 +18,6 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         protected override object CreateResponse(BackendUser user, BackendGenericValue<string> request)
         {
             return Collect(user, FindQuestSlot(user, request.value));
-        }
-
-        /// <summary>
-        /// Grants the reward of the map slot to the player and fills the slot again with the quest
-        /// of its place in the player's slot list; shared with the quest speed-up.
-        /// </summary>
-        internal static BackendRewardResult Collect(BackendUser user, BackendMapSlot mapSlot)
-        {
-            var reward = GlobalContext.GetModel<GameDatabaseModel>().Datbase.GetRewardDefinition(mapSlot.mapReward.rewardDefinitionId);
-            mapSlot.mapReward = GetUserDataResponseCreator.CreateQuest(GetArea(user), user.mapSlotList.IndexOf(mapSlot));
-            return BuyShopPackageResponseCreator.GrantRewards(user, reward);
         }
     }
 }

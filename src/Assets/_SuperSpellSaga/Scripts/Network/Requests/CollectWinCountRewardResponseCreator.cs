@@ -25,7 +25,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
             user.winCountRewardTimePassed = 0;
             user.winCountRewardVictoryCount = 0;
-            return BuyShopPackageResponseCreator.GrantRewards(user, GetArea(user).GetRewards(EConditionType.WIN_COUNT_REWARD)[0]);
+            return GrantRewards(user, GetArea(user).GetRewards(EConditionType.WIN_COUNT_REWARD)[0]);
         }
     }
 }

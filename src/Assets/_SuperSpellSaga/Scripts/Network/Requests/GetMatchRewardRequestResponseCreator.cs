@@ -1,13 +1,14 @@
-// Stands in for the game's server, which is not part of this build: the offline connection's
-// answer to "match/reward" and "match/areabossreward".
 using System;
 
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
-using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Network.Data;
 
 using GameUtilities.Communication.Registries.impl;
+
+using SuperSpellSaga.Network.DevTest;
 
 namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 {

@@ -68,11 +68,11 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 {
                     id = Guid.NewGuid().ToString(),
                     mapSlotDefinitionId = startStage.MapSlots[i].Id,
-                    mapReward = CreateQuest(startArea, i)
+                    mapReward = AUserResponseCreator<object>.CreateQuest(startArea, i)
                 });
             }
 
-            BackendCharacter startHero = CreateHero(userSetup.StartHero);
+            BackendCharacter startHero = AUserResponseCreator<object>.CreateHero(userSetup.StartHero);
             startHero.active = true;
             string tag = Guid.NewGuid().ToString("N").Substring(0, 8).ToUpperInvariant();
 
@@ -96,58 +96,6 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
                 friendList = new BackendFriendList { friendList = new List<BackendFriend>() },
                 mapSlotList = mapSlots,
                 boughtNonConsumableProducts = new List<int>()
-            };
-        }
-
-        /// <summary>
-        /// A hero at level 1 with every spell of its tree, each with an id of its own: the spells
-        /// with a default deck slot unlocked at their start level in that slot, the others locked.
-        /// </summary>
-        internal static BackendCharacter CreateHero(CharacterDefinition hero)
-        {
-            return new BackendCharacter
-            {
-                id = Guid.NewGuid().ToString(),
-                heroDefinitionId = hero.Id,
-                level = 1,
-                elo = hero.StartElo,
-                spellTree = new BackendSpellTree
-                {
-                    id = Guid.NewGuid().ToString(),
-                    spellTreeDefinitionId = hero.SpellTree.Id,
-                    spellSlotList = hero.SpellTree.Spells.ConvertAll(spell => new BackendSpell
-                    {
-                        id = Guid.NewGuid().ToString(),
-                        spellSlotDefinitionId = spell.Id,
-                        level = spell.DefaultSlotIndex >= 0 ? (int)spell.Spell.StartLevel : 0,
-                        slotIndex = spell.DefaultSlotIndex
-                    })
-                }
-            };
-        }
-
-        /// <summary>
-        /// The quest of the stage's map slot of the given index: the area's quests go to the slots in
-        /// list order, a slot past the last quest gets none. The quest is not started yet (negative
-        /// time left), with the first hero slot list its details offer and no hero assigned.
-        /// </summary>
-        internal static BackendMapReward CreateQuest(AreaDefinition area, int slotIndex)
-        {
-            var quests = area.Rewards.FindAll(reward => reward.ConditionType == EConditionType.QUEST);
-            if (slotIndex >= quests.Count)
-            {
-                return null;
-            }
-
-            RewardDefinition quest = quests[slotIndex];
-            return new BackendMapReward
-            {
-                id = Guid.NewGuid().ToString(),
-                rewardDefinitionId = quest.Id,
-                areaDefinitionId = area.Id,
-                timeLeft = -1,
-                heroSlotList = quest.QuestDetails.AvailableHeroSlots[0].HeroSlots.ConvertAll(slot => slot == null ? -1 : (int)slot.Id),
-                assignedHeroes = new List<int>()
             };
         }
     }

@@ -27,7 +27,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
 
             user.hardCurrency -= request.valueTwo;
 
-            return CollectMapRewardResponseCreator.Collect(user, mapSlot);
+            return Collect(user, mapSlot);
         }
     }
 }

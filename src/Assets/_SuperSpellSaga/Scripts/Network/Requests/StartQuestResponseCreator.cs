@@ -35,6 +35,5 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             quest.timeLeft = definition.DurationInSeconds;
             return user;
         }
-
     }
 }

@@ -18,9 +18,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
 
     using Common.VOs;
 
+    using Features.PlayerSystem.Entities;
+
     using global::Collections.Filtering.api;
 
-    using Features.PlayerSystem.Entities;
     using GameUtilities.Communication.Registries.impl;
 
     using UnityUtilities.Persistence.Serializers.api;

@@ -33,7 +33,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effec
             ObscuredInt durationTicks = GlobalContext.GetService<SpellDurationService>().GetStatusEffectTicks(this.duration);
 
             ActiveShieldSpellEffect activeShieldSpellEffect = new ActiveShieldSpellEffect(durationTicks);
-            // Only damage whose source type is Spell (a player's cast) reaches this shield's filter; other damage
+            // Only damage whose source type is Spell reaches this shield's filter; other damage
             // sources are not matched by it.
             activeShieldSpellEffect.DamageFilter = new SourceTypeDamageFilter(new[] { EDamageSourceTypes.Spell });
 
