@@ -105,6 +105,8 @@ namespace Game.Tests.Start
                 var signal = GlobalContext.Signals.Get(type);
                 signal.GetType().GetMethod("ClearListeners")?.Invoke(signal, null);
             }
+            // the multiplayer client keeps its connection across scenes, as the service's client does
+            PhotonNetwork.Disconnect();
             Host.Reset();
             Host.ResourcesRoot = null;
         }

@@ -45,6 +45,9 @@ namespace Game.Tests.Tutorial
             MatchResultVO result = null;
             GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(r => result = r);
 
+            // The level's last round ends a moment after the hit that kills the opponent, and its
+            // last dialogue is tapped on too.
+            TutorialController tutorial = null;
             Assert.True(scene.FramesUntil(() =>
             {
                 var dialogue = Object.FindObjectOfType<DialogueTutorialPanelScript>();
@@ -57,12 +60,10 @@ namespace Game.Tests.Tutorial
                     var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
                     MatchScene.Chain(paths.Dequeue().Select(coordinate => (IGridEntry)grid.GetEntry(coordinate)).ToArray());
                 }
-                return result != null;
+                tutorial = tutorial ?? Object.FindObjectOfType<TutorialController>();
+                return result != null && !tutorial.IsRunning;
             }, 2000));
 
-            // The level's last round ends a moment after the hit that kills the opponent.
-            var tutorial = Object.FindObjectOfType<TutorialController>();
-            Assert.True(scene.FramesUntil(() => !tutorial.IsRunning));
             Assert.True(result.Winner.IsLocalPlayer);
             Assert.Equal(0, (int)tutorial.RemainingTutorialSteps);
             Assert.Equal(1, (int)ObscuredPrefs.GetInt("tutorial_level_index", -1));
