@@ -1,9 +1,10 @@
-// Stand-in for the Unity engine's Animator: nothing is animated. It keeps the parameters set on it and
-// runs its controller's states on the host's frames (and on Update): when it starts (enabled on an active
-// object) it enters the default state, or the state Play asked for; then, in each update, it takes the
-// transitions whose conditions hold (consuming their triggers), those with exit time once the state has
-// played its length. Entering and leaving a state runs the state-machine behaviours of the state and of
-// the layer (OnStateEnter, OnStateExit). Disabled, it starts again from the default state.
+// Stand-in for the Unity engine's Animator: nothing is animated. It keeps the bool and trigger parameters
+// set on it (no shipped controller has a number parameter) and runs its controller's states on the host's
+// frames (and on Update): when it starts (enabled on an active object) it enters the default state, or the
+// state Play asked for; then, in each update, it takes the transitions whose conditions hold (consuming
+// their triggers), those with exit time once the state has played its length. Entering and leaving a state
+// runs the state-machine behaviours of the state and of the layer (OnStateEnter, OnStateExit). Disabled, it
+// starts again from the default state.
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
@@ -25,8 +26,6 @@ namespace UnityEngine
         private RuntimeAnimatorController m_Controller;
 
         private readonly Dictionary<int, bool> bools = new Dictionary<int, bool>();
-        private readonly Dictionary<int, int> integers = new Dictionary<int, int>();
-        private readonly Dictionary<int, float> floats = new Dictionary<int, float>();
         private readonly HashSet<int> triggers = new HashSet<int>();
 
         /// <summary>
@@ -127,9 +126,9 @@ namespace UnityEngine
             SetInteger(StringToHash(name), value);
         }
 
+        /// <summary>No shipped controller has a number parameter: the value is not kept.</summary>
         public void SetInteger(int id, int value)
         {
-            integers[id] = value;
         }
 
         public void SetFloat(string name, float value)
@@ -137,9 +136,9 @@ namespace UnityEngine
             SetFloat(StringToHash(name), value);
         }
 
+        /// <summary>No shipped controller has a number parameter: the value is not kept.</summary>
         public void SetFloat(int id, float value)
         {
-            floats[id] = value;
         }
 
         /// <summary>
@@ -197,8 +196,6 @@ namespace UnityEngine
         public void Rebind()
         {
             bools.Clear();
-            integers.Clear();
-            floats.Clear();
             triggers.Clear();
             for (int i = 0; i < LayerCount; i++)
             {
@@ -307,8 +304,7 @@ namespace UnityEngine
                     triggers.Remove(StringToHash(condition.parameter));
                 }
                 float played = transition.hasExitTime && state != null ? stateTimes[layer] - state.length : 0f;
-                string target = transition.to == "Exit" ? m_Controller.DefaultState : transition.to;
-                EnterState(target, StringToHash(target), layer);
+                EnterState(transition.to, StringToHash(transition.to), layer);
                 stateTimes[layer] = played;
                 taken++;
             }
@@ -328,33 +324,22 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// The parameter's value as a number (a bool or a trigger as 1 or 0); the controller's default
-        /// until it is set.
+        /// The parameter's value (a trigger set as true); the controller's default until it is set.
         /// </summary>
-        private float ParameterValue(string name)
+        private bool ParameterValue(string name)
         {
             int id = StringToHash(name);
             bool boolValue;
-            int intValue;
-            float floatValue;
             if (triggers.Contains(id))
             {
-                return 1f;
+                return true;
             }
             if (bools.TryGetValue(id, out boolValue))
             {
-                return boolValue ? 1f : 0f;
-            }
-            if (integers.TryGetValue(id, out intValue))
-            {
-                return intValue;
-            }
-            if (floats.TryGetValue(id, out floatValue))
-            {
-                return floatValue;
+                return boolValue;
             }
             ControllerParameter parameter = m_Controller.FindParameter(name);
-            return parameter != null ? parameter.Default : 0f;
+            return parameter != null && parameter.Default;
         }
 
         /// <summary>

@@ -1,5 +1,5 @@
-// Part of the Unity engine stand-in: a condition of an animator controller's transition on a parameter
-// ("mode": If, IfNot, Greater, Less, Equals or NotEqual, the last four against "threshold").
+// Part of the Unity engine stand-in: a condition of an animator controller's transition on a bool or
+// trigger parameter ("mode": If or IfNot).
 using System;
 
 namespace UnityEngine.StandIn
@@ -9,25 +9,16 @@ namespace UnityEngine.StandIn
     {
         public string parameter;
         public string mode;
-        public float threshold;
 
-        /// <summary>Whether the parameter's value (a bool or trigger as 1 or 0) meets the condition.</summary>
-        internal bool Holds(float value)
+        /// <summary>Whether the parameter's value (a trigger set as true) meets the condition.</summary>
+        internal bool Holds(bool value)
         {
             switch (mode)
             {
                 case "If":
-                    return value != 0f;
+                    return value;
                 case "IfNot":
-                    return value == 0f;
-                case "Greater":
-                    return value > threshold;
-                case "Less":
-                    return value < threshold;
-                case "Equals":
-                    return value == threshold;
-                case "NotEqual":
-                    return value != threshold;
+                    return !value;
                 default:
                     return false;
             }

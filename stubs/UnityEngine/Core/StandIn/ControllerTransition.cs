@@ -1,6 +1,5 @@
-// Part of the Unity engine stand-in: a transition of an animator controller to the state "to" ("Exit":
-// back to the default state), taken when all its conditions hold and, with "hasExitTime", once the
-// state has played its length.
+// Part of the Unity engine stand-in: a transition of an animator controller to the state "to", taken
+// when all its conditions hold and, with "hasExitTime", once the state has played its length.
 using System;
 using System.Collections.Generic;
 
