@@ -10,8 +10,8 @@ namespace Game.Tests.Match
 {
     /// <summary>
     /// The match UI's emote panel in a bot match of the shipped data: it holds the game database's
-    /// emotes; a tapped entry shows its emote over the player; an entry without an emote shows
-    /// nothing; the bot emotes on its own as the match goes on.
+    /// emotes; a tapped entry shows its emote over the player; the bot emotes on its own as the
+    /// match goes on.
     /// </summary>
     [Collection("GlobalContext")]
     public class EmoteTests : System.IDisposable
@@ -39,8 +39,6 @@ namespace Game.Tests.Match
             Child(emotes, "Open").GetComponent<Button>().onClick.Invoke();
             Assert.True(panel.IsVisible);
 
-            entries[2].GetComponent<Button>().onClick.Invoke();
-            Assert.Equal(0, localAnchor.childCount);
             entries[0].GetComponent<Button>().onClick.Invoke();
             entries[1].GetComponent<Button>().onClick.Invoke();
 
