@@ -40,9 +40,13 @@ namespace Game.Tests.Match
         /// <summary>The scene's dialog controller, which finds its dialogs in the shipped dialog providers.</summary>
         public DialogController Dialogs => UnityEngine.Object.FindObjectOfType<DialogController>();
 
+        /// <summary>The game time of the player's last touch on the grid.</summary>
+        private static float lastTouch;
+
         public MatchScene()
         {
             Console.SetError(log);
+            lastTouch = float.MinValue;
         }
 
         /// <summary>
@@ -99,10 +103,16 @@ namespace Game.Tests.Match
 
         /// <summary>
         /// The player's finger on the grid: down on the chain's first entry, swiped over the others,
-        /// then lifted.
+        /// then lifted. A finger comes down again only after the grid's double press span (0.2
+        /// seconds), or the grid would take it as a double press, which opens the entry's details.
         /// </summary>
         public static void Chain(params IGridEntry[] chain)
         {
+            while (Time.time - lastTouch <= 0.2f)
+            {
+                Host.Step(0.1f);
+            }
+            lastTouch = Time.time;
             var grid = GlobalContext.GetModel<IGridModel>().GridProjector.PlayerGrid;
             EasyTouch.RaiseTouchStart(new Gesture { position = grid.GetWorldPosition(chain[0].Coordinates) });
             foreach (var entry in chain.Skip(1))
