@@ -1,4 +1,3 @@
-using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
@@ -9,9 +8,9 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine.SceneManagement;
-using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
@@ -35,14 +34,9 @@ namespace Game.Tests.Meta
                 Assert.Equal("label_areaBoss_locked", toast);
 
                 // the stage's points, by cheat; the player taps the boss, then its fight button
-                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
-                menu.Start.Run(0.5f);
-                menu.Foreground<CheatDialog>().UnlockBossStage();
-                menu.Start.Run(1f);
-                GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
+                Cheat(menu, "UnlockBossStage");
                 boss.onClick.Invoke();
-                var fight = map.GetComponentInChildren<AreaBossWidget>().GetComponentsInChildren<Button>();
-                System.Array.Find(fight, button => button.name == "BossFight").onClick.Invoke();
+                Tap(map.GetComponentInChildren<AreaBossWidget>(), "BossFight");
                 menu.Start.Run(1f);
 
                 Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);

@@ -11,6 +11,7 @@ using GameUtilities.Communication.Registries.impl;
 using TMPro;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
@@ -23,7 +24,7 @@ namespace Game.Tests.Meta
             {
                 menu.Load();
                 var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
-                map.GetComponentsInChildren<Button>().Single(button => button.name == "Options").onClick.Invoke();
+                Tap(map, "Options");
                 menu.Start.Run(1f);
                 var options = menu.Foreground<GameOptionsDialog>();
                 var title = options.GetComponentsInChildren<TextMeshProUGUI>().Single(text => text.name == "Title");
@@ -45,10 +46,10 @@ namespace Game.Tests.Meta
 
                 // the player turns the music off, then the sound effects
                 var audio = GlobalContext.GetService<AudioPlayerService>();
-                var sounds = options.GetComponentInChildren<SoundsOptionWidget>().GetComponentsInChildren<Button>();
-                sounds.Single(button => button.name == "Music").onClick.Invoke();
+                var sounds = options.GetComponentInChildren<SoundsOptionWidget>();
+                Tap(sounds, "Music");
                 Assert.Equal(new[] { 0f, 1f }, new[] { audio.GetVolume(EAudioCategory.Background), audio.GetVolume(EAudioCategory.Effect) });
-                sounds.Single(button => button.name == "Effects").onClick.Invoke();
+                Tap(sounds, "Effects");
                 menu.Start.Run(0.5f);
 
                 // the next start's core context reads the kept volumes

@@ -8,19 +8,13 @@ using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SetPlayerName;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
 using TMPro;
-using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
     public class PlayerProfileTests
     {
-        private static void Tap(Component view, string name)
-        {
-            view.GetComponentsInChildren<Button>().Single(button => button.name == name).onClick.Invoke();
-        }
-
         [Fact]
         public void NameChangedFromTheProfileOnTheMapIsKeptForTheNextLoginAndAnEmptyNameIsRefused()
         {

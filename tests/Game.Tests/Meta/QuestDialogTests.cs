@@ -1,44 +1,25 @@
-using System.Linq;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.BuyCurrency;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.RewardWidgets;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
-using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
-using GameUtilities.Communication.Registries.impl;
 using TMPro;
-using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
     public class QuestDialogTests
     {
-        private static void Tap(Component view, string name)
-        {
-            view.GetComponentsInChildren<Button>(true).First(button => button.name == name).onClick.Invoke();
-        }
-
         [Fact]
         public void QuestStartedWithAHeroFromItsSlotIsSpedUpForItsPriceAndItsRewardShown()
         {
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
                 var quest = menu.Profile.MapSlots[0].ActiveMapReward;
 
                 // the player taps the quest's slot on the map, the Mage in the hero list, then start
-                map.AreaMapWidget.GetSlotWidget((int)quest.Owner.MapSlotDefinition.Id).GetComponent<Button>().onClick.Invoke();
-                menu.Start.Run(0.5f);
-                var details = menu.Foreground<QuestDetailsDialog>();
-                details.GetComponentsInChildren<QuestHeroCellRenderer>().Single().GetComponent<Button>().onClick.Invoke();
-                Tap(details, "Start");
-                menu.Start.Run(1f);
+                var details = StartQuest(menu, 0);
                 Assert.Equal(MapReward.ERewardStates.Running, quest.GetState());
                 Assert.Same(quest, menu.Profile.GetRunningQuest(menu.Profile.ActiveCharacter));
 

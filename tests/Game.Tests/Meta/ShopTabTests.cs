@@ -1,15 +1,14 @@
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Shop;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using GameUtilities.Communication.Registries.impl;
-using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
@@ -18,16 +17,6 @@ namespace Game.Tests.Meta
         private static ShopPackElement Pack(ShopTabPanel shop, EShopPackageCategory category)
         {
             return shop.GetComponentsInChildren<ShopPackElement>().First(pack => pack.ShopPackage?.MetaInfo.Category == category);
-        }
-
-        /// <summary>Taps the rewards dialog's widgets until the dialog closes.</summary>
-        private static void TapThroughRewards(MenuScene menu)
-        {
-            for (var tap = 0; tap < 10 && menu.Dialogs.GetForegroundDialog() is RewardsDialog rewards; tap++)
-            {
-                rewards.GetComponentsInChildren<MonoBehaviour>().OfType<IPointerDownHandler>().First().OnPointerDown(new PointerEventData(EventSystem.current));
-                menu.Start.Run(1f);
-            }
         }
 
         [Fact]

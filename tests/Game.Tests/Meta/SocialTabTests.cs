@@ -19,6 +19,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
@@ -82,13 +83,13 @@ namespace Game.Tests.Meta
                 var bonus = social.GetComponentInChildren<FriendBonusWidget>();
 
                 // the player collects the friend bonus, whose hour then runs down
-                bonus.GetComponentsInChildren<Button>().Single(button => button.name == "Collect").onClick.Invoke();
+                Tap(bonus, "Collect");
                 menu.Start.Run(3f);
                 Assert.Matches("^59m [0-9]+s$", bonus.GetComponentsInChildren<TMP_Text>().Single(text => text.name == "Timer").text);
                 // then the shop's idle reward, which the server answers while the timer runs
                 main.ShowTab(EMainDialogTabs.Shop);
                 menu.Start.Run(1f);
-                main.GetComponentsInChildren<Button>().Single(button => button.name == "IdleReward").onClick.Invoke();
+                Tap(main, "IdleReward");
                 menu.Start.Run(2f);
 
                 // the bonus's 10 coins and the idle reward's 25
@@ -115,7 +116,7 @@ namespace Game.Tests.Meta
                 ((IPointerClickHandler)social.TabBarButton.GetComponent<Button>()).OnPointerClick(new PointerEventData(EventSystem.current));
                 menu.Start.Run(1f);
                 var friends = social.GetComponentInChildren<FriendTabPanel>();
-                friends.GetComponentsInChildren<Button>().Single(button => button.name == "AddByTag").onClick.Invoke();
+                Tap(friends, "AddByTag");
                 menu.Start.Run(1f);
                 var dialog = menu.Foreground<AddFriendDialog>();
                 var tagInput = dialog.GetComponentInChildren<TMP_InputField>();

@@ -1,8 +1,4 @@
-using System.Collections.Generic;
 using System.Linq;
-using Assets._SuperSpellSaga.Scripts.Features.Characters.Models;
-using Assets._SuperSpellSaga.Scripts.Meta.Quests.Signals;
-using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.BuyCurrency;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroLevelUp;
@@ -19,16 +15,12 @@ using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
     public class SpellTreeTests
     {
-        private static void Tap(Component view, string name)
-        {
-            view.GetComponentsInChildren<Button>(true).First(button => button.name == name).onClick.Invoke();
-        }
-
         /// <summary>Taps the spell in the tree's collection, its upgrade button, then the details' upgrade button.</summary>
         private static void Upgrade(MenuScene menu, SpellTreeDialog tree, int spellId)
         {
@@ -73,11 +65,10 @@ namespace Game.Tests.Meta
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                var quest = menu.Profile.MapSlots[0].ActiveMapReward;
-                GlobalContext.GetSignal<StartQuestSignal>().Dispatch(quest, new List<Character> { menu.Profile.ActiveCharacter });
+                // the first quest, sped up, brings a new spell
+                Tap(StartQuest(menu, 0), "SpeedUp");
                 menu.Start.Run(1f);
-                GlobalContext.GetSignal<SpeedUpQuestSignal>().Dispatch(quest, 5);
-                menu.Start.Run(1f);
+                TapThroughRewards(menu);
                 var tree = OpenSpellTree(menu);
                 var spellTree = menu.Profile.ActiveCharacter.SpellTree;
 
@@ -119,11 +110,7 @@ namespace Game.Tests.Meta
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
-                menu.Start.Run(0.5f);
-                menu.Foreground<CheatDialog>().GetSpellPointsToActiveHero();
-                menu.Start.Run(1f);
-                GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
+                Cheat(menu, "GetSpellPointsToActiveHero");
                 var tree = OpenSpellTree(menu);
                 var hero = menu.Profile.ActiveCharacter;
 

@@ -1,10 +1,8 @@
-using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.WinCountReward;
-using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
-using GameUtilities.Communication.Registries.impl;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
@@ -33,11 +31,7 @@ namespace Game.Tests.Meta
                 Assert.Equal(50, (int)menu.Profile.HardCurrency);
 
                 // enough wins, by cheat; the player taps the reward on the map
-                GlobalContext.GetSignal<OpenDialogSignal>().Dispatch<CheatDialog>();
-                menu.Start.Run(0.5f);
-                menu.Foreground<CheatDialog>().FinishWinCountReward();
-                menu.Start.Run(1f);
-                GlobalContext.GetSignal<CloseDialogSignal>().Dispatch(typeof(CheatDialog));
+                Cheat(menu, "FinishWinCountReward");
                 collect.onClick.Invoke();
                 menu.Start.Run(2f);
 

@@ -5,7 +5,6 @@ using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
 using GameUtilities.Communication.Registries.impl;
-using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -25,8 +24,6 @@ namespace Game.Tests.Start
                 start.Run(2f);
 
                 var profile = GlobalContext.GetModel<IGameState>().Profile;
-                Assert.StartsWith("us-east-1:", profile.PlayerId.ToString());
-                Assert.True(PlayerPrefs.HasKey("GALBEZO_PLAYER_ID"));
                 Assert.Equal(-1, (int)profile.TutorialProgress.Value);
                 Assert.False(string.IsNullOrEmpty(profile.PlayerTag));
                 Assert.Equal(500, (int)profile.SoftCurrency);

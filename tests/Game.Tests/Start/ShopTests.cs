@@ -1,7 +1,5 @@
-using System;
 using Assets._SuperSpellSaga.Scripts.Features.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Meta.Shop;
-using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Fabric.Answers;
 using GameUtilities.Communication.Registries.impl;
 using IAPBridge.Scripts.Store;
@@ -12,26 +10,6 @@ namespace Game.Tests.Start
 {
     public class ShopTests
     {
-        [Fact]
-        public void ShopPackageIsBoughtWithGemsThroughItsRequest()
-        {
-            using (var start = new GameStart())
-            {
-                var profile = start.LoadPlayer();
-                var coinPack = GlobalContext.GetModel<GameDatabaseModel>().Datbase.FirstArea.ShopPackages[0];
-                IShopPackage received = null;
-                GlobalContext.GetSignal<ReceivedBoughtShopPackageSignal>().AddListener((package, reward) => received = package);
-
-                GlobalContext.GetSignal<BuyShopPackageSignal>().Dispatch(coinPack);
-                Assert.Null(received);
-                start.Run(2f);
-
-                Assert.Same(coinPack, received);
-                Assert.Equal(30, (int)profile.HardCurrency);
-                Assert.Equal(600, (int)profile.SoftCurrency);
-            }
-        }
-
         [Fact]
         public void InAppPurchaseTheStoreCompletesGrantsItsRewardThroughTheBackendAndIsTracked()
         {

@@ -14,11 +14,6 @@ namespace Game.Tests.Tutorial
 {
     public class MenuTutorialTests
     {
-        private static void Tap(Component view)
-        {
-            view.GetComponentInChildren<Button>().onClick.Invoke();
-        }
-
         [Fact]
         public void FirstFightTutorialOfANewPlayerLeadsToTheFightAndItsProgressIsKept()
         {
@@ -36,14 +31,14 @@ namespace Game.Tests.Tutorial
                 // the welcome dialogue, tapped on line by line
                 while (Object.FindObjectOfType<DialogueTutorialPanelScript>() is DialogueTutorialPanelScript dialogue)
                 {
-                    Tap(dialogue);
+                    dialogue.GetComponentInChildren<Button>().onClick.Invoke();
                     menu.Start.Run(0.5f);
                 }
                 // the hint on the fight button: the player taps it, which opens the fight's matchmaking
                 var hint = Object.FindObjectOfType<TutorialUIPanelScript>();
                 menu.Start.Run(0.5f);
-                Tap(hint);
-                Tap(menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>().GetComponentsInChildren<Button>().First(button => button.transform.parent.GetComponent<MapTabPanel>() != null && button.name == "Fight"));
+                hint.GetComponentInChildren<Button>().onClick.Invoke();
+                menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>().GetComponentsInChildren<Button>().First(button => button.transform.parent.GetComponent<MapTabPanel>() != null && button.name == "Fight").onClick.Invoke();
                 menu.Start.Run(1f);
 
                 Assert.Equal(1, finished);
