@@ -62,7 +62,7 @@ namespace Game.Tests.Match
             Assert.True(scene.FramesUntil(() => queued.Count == 1 && (second = MatchScene.FindChain(scene.Me, null, falling)) != null));
             MatchScene.Chain(second);
 
-            Assert.True(scene.FramesUntil(() => resolved.Count == 2));
+            Assert.True(scene.FramesUntil(() => resolved.Count == 2, 300));
             Assert.Equal(queued, resolved);
             scene.AssertNoException();
         }

@@ -165,13 +165,6 @@ namespace Game.Tests.Match
         public void Dispose()
         {
             Console.SetError(console);
-            // The scene is unloaded: its objects are destroyed, so their OnDestroy lets go of what
-            // outlives the scene (the touch input's gesture events).
-            foreach (var gameObject in UnityEngine.Object.FindObjectsOfType<GameObject>())
-            {
-                UnityEngine.Object.Destroy(gameObject);
-            }
-            Host.Step(0.1f);
             start.Dispose();
         }
     }

@@ -14,16 +14,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
+using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
     public class CheatTests
     {
-        private static void Tap(Component view, string name)
-        {
-            view.GetComponentsInChildren<Button>().Single(button => button.name == name).onClick.Invoke();
-        }
-
         [Fact]
         public void CheatsTappedInTheDebugPanelsDialogAreAppliedByTheServerAndItsFightSetupStartsABotGameInTheChosenArena()
         {

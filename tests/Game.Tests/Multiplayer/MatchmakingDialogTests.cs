@@ -33,27 +33,20 @@ namespace Game.Tests.Multiplayer
         {
             using (var menu = new MenuScene())
             {
-                try
-                {
-                    menu.Load();
-                    var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
+                menu.Load();
+                var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
 
-                    map.GetComponentsInChildren<Button>().First(button => button.transform.parent == map.transform && button.name == "Fight").onClick.Invoke();
-                    menu.Start.Run(1f);
+                map.GetComponentsInChildren<Button>().First(button => button.transform.parent == map.transform && button.name == "Fight").onClick.Invoke();
+                menu.Start.Run(1f);
 
-                    Assert.True(menu.Foreground<DefaultMatchmakingDialog>().IsOpen);
-                    Assert.True(PhotonNetwork.connected);
-                    menu.Start.Run(20f);
+                Assert.True(menu.Foreground<DefaultMatchmakingDialog>().IsOpen);
+                Assert.True(PhotonNetwork.connected);
+                menu.Start.Run(20f);
 
-                    Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
-                    Assert.Same(Resources.Load<PvPGameModeDefinition>("GameModes/PvP"), GlobalContext.GetModel<IMatchConfigurationModel>().GameMode);
-                    Assert.True(PhotonNetwork.offlineMode);
-                    Assert.True(GlobalContext.GetModel<IMatchStateModel>().IsMatchRunning);
-                }
-                finally
-                {
-                    Frames.Disconnect();
-                }
+                Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
+                Assert.Same(Resources.Load<PvPGameModeDefinition>("GameModes/PvP"), GlobalContext.GetModel<IMatchConfigurationModel>().GameMode);
+                Assert.True(PhotonNetwork.offlineMode);
+                Assert.True(GlobalContext.GetModel<IMatchStateModel>().IsMatchRunning);
             }
         }
 
@@ -68,33 +61,26 @@ namespace Game.Tests.Multiplayer
         {
             using (var menu = new MenuScene())
             {
-                try
-                {
-                    menu.Load();
-                    var toasts = Object.FindObjectOfType<ToastController>();
-                    var area = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
-                    var fight = System.Array.Find(area.GetComponentsInChildren<Button>(true), button => button.name == "Fight");
-                    PhotonNetwork.SimulateConnectionFailure();
+                menu.Load();
+                var toasts = Object.FindObjectOfType<ToastController>();
+                var area = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
+                var fight = System.Array.Find(area.GetComponentsInChildren<Button>(true), button => button.name == "Fight");
+                PhotonNetwork.SimulateConnectionFailure();
 
-                    fight.onClick.Invoke();
-                    menu.Start.Run(1f);
+                fight.onClick.Invoke();
+                menu.Start.Run(1f);
 
-                    var dialog = (DefaultMatchmakingDialog)menu.Dialogs.GetForegroundDialog();
-                    Assert.True(dialog.IsOpen);
-                    var shown = toasts.GetComponentsInChildren<ToastWidget>();
-                    Assert.Single(shown);
-                    Assert.Equal("Could not connect to photon!", shown[0].GetComponentInChildren<TMP_Text>().text);
+                var dialog = (DefaultMatchmakingDialog)menu.Dialogs.GetForegroundDialog();
+                Assert.True(dialog.IsOpen);
+                var shown = toasts.GetComponentsInChildren<ToastWidget>();
+                Assert.Single(shown);
+                Assert.Equal("Could not connect to photon!", shown[0].GetComponentInChildren<TMP_Text>().text);
 
-                    dialog.GetComponentsInChildren<Button>()[0].onClick.Invoke();
-                    menu.Start.Run(1f);
+                dialog.GetComponentsInChildren<Button>()[0].onClick.Invoke();
+                menu.Start.Run(1f);
 
-                    Assert.False(dialog.IsOpen);
-                    Assert.False(PhotonNetwork.connected);
-                }
-                finally
-                {
-                    Frames.Disconnect();
-                }
+                Assert.False(dialog.IsOpen);
+                Assert.False(PhotonNetwork.connected);
             }
         }
     }

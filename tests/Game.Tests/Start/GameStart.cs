@@ -95,6 +95,9 @@ namespace Game.Tests.Start
 
         public void Dispose()
         {
+            // The engine quits: the scenes' objects are destroyed, so their OnDestroy lets go of
+            // what outlives a scene (the touch input's gesture events).
+            Host.Reset();
             ReleaseRealtimeTimer();
             foreach (var name in GlobalContext.InstalledContexts.ToList())
             {
@@ -107,7 +110,6 @@ namespace Game.Tests.Start
             }
             // the multiplayer client keeps its connection across scenes, as the service's client does
             PhotonNetwork.Disconnect();
-            Host.Reset();
             Host.ResourcesRoot = null;
         }
 

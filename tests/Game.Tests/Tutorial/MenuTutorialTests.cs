@@ -50,8 +50,6 @@ namespace Game.Tests.Tutorial
                 menu.Start.Run(1f);
                 Assert.True(loggedIn);
                 Assert.Equal(1, menu.Profile.TutorialProgress.Value);
-                // the fight's matchmaking searches online: it is ended, as the matchmaking tests end theirs
-                Multiplayer.Frames.Disconnect();
             }
         }
     }

@@ -42,9 +42,11 @@ namespace UnityEngine.StandIn
             NextFrame.Add(action);
         }
 
-        /// <summary>Clears all objects, scenes, registrations, pending work and time.</summary>
+        /// <summary>Clears all objects, scenes, registrations, pending work and time. As when the engine
+        /// quits, the scenes' objects are destroyed first, with their OnDestroy.</summary>
         public static void Reset()
         {
+            Lifecycle.DestroyAll();
             foreach (var gameObject in GameObject.All.ToList())
             {
                 gameObject.IsDestroyed = true;

@@ -266,6 +266,18 @@ namespace UnityEngine.StandIn
         }
 
         /// <summary>Destroys every root object of the scene, at once.</summary>
+        /// <summary>Destroys every root object, active or not, with its OnDestroy.</summary>
+        internal static void DestroyAll()
+        {
+            foreach (var gameObject in GameObject.All.ToList())
+            {
+                if (gameObject && gameObject.transform.parent == null)
+                {
+                    DestroyGameObject(gameObject);
+                }
+            }
+        }
+
         internal static void DestroyScene(SceneData scene)
         {
             foreach (var gameObject in GameObject.All.ToList())
