@@ -46,9 +46,10 @@ namespace Game.Tests.Match
             scene.Load();
             var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Opponent);
 
-            // A token grows only on a grid that is not full when the cast ends, a wave (3 entries) later:
-            // the thorns are cast while the bot's grid has room for more than a wave, until one grows.
-            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment), spell => spell.name == "Thorns" && grid.Size - grid.GetEntryCount() > 3));
+            // A token grows only on a grid that is not full when the cast ends, waves (3 entries each)
+            // later: the thorns are cast while the bot's grid has room for more than two waves, until
+            // one grows.
+            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment), spell => spell.name == "Thorns" && grid.Size - grid.GetEntryCount() > 6));
             Assert.True(scene.FramesUntil(() => scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints, 300));
             scene.AssertNoException();
         }
