@@ -48,8 +48,10 @@ namespace Game.Tests.Match
 
             // A token grows only on a grid that is not full when the cast ends, waves (3 entries each)
             // later: the thorns are cast while the bot's grid has room for more than two waves, until
-            // one grows.
-            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment), spell => spell.name == "Thorns" && grid.Size - grid.GetEntryCount() > 6));
+            // one grows; a full grid of the player's is cleared with thorns too, which hurt nobody.
+            var mine = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
+            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment),
+                spell => spell.name == "Thorns" && (grid.Size - grid.GetEntryCount() > 6 || mine.IsFull)));
             Assert.True(scene.FramesUntil(() => scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints, 300));
             scene.AssertNoException();
         }
