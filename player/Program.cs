@@ -47,6 +47,9 @@ namespace Player
     {
         private const string BootScene = "LoadingScreen";
 
+        /// <summary>The core context's asset, which every scene's context component names.</summary>
+        public const string CoreContextPath = "Contexts/CoreContext";
+
         public static int Main(string[] args)
         {
             var frames = 300;
@@ -102,7 +105,7 @@ namespace Player
         private static void BuildBootScene()
         {
             var context = Add<SuperSpellSagaGameContext>("GameContext",
-                "{\"coreContext\": \"Contexts/CoreContext\", \"contextName\": \"LoadingScreen\"}");
+                "{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"LoadingScreen\"}");
 
             var dialogControllerObject = Inactive("DialogController");
             var dialogController = dialogControllerObject.AddComponent<DialogController>();
@@ -145,7 +148,7 @@ namespace Player
             UnityEngine.Object.Instantiate(Resources.Load<GameObject>("UI/Dialogs/MainDialog"), dialogController.transform, false);
             var uiConfig = root.AddComponent<UiSystemConfig>();
             Set(uiConfig, "{\"dialogController\": " + Ref(dialogController) + "}");
-            Set(root.AddComponent<MainMenuContextComponent>(), "{\"coreContext\": \"Contexts/CoreContext\", \"contextName\": \"MainMenu\", "
+            Set(root.AddComponent<MainMenuContextComponent>(), "{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"MainMenu\", "
                 + "\"uiSystemConfig\": " + Ref(uiConfig) + "}");
             var toasts = Child<ToastController>(root, "Toasts", "{\"prefab\": \"Prefabs/UI/Toast\"}");
             Set(toasts, "{\"widgetContainer\": " + Ref(toasts.transform) + "}");
@@ -174,7 +177,7 @@ namespace Player
                 + ", \"opponentHeroProjector\": " + Ref(Side(arena, "Opponent")) + "}");
             var arenaConfig = arena.AddComponent<MatchArenaConfig>();
             Set(arenaConfig, "{\"arenaProjector\": " + Ref(projector) + "}");
-            Add<MatchContextComponent>("MatchContext", "{\"coreContext\": \"Contexts/CoreContext\", \"contextName\": \"Match\", "
+            Add<MatchContextComponent>("MatchContext", "{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"Match\", "
                 + "\"spellSystemConfig\": \"Configs/SpellSystemConfig\", \"fallbackGameMode\": \"GameModes/Bot\", \"arenaConfig\": " + Ref(arenaConfig) + "}")
                 .gameObject.SetActive(true);
             var dialogController = Add<DialogController>("DialogController",

@@ -18,13 +18,11 @@ namespace Game.Tests.Start
     /// <summary>
     /// Plays the engine's part of the start for a test: the engine reads the shipped data, the
     /// start's builders make the scenes the game loads, and the boot scene's context component
-    /// installs the core context from its asset. Disposing clears
-    /// the contexts, the signals' listeners and the engine.
+    /// installs the core context from its asset. Disposing clears the contexts, the signals'
+    /// listeners and the engine.
     /// </summary>
     internal sealed class GameStart : IDisposable
     {
-        public const string CoreContextPath = "Contexts/CoreContext";
-
         public GameStart()
         {
             Host.Reset();
@@ -64,7 +62,7 @@ namespace Game.Tests.Start
             var gameObject = new GameObject("GameContext");
             gameObject.SetActive(false);
             var context = gameObject.AddComponent<SuperSpellSagaGameContext>();
-            JsonUtility.FromJsonOverwrite("{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"LoadingScreen\"}", context);
+            JsonUtility.FromJsonOverwrite("{\"coreContext\": \"" + BootScene::Player.Program.CoreContextPath + "\", \"contextName\": \"LoadingScreen\"}", context);
             gameObject.SetActive(true);
             return context;
         }

@@ -2,7 +2,6 @@ extern alias BootScene;
 
 using System.Collections.Generic;
 using System.Linq;
-using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
@@ -15,7 +14,6 @@ using CodeStage.AntiCheat.ObscuredTypes;
 using Game.Tests.Match;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
-using UnityEngine.StandIn;
 using UnityEngine.UI;
 using Xunit;
 

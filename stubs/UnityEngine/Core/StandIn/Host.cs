@@ -46,7 +46,7 @@ namespace UnityEngine.StandIn
         /// quits, the scenes' objects are destroyed first, with their OnDestroy.</summary>
         public static void Reset()
         {
-            Lifecycle.DestroyAll();
+            Lifecycle.DestroyScene(null);
             foreach (var gameObject in GameObject.All.ToList())
             {
                 gameObject.IsDestroyed = true;

@@ -265,24 +265,13 @@ namespace UnityEngine.StandIn
             }
         }
 
-        /// <summary>Destroys every root object of the scene, at once.</summary>
-        /// <summary>Destroys every root object, active or not, with its OnDestroy.</summary>
-        internal static void DestroyAll()
-        {
-            foreach (var gameObject in GameObject.All.ToList())
-            {
-                if (gameObject && gameObject.transform.parent == null)
-                {
-                    DestroyGameObject(gameObject);
-                }
-            }
-        }
-
+        /// <summary>Destroys every root object of the scene, at once, active or not; with no scene, every
+        /// root object there is.</summary>
         internal static void DestroyScene(SceneData scene)
         {
             foreach (var gameObject in GameObject.All.ToList())
             {
-                if (gameObject && gameObject.transform.parent == null && gameObject.SceneData == scene)
+                if (gameObject && gameObject.transform.parent == null && (scene == null || gameObject.SceneData == scene))
                 {
                     DestroyGameObject(gameObject);
                 }
