@@ -1,6 +1,6 @@
 // Stand-in for the multiplayer service's PhotonNetwork: the client's static entry point, as against a
 // service where no other player is online. Going online works: a connection attempt reaches the master
-// server on the next frame (and the lobby, when autoJoinLobby asks for it); a random join finds no room
+// server on the next frame (no lobby is ever joined); a random join finds no room
 // (OnPhotonRandomJoinFailed); CreateRoom makes a room that holds the local player alone, and nobody
 // joins; leaving a room goes back to the master server. Offline mode works too: the client counts as
 // connected to a master server, and CreateRoom and JoinRandomRoom make and join a room on this machine
@@ -32,7 +32,6 @@ public static class PhotonNetwork
     private static bool isOffline;
     private static bool isOnline;
     private static bool isConnecting;
-    private static bool isInLobby;
     private static bool failNextConnection;
     private static Room currentRoom;
 
@@ -78,8 +77,8 @@ public static class PhotonNetwork
     public static ConnectionState connectionState =>
         connected ? ConnectionState.Connected : isConnecting ? ConnectionState.Connecting : ConnectionState.Disconnected;
 
-    /// <summary>In the service's lobby: reached on connecting while autoJoinLobby is on, left for a room.</summary>
-    public static bool insideLobby => isInLobby;
+    /// <summary>In the service's lobby: never, no lobby is joined.</summary>
+    public static bool insideLobby => false;
 
     public static TypedLobby lobby { get; } = TypedLobby.Default;
 
@@ -131,7 +130,6 @@ public static class PhotonNetwork
 
         isOffline = false;
         isOnline = false;
-        isInLobby = false;
         if (currentRoom != null)
         {
             ExitRoom();
@@ -271,7 +269,7 @@ public static class PhotonNetwork
         ReachMaster();
     }
 
-    /// <summary>On the master server: into the lobby while autoJoinLobby is on (OnJoinedLobby), else OnConnectedToMaster.</summary>
+    /// <summary>On the master server: OnConnectedToMaster.</summary>
     private static void ReachMaster()
     {
         if (!isOnline || currentRoom != null)
@@ -279,8 +277,7 @@ public static class PhotonNetwork
             return;
         }
 
-        isInLobby = autoJoinLobby;
-        PhotonCallbacks.SendNow(isInLobby ? "OnJoinedLobby" : "OnConnectedToMaster");
+        PhotonCallbacks.SendNow("OnConnectedToMaster");
     }
 
     private static bool CanEnterRoom(string call)
@@ -303,7 +300,6 @@ public static class PhotonNetwork
     private static void EnterRoom(Room newRoom)
     {
         currentRoom = newRoom;
-        isInLobby = false;
         localPlayer.ID = LocalPlayerId;
         currentRoom.Players.Add(localPlayer);
     }

@@ -1,10 +1,8 @@
 using Assets._SuperSpellSaga.Scripts.Components.Common.Commands;
 using Assets._SuperSpellSaga.Scripts.Components.Common.Components;
 using Assets._SuperSpellSaga.Scripts.Components.Common.Models;
-using Assets._SuperSpellSaga.Scripts.Components.Common.Services;
 using Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
-using Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Signals.PhotonRequestSignals;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Registries.api;
 using GameUtilities.Communication.Registries.impl;
@@ -21,13 +19,11 @@ namespace Assets._SuperSpellSaga.Scripts.Components.Common.Configs
         {
             var connectionModel = new ConnectionModel();
             binder.BindModel<IConnectionModel>(connectionModel);
-            binder.BindService(new PhotonService());
 
             var signals = GlobalContext.Signals;
-            // The commands run when their signal fires.
-            binder.SignalBinder.BindCommand(signals.Get<ConnectToLobbySignal>(), new ConnectToLobbyCommand());
+            // The commands run when their signal fires. LeftLobbySignal has no command bound here,
+            // so LeftLobbyCommand is never triggered by this config.
             binder.SignalBinder.BindCommand(signals.Get<JoinedLobbySignal>(), new JoinedLobbyCommand(connectionModel));
-            binder.SignalBinder.BindCommand(signals.Get<LeftLobbySignal>(), new LeftLobbyCommand(connectionModel));
             binder.SignalBinder.BindCommand(signals.Get<JoinedRoomSignal>(), new JoinedRoomCommand(connectionModel));
             binder.SignalBinder.BindCommand(signals.Get<LeftRoomSignal>(), new LeftRoomCommand(connectionModel));
             

@@ -9,7 +9,7 @@ namespace Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Context
 {
     public class MatchmakingContextComponent : SuperSpellSagaGameContext
     {
-        [SerializeField] private MatchmakingConfig matchmakingConfig = new MatchmakingConfig();
+        [SerializeField] private MatchmakingConfig matchmakingConfig;
 
         /// <summary>
         /// Order matters: the Photon serializer config is yielded before the matchmaking config
