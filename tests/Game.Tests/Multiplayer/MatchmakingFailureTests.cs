@@ -22,13 +22,12 @@ namespace Game.Tests.Multiplayer
         [Fact]
         public void GoingOnlineFailsAndMatchmakingIsAborted()
         {
-            var start = new GameStart();
-            Assert.True(GlobalContext.InstallContext(new GameContext("matchmaking", new PhotonCallbacksConfig())));
-            var states = new List<EMatchmakingStates>();
-            System.Action<EMatchmakingStates> onState = states.Add;
-            GlobalContext.GetSignal<MatchmakingStateUpdatedSignal>().AddListener(onState);
-            try
+            using (new GameStart())
             {
+                Assert.True(GlobalContext.InstallContext(new GameContext("matchmaking", new PhotonCallbacksConfig())));
+                var states = new List<EMatchmakingStates>();
+                System.Action<EMatchmakingStates> onState = states.Add;
+                GlobalContext.GetSignal<MatchmakingStateUpdatedSignal>().AddListener(onState);
                 var controller = new GameObject("matchmaking").AddComponent<SuperMatchmakingController>();
                 // Its serialized data, as the scene hands it: the abort event, with no listeners.
                 JsonUtility.FromJsonOverwrite("{\"onMatchmakingAborted\":{}}", controller);
@@ -45,11 +44,6 @@ namespace Game.Tests.Multiplayer
                 Assert.Equal(1, aborted);
                 Assert.False(controller.IsMatchmakingRunning);
                 Assert.False(PhotonNetwork.connected);
-            }
-            finally
-            {
-                Frames.Disconnect();
-                start.Dispose();
             }
         }
     }
