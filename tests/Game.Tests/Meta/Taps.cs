@@ -20,6 +20,14 @@ namespace Game.Tests.Meta
             view.GetComponentsInChildren<Button>(true).First(button => button.name == name).onClick.Invoke();
         }
 
+        /// <summary>Taps the map tab's own Fight button (the area boss widget has one of its own, hidden in the menu).</summary>
+        public static void Fight(MenuScene menu)
+        {
+            var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
+            map.GetComponentsInChildren<Button>().First(button => button.transform.parent == map.transform && button.name == "Fight").onClick.Invoke();
+            menu.Start.Run(1f);
+        }
+
         /// <summary>Taps the rewards dialog's widgets until the dialog closes.</summary>
         public static void TapThroughRewards(MenuScene menu)
         {

@@ -1,11 +1,7 @@
-using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models.api;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.AreaBoss;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Matchmaking;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.Toasts.Widgets;
@@ -34,10 +30,8 @@ namespace Game.Tests.Multiplayer
             using (var menu = new MenuScene())
             {
                 menu.Load();
-                var map = menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>();
 
-                map.GetComponentsInChildren<Button>().First(button => button.transform.parent == map.transform && button.name == "Fight").onClick.Invoke();
-                menu.Start.Run(1f);
+                Taps.Fight(menu);
 
                 Assert.True(menu.Foreground<DefaultMatchmakingDialog>().IsOpen);
                 Assert.True(PhotonNetwork.connected);
@@ -51,7 +45,7 @@ namespace Game.Tests.Multiplayer
         }
 
         /// <summary>
-        /// In the menu, the area widget's fight button opens the matchmaking dialog, whose arena
+        /// In the menu, the map tab's fight button opens the matchmaking dialog, whose arena
         /// search goes online; the connection fails (the test's own call), so the menu's toast
         /// controller shows the toast about it; the dialog's cancel button aborts the search and
         /// closes the dialog.
@@ -63,12 +57,9 @@ namespace Game.Tests.Multiplayer
             {
                 menu.Load();
                 var toasts = Object.FindObjectOfType<ToastController>();
-                var area = menu.Foreground<MainDialog>().GetComponentsInChildren<AreaBossWidget>(true)[0];
-                var fight = System.Array.Find(area.GetComponentsInChildren<Button>(true), button => button.name == "Fight");
                 PhotonNetwork.SimulateConnectionFailure();
 
-                fight.onClick.Invoke();
-                menu.Start.Run(1f);
+                Taps.Fight(menu);
 
                 var dialog = (DefaultMatchmakingDialog)menu.Dialogs.GetForegroundDialog();
                 Assert.True(dialog.IsOpen);

@@ -1,7 +1,4 @@
-using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
-using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.Controllers.impl;
 using Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.General;
 using Game.Tests.Meta;
@@ -38,8 +35,7 @@ namespace Game.Tests.Tutorial
                 var hint = Object.FindObjectOfType<TutorialUIPanelScript>();
                 menu.Start.Run(0.5f);
                 hint.GetComponentInChildren<Button>().onClick.Invoke();
-                menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>().GetComponentsInChildren<Button>().First(button => button.transform.parent.GetComponent<MapTabPanel>() != null && button.name == "Fight").onClick.Invoke();
-                menu.Start.Run(1f);
+                Taps.Fight(menu);
 
                 Assert.Equal(1, finished);
                 Assert.Equal(1, menu.Profile.TutorialProgress.Value);
