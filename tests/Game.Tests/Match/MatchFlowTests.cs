@@ -26,7 +26,8 @@ using Xunit;
 namespace Game.Tests.Match
 {
     /// <summary>
-    /// A bot match of the shipped bot game mode as the game scene runs it: the match loading
+    /// A bot match of the shipped bot game mode (the menu's Play button starts it for a player past
+    /// the tutorial) as the game scene runs it: the match loading
     /// controller plays the intro, loads the arena, spells, grids and match UI and starts the
     /// match; the player chains spell scrolls through the grid input (a tap on the panel of the
     /// spell being cast shows its details), the bot casts back, and a kill ends the match with its
@@ -47,7 +48,7 @@ namespace Game.Tests.Match
         [Fact]
         public void BotMatchIsPlayedToItsResult()
         {
-            scene.Load();
+            scene.Play();
             Assert.NotNull(Object.FindObjectOfType<MatchArena>());
             Assert.Equal(2, Object.FindObjectsOfType<MatchCharacter>().Length);
             Assert.Null(Object.FindObjectOfType<MatchIntroView>());

@@ -6,6 +6,7 @@ using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
+using Assets._SuperSpellSaga.Scripts.Features.MainMenu.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.InputRules;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
@@ -14,7 +15,9 @@ using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
+using CodeStage.AntiCheat.ObscuredTypes;
 using Game.Tests.Start;
 using GameUtilities.Communication.Registries.impl;
 using HedgehogTeam.EasyTouch;
@@ -58,6 +61,24 @@ namespace Game.Tests.Match
             Assert.NotNull(start.LoadPlayer());
             GlobalContext.GetSignal<ConfigureMatchSignal>().Dispatch(Resources.Load<AGameModeDefinition>(gameModePath));
             GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Game));
+            Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>()?.IsMatchRunning == true));
+            return this;
+        }
+
+        /// <summary>
+        /// Starts as a returning player past the tutorial (the device keeps the next tutorial level
+        /// past the last one; the server, the menu tutorials played), loads the menu scene and taps
+        /// its Play button, which configures the bot game mode and loads the game scene; runs its
+        /// frames until the match runs.
+        /// </summary>
+        public MatchScene Play()
+        {
+            ObscuredPrefs.SetInt("tutorial_level_index", int.MaxValue);
+            start.LoadPlayer().TutorialProgress.Value = int.MaxValue;
+            SetTutorialProgressBackendRequest.SendRequest(int.MaxValue, false);
+            GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Menu));
+            start.Run(1f);
+            Meta.Taps.Tap(UnityEngine.Object.FindObjectOfType<MainMenuPlayButton>(), "Play");
             Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>()?.IsMatchRunning == true));
             return this;
         }
