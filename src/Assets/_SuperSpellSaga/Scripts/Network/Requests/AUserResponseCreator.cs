@@ -210,7 +210,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
         }
 
         /// <summary>
-        /// A hero the player lacks joins locked; once the runes reach his unlock price he is unlocked.
+        /// A hero the player lacks joins locked; once the runes reach his unlock price he is unlocked
+        /// and the price spent.
         /// </summary>
         private static void GrantRunes(BackendUser user, BackendRewardResult rewardResult, CharacterDefinition heroDefinition, int value)
         {
@@ -225,6 +226,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network.Requests
             if (hero.level == 0 && hero.runes >= heroDefinition.RunesToUnlock)
             {
                 hero.level = 1;
+                hero.runes -= heroDefinition.RunesToUnlock;
             }
             rewardResult.heroDefinitionIdToRunesList.Add(new IntPair { valueOne = heroDefinition.Id, valueTwo = value });
         }
