@@ -1,13 +1,14 @@
 // Stand-in for the native device-locale plugin: it answers from the machine's culture
-// (CultureInfo.CurrentCulture) instead of asking the phone's settings.
+// (CultureInfo.CurrentCulture) instead of asking the phone's settings, the language as the culture
+// name that its caller (LocalizationService) compares with the cultures of the game's data.
 using System.Globalization;
 
 public static class PreciseLocale
 {
-    /// <summary>The two-letter language of the machine's culture, e.g. "en" or "de".</summary>
+    /// <summary>The name of the machine's culture, e.g. "en-US" or "de-DE".</summary>
     public static string GetLanguageID()
     {
-        return CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
+        return CultureInfo.CurrentCulture.Name;
     }
 
     /// <summary>The two-letter region of the machine's culture, e.g. "US"; the invariant culture

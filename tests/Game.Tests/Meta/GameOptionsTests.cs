@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Services;
 using Assets._SuperSpellSaga.Scripts.Features.Localization.Signals;
@@ -15,10 +16,23 @@ using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
 {
-    public class GameOptionsTests
+    public class GameOptionsTests : System.IDisposable
     {
+        private readonly CultureInfo culture = CultureInfo.CurrentCulture;
+
+        public GameOptionsTests()
+        {
+            // the device is German
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        }
+
+        public void Dispose()
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
+
         [Fact]
-        public void OptionsOpenedFromTheMapSwitchTheLanguageAndKeepTheSoundsTurnedOff()
+        public void OptionsOpenedFromTheMapOfAGermanDeviceSwitchTheLanguageAndKeepTheSoundsTurnedOff()
         {
             using (var menu = new MenuScene())
             {
@@ -30,19 +44,19 @@ namespace Game.Tests.Meta
                 var title = options.GetComponentsInChildren<TextMeshProUGUI>().Single(text => text.name == "Title");
                 var languages = options.GetComponentsInChildren<LanguageSelectionWidget>();
                 var localization = GlobalContext.GetService<LocalizationService>();
-                Assert.Equal("Options", title.text);
+                Assert.Equal("Optionen", title.text);
                 Assert.Equal("1.0.0 #1", options.GetComponentsInChildren<TextMeshProUGUI>().Single(text => text.name == "Version").text);
 
-                // the list offers only the languages of the data; the player picks German
+                // the list offers only the languages of the data; the player picks English
                 Assert.Equal(new[] { "en-US", "de-DE" }, languages.Select(cell => cell.GetComponentInChildren<TextMeshProUGUI>().text));
-                languages[1].GetComponent<Button>().onClick.Invoke();
+                languages[0].GetComponent<Button>().onClick.Invoke();
                 GlobalContext.GetSignal<ChangeLanguageSignal>().Dispatch("fr-FR");
                 menu.Start.Run(0.5f);
 
-                Assert.Equal("Optionen", title.text);
-                Assert.Equal("de-DE", localization.GetCurrentLanguage().languageCode);
+                Assert.Equal("Options", title.text);
+                Assert.Equal("en-US", localization.GetCurrentLanguage().languageCode);
                 Assert.Equal("|no_such_key|", localization.GetText("no_such_key"));
-                Assert.Equal(new[] { false, true }, languages.Select(cell => cell.transform.GetChild(1).gameObject.activeSelf));
+                Assert.Equal(new[] { true, false }, languages.Select(cell => cell.transform.GetChild(1).gameObject.activeSelf));
 
                 // the player turns the music off, then the sound effects
                 var audio = GlobalContext.GetService<AudioPlayerService>();
