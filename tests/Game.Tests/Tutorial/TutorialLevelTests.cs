@@ -46,6 +46,7 @@ namespace Game.Tests.Tutorial
             // The level's last round ends a moment after the hit that kills the opponent, and its
             // last dialogue is tapped on too.
             TutorialController tutorial = null;
+            var chains = 0;
             Assert.True(scene.FramesUntil(() =>
             {
                 var dialogue = Object.FindObjectOfType<DialogueTutorialPanelScript>();
@@ -57,6 +58,13 @@ namespace Game.Tests.Tutorial
                 {
                     var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
                     MatchScene.Chain(paths.Dequeue().Select(coordinate => (IGridEntry)grid.GetEntry(coordinate)).ToArray());
+                    chains++;
+                }
+                // once, after the first path has hit the opponent, the player chains the next wave before its path shows
+                else if (chains == 1 && scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints && MatchScene.FindChain(scene.Me) is IGridEntry[] early)
+                {
+                    MatchScene.Chain(early);
+                    chains++;
                 }
                 tutorial = tutorial ?? Object.FindObjectOfType<TutorialController>();
                 return result != null && !tutorial.IsRunning;

@@ -85,12 +85,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
                     }));
             });
 
-            // This runs as the iterator advances, not as a step, so it fires straight after the
-            // custom step above has been handed out. If that step runs its action later, input
-            // ends up enabled; order matters here.
-            GlobalContext.GetSignal<SetInputAllowedSignal>()
-                .Dispatch(false);
             yield return new WaitForSpellCastTutorialStep(true);
+            // Input is locked once the path is cast, so the next wave waits for its own path.
+            yield return new SetPlayerInputAllowedTutorialStep(false);
 
             yield return new WaitForPlayerDamagedTutorialStep(opponent);
             yield return new DelayTutorialStep(1.00f);
