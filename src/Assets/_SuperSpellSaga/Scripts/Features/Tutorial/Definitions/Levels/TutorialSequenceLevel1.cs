@@ -33,8 +33,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
 
 
         /// <summary>
-        /// Steps are yielded lazily, so each one is built only when the controller asks for it,
-        /// after the one before has finished.
+        /// The controller reads the whole sequence when it registers the steps, so whatever must
+        /// happen in its turn is a step of its own.
         /// </summary>
         public override IEnumerable<ITutorialStep> GetTutorialSteps(ITutorialController controller)
         {
