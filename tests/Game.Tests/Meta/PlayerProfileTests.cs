@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.PlayerProfile;
@@ -23,6 +24,8 @@ namespace Game.Tests.Meta
                 menu.Load();
                 var toasts = new List<string>();
                 GlobalContext.GetSignal<ShowToastSignal>().AddListener(toast => toasts.Add(toast.MessageLocaKey));
+                var widget = menu.Foreground<MainDialog>().GetComponentInChildren<PlayerInfoWidget>().GetComponentInChildren<TextMeshProUGUI>();
+                Assert.Equal((string)menu.Profile.PlayerName, widget.text);
                 Tap(menu.Foreground<MainDialog>().GetComponentInChildren<MapTabPanel>(), "PlayerProfile");
                 menu.Start.Run(1f);
                 var profile = menu.Foreground<PlayerProfileDialog>();
@@ -48,6 +51,7 @@ namespace Game.Tests.Meta
                 Assert.Equal(new[] { "Player name updated!", "label_invalidPlayerName" }, toasts);
                 Assert.Same(profile, menu.Dialogs.GetForegroundDialog());
                 Assert.Equal("Merlin", name.text);
+                Assert.Equal("Merlin", widget.text);
                 // the server kept the name: the next login brings it back
                 GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
                 menu.Start.Run(1f);
