@@ -80,6 +80,13 @@ namespace Game.Tests.Meta
 
                 Assert.Same(spellTree.GetSpell(4), spellTree.GetActiveSpell(0));
                 Assert.Equal(-1, (int)spellTree.GetSpell(1).SlotIndex);
+                // closing the tree sends the deck to the server: the next login brings it back
+                Tap(tree, "Close");
+                menu.Start.Run(1f);
+                GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
+                menu.Start.Run(1f);
+                spellTree = menu.Profile.ActiveCharacter.SpellTree;
+                Assert.Same(spellTree.GetSpell(4), spellTree.GetActiveSpell(0));
             }
         }
 
