@@ -138,7 +138,8 @@ namespace Player
 
         /// <summary>The main menu: its context with the UI config, the dialog controller holding the
         /// main dialog, the toasts, the menu tutorials in the order of their progress, the play
-        /// button, and the debug panel, which the live build's disabler (inactive here) would remove.</summary>
+        /// button, and the debug panel with its three buttons, which the live build's disabler
+        /// (inactive here) would remove.</summary>
         private static void BuildMenuScene()
         {
             var root = Inactive("MainMenu");
@@ -158,17 +159,21 @@ namespace Player
             var play = Child<MainMenuPlayButton>(root, "Play", "{\"tutorialGameMode\": \"GameModes/Tutorial\", \"botGameMode\": \"GameModes/Bot\"}");
             Button(play.gameObject, play, "Play");
             var debugCanvas = Child<MainMenuDebugPanel>(root, "DebugCanvas", "{}");
-            var cheats = new GameObject("Cheats");
-            cheats.transform.SetParent(debugCanvas.transform, false);
-            Button(cheats, debugCanvas, "UnlockAll");
+            foreach (var action in new[] { "UnlockAll", "DeletePlayer", "ResetTutorialProgress" })
+            {
+                var button = new GameObject(action);
+                button.transform.SetParent(debugCanvas.transform, false);
+                Button(button, debugCanvas, action);
+            }
             var live = Child<LiveDisabler>(root, "Live", "{\"objectToDisable\": " + Ref(debugCanvas.gameObject) + "}");
             live.gameObject.SetActive(false);
             root.SetActive(true);
         }
 
         /// <summary>The game scene: the arena projector with its two sides, the match context with the
-        /// bot game mode for a match that nothing configured, the dialog controller with the match's
-        /// UI service, and the loader with the match loading controller.</summary>
+        /// bot game mode for a match that nothing configured, the PvP match context, which reads the
+        /// configured game mode, the dialog controller with the match's UI service, and the loader
+        /// with the match loading controller.</summary>
         private static void BuildGameScene()
         {
             var arena = new GameObject("Arena");
@@ -180,6 +185,7 @@ namespace Player
             Add<MatchContextComponent>("MatchContext", "{\"coreContext\": \"" + CoreContextPath + "\", \"contextName\": \"Match\", "
                 + "\"spellSystemConfig\": \"Configs/SpellSystemConfig\", \"fallbackGameMode\": \"GameModes/Bot\", \"arenaConfig\": " + Ref(arenaConfig) + "}")
                 .gameObject.SetActive(true);
+            Add<PvPMatchContextComponent>("PvPMatchContext", "{\"contextName\": \"PvPMatch\"}").gameObject.SetActive(true);
             var dialogController = Add<DialogController>("DialogController",
                 "{\"commonDialogProvider\": \"UI/CommonDialogs\", \"sceneDialogProvider\": \"UI/GameDialogs\"}");
             Set(dialogController.gameObject.AddComponent<UIMatchService>(), "{\"dialogController\": " + Ref(dialogController) + "}");

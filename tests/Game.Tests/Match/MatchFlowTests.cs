@@ -106,6 +106,8 @@ namespace Game.Tests.Match
             Assert.True(scene.ChainUntil(() => reward != null));
 
             Assert.Same(scene.Me, result.Winner);
+            // the PvP match context's command took the result
+            Assert.Contains("PvP match won", scene.Output);
             Assert.Equal(EConditionType.MATCH_REWARD, reward.ConditionType);
             var victory = Assert.IsType<MatchResultDialog>(scene.Dialogs.GetForegroundDialog()).GetComponentInChildren<MatchVictoryWidget>();
             Assert.True(scene.FramesUntil(() => reward.Rewards.All(r => victory.GetComponentsInChildren<CurrencyRewardCell>()

@@ -35,7 +35,9 @@ namespace Game.Tests.Match
 
         private readonly GameStart start = new GameStart();
         private readonly System.IO.StringWriter log = new System.IO.StringWriter();
+        private readonly System.IO.StringWriter output = new System.IO.StringWriter();
         private readonly System.IO.TextWriter console = Console.Error;
+        private readonly System.IO.TextWriter consoleOut = Console.Out;
 
         /// <summary>The scene's dialog controller, which finds its dialogs in the shipped dialog providers.</summary>
         public DialogController Dialogs => UnityEngine.Object.FindObjectOfType<DialogController>();
@@ -46,6 +48,7 @@ namespace Game.Tests.Match
         public MatchScene()
         {
             Console.SetError(log);
+            Console.SetOut(output);
             lastTouch = float.MinValue;
         }
 
@@ -61,6 +64,9 @@ namespace Game.Tests.Match
             Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>()?.IsMatchRunning == true));
             return this;
         }
+
+        /// <summary>What the game logged as information.</summary>
+        public string Output => output.ToString();
 
         public SuperSpellPlayer Me => GlobalContext.GetModel<IPlayerModel>().GetPlayers().First(p => p.IsLocalPlayer);
 
@@ -165,6 +171,7 @@ namespace Game.Tests.Match
         public void Dispose()
         {
             Console.SetError(console);
+            Console.SetOut(consoleOut);
             start.Dispose();
         }
     }

@@ -3,6 +3,7 @@ using Assets._SuperSpellSaga.Scripts.Cheats;
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Debugging;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
+using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Models;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Arena.impl;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes.api;
@@ -56,6 +57,28 @@ namespace Game.Tests.Meta
                 Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
                 var bot = Assert.IsType<BotGameModeDefinition>(gameMode);
                 Assert.Equal("Arenas/Meadow", Assert.IsType<PathArenaProvider>(bot.GetArenaProvider()).GetArenaAssetPath());
+            }
+        }
+
+        [Fact]
+        public void DeletePlayerInTheDebugPanelStartsTheGameAgainAsANewDevice()
+        {
+            using (var menu = new MenuScene())
+            {
+                menu.Load();
+                IGameMode configured = null;
+                GlobalContext.GetSignal<ConfigureMatchSignal>().AddListener(mode => configured = mode);
+
+                Tap(Object.FindObjectOfType<MainMenuDebugPanel>(), "DeletePlayer");
+                menu.Start.Run(3f);
+
+                // the identity pool's new id got a new player, whose tutorial match is asked for
+                var profile = GlobalContext.GetModel<IGameState>().Profile;
+                Assert.NotEqual(menu.Profile.PlayerId.ToString(), profile.PlayerId.ToString());
+                Assert.False(string.IsNullOrEmpty(profile.PlayerTag));
+                Assert.Equal(-1, (int)profile.TutorialProgress.Value);
+                Assert.IsType<TutorialGameModeDefinition>(configured);
+                Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
             }
         }
     }

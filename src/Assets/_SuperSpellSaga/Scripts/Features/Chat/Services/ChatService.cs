@@ -66,9 +66,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Chat.Services
         private void OnUpdate()
         {
             PlayerProfileVO profile = GlobalContext.GetModel<IGameState>().Profile;
-            // No connection is kept while the profile has at most one friend entry (itself), no
-            // Facebook id and no sharing link.
-            if (profile.Friends.Value.Count <= 1 && string.IsNullOrEmpty(profile.PublicProfile.FacebookId) && !GlobalContext.GetService<SharingService>().HasCreatedSharingLink())
+            // No connection is kept before a login has brought the public profile, nor while the
+            // profile has at most one friend entry (itself), no Facebook id and no sharing link.
+            if (profile.PublicProfile == null || profile.Friends.Value.Count <= 1 && string.IsNullOrEmpty(profile.PublicProfile.FacebookId) && !GlobalContext.GetService<SharingService>().HasCreatedSharingLink())
             {
                 return;
             }
