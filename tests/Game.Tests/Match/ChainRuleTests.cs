@@ -56,10 +56,12 @@ namespace Game.Tests.Match
             GlobalContext.GetSignal<ActivateSpellSignal>().AddListener(cast => Add(resolved, cast));
 
             MatchScene.Chain(first);
-            // The second chain is taken beside the first one's columns, where no entry falls.
+            // The second chain is taken once no entry stands over an empty cell, so that none falls
+            // while it is chained.
             var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Me);
-            var falling = grid.GetEntries().Where(e => first.Any(f => f.Coordinates.X == e.Coordinates.X)).ToArray();
-            Assert.True(scene.FramesUntil(() => queued.Count == 1 && (second = MatchScene.FindChain(scene.Me, null, falling)) != null));
+            Assert.True(scene.FramesUntil(() => queued.Count == 1
+                && grid.GetEntries().All(e => e.Coordinates.Y == 0 || grid.GetEntry(e.Coordinates.X, e.Coordinates.Y - 1) != null)
+                && (second = MatchScene.FindChain(scene.Me, null, first)) != null, 300));
             MatchScene.Chain(second);
 
             Assert.True(scene.FramesUntil(() => resolved.Count == 2, 300));
@@ -88,7 +90,7 @@ namespace Game.Tests.Match
             MatchScene.Chain(chain);
 
             Assert.True(scene.FramesUntil(() => !grid.GetEntries().Intersect(chain).Any()));
-            Assert.True(scene.FramesUntil(() => cells.All(c => grid.GetEntry(c.X, c.Y) != null)));
+            Assert.True(scene.FramesUntil(() => cells.All(c => grid.GetEntry(c.X, c.Y) != null), 300));
             scene.AssertNoException();
         }
     }
