@@ -124,14 +124,17 @@ namespace Game.Tests.Match
 
         /// <summary>
         /// Plays as the player: each frame, chains the scrolls of a spell (any spell if none is
-        /// given) when the grid holds them, or any chain when a full grid holds none, until the
+        /// given) when the grid holds them and the moment is ready (any moment if no readiness is
+        /// given), keeping them till then, or any chain when a full grid holds none, until the
         /// condition holds; says whether it held.
         /// </summary>
-        public bool ChainUntil(Func<bool> condition, Func<SpellDefinition, bool> spell = null, int max = 3000)
+        public bool ChainUntil(Func<bool> condition, Func<SpellDefinition, bool> spell = null, Func<bool> ready = null, int max = 3000)
         {
             return FramesUntil(() =>
             {
-                var chain = FindChain(Me, spell) ?? (GlobalContext.GetModel<IGridModel>().GetGrid(Me).IsFull ? FindChain(Me) : null);
+                var chain = FindChain(Me, spell);
+                chain = chain != null ? (ready == null || ready() ? chain : null)
+                    : GlobalContext.GetModel<IGridModel>().GetGrid(Me).IsFull ? FindChain(Me) : null;
                 if (chain != null)
                 {
                     Chain(chain);
