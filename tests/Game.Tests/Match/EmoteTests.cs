@@ -1,7 +1,9 @@
 using System.Linq;
+using Assets._SuperSpellSaga.Scripts.Features.Emotes.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.Emotes.UI;
 using _SuperSpellSaga.Scripts;
 using _SuperSpellSaga.Scripts.Features.Emotes;
+using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -10,8 +12,8 @@ namespace Game.Tests.Match
 {
     /// <summary>
     /// The match UI's emote panel in a bot match of the shipped data: it holds the game database's
-    /// emotes; a tapped entry shows its emote over the player; the bot emotes on its own as the
-    /// match goes on.
+    /// emotes; a tapped entry shows its emote over the player and closes the panel; the bot emotes
+    /// on its own after a hit.
     /// </summary>
     [Collection("GlobalContext")]
     public class EmoteTests : System.IDisposable
@@ -36,17 +38,23 @@ namespace Game.Tests.Match
             var localAnchor = Child(emotes, "Local");
             var entries = emotes.GetComponentsInChildren<EmoteEntryRenderer>(true);
             var panel = Child(emotes, "Selection").GetComponent<VisbilityAnimator>();
-            Child(emotes, "Open").GetComponent<Button>().onClick.Invoke();
+            var open = Child(emotes, "Open").GetComponent<Button>();
+            open.onClick.Invoke();
             Assert.True(panel.IsVisible);
 
             entries[0].GetComponent<Button>().onClick.Invoke();
+            open.onClick.Invoke();
             entries[1].GetComponent<Button>().onClick.Invoke();
 
             Assert.Equal(2, localAnchor.childCount);
             Assert.False(panel.IsVisible);
             Assert.True(localAnchor.GetChild(1).GetComponent<PlayableComponent>().IsPlaying);
-            var opponentAnchor = Child(emotes, "Opponent");
-            Assert.True(scene.ChainUntil(() => opponentAnchor.childCount > 0));
+            // The bot greets within three seconds of the start; after that it emotes on a hit (or a block).
+            scene.Frames(40);
+            var reacted = false;
+            GlobalContext.GetSignal<ShowMatchEmoteSignal>().AddListener(emote => reacted |= emote.Player == scene.Opponent);
+            Assert.True(scene.ChainUntil(() => reacted));
+            Assert.True(Child(emotes, "Opponent").childCount > 0);
             scene.AssertNoException();
         }
     }
