@@ -33,6 +33,9 @@ namespace Game.Tests.Match
         [Fact]
         public void TappedEmotesAreShownAndTheBotEmotesToo()
         {
+            // The bot draws its chattiness (0 to 2 times its definition's) from the engine's random
+            // numbers; they start from a known state, so it is near its definition's, not near none.
+            Random.InitState(2);
             scene.Load();
             var emotes = Object.FindObjectOfType<EmoteManager>();
             var localAnchor = Child(emotes, "Local");
