@@ -15,7 +15,6 @@ using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using CodeStage.AntiCheat.ObscuredTypes;
 using Game.Tests.Start;
@@ -77,8 +76,7 @@ namespace Game.Tests.Match
         public MatchScene Play()
         {
             ObscuredPrefs.SetInt("tutorial_level_index", int.MaxValue);
-            start.LoadPlayer().TutorialProgress.Value = int.MaxValue;
-            SetTutorialProgressBackendRequest.SendRequest(int.MaxValue, false);
+            start.FinishMenuTutorials(start.LoadPlayer());
             GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Menu));
             start.Run(1f);
             Meta.Taps.Tap(UnityEngine.Object.FindObjectOfType<MainMenuPlayButton>(), "Play");

@@ -3,7 +3,6 @@ using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
-using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using Assets._SuperSpellSaga.Scripts.UISystem.Controllers;
 using Assets._SuperSpellSaga.Scripts.UISystem.View.impl;
 using Game.Tests.Start;
@@ -32,9 +31,7 @@ namespace Game.Tests.Meta
             Profile = Start.LoadPlayer();
             if (!tutorials)
             {
-                Profile.TutorialProgress.Value = int.MaxValue;
-                SetTutorialProgressBackendRequest.SendRequest(int.MaxValue, false);
-                Start.Run(1f);
+                Start.FinishMenuTutorials(Profile);
             }
         }
 

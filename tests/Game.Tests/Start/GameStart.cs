@@ -9,6 +9,7 @@ using Assets._SuperSpellSaga.Scripts.Features.Multiplayer;
 using Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.Entities;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs;
 using Assets._SuperSpellSaga.Scripts.GameContexts;
+using Assets._SuperSpellSaga.Scripts.Network.Requests;
 using GameUtilities.Communication.Registries.impl;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -80,6 +81,17 @@ namespace Game.Tests.Start
             GlobalContext.GetSignal<LoadLocalPlayerDataSignal>().Dispatch();
             Run(1f);
             return profile;
+        }
+
+        /// <summary>
+        /// The player has played the menu tutorials, as the cheat dialog's tutorial cheat keeps it on
+        /// the server; after a second of frames.
+        /// </summary>
+        public void FinishMenuTutorials(PlayerProfileVO profile)
+        {
+            profile.TutorialProgress.Value = int.MaxValue;
+            SetTutorialProgressBackendRequest.SendRequest(int.MaxValue, false);
+            Run(1f);
         }
 
         /// <summary>Runs the frames of the given number of seconds at 30 frames a second.</summary>
