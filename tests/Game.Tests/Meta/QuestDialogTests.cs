@@ -1,3 +1,4 @@
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.RewardWidgets;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
@@ -30,7 +31,9 @@ namespace Game.Tests.Meta
                 Assert.Equal(520, (int)menu.Profile.SoftCurrency);
                 // the server fills the slot again with a quest not started yet
                 Assert.Equal(MapReward.ERewardStates.NotStarted, menu.Profile.MapSlots[0].ActiveMapReward.GetState());
-                // the rewards dialog's intro hides; the player taps to see every reward at once
+                // the rewards dialog's quest intro names the Mage, who went on the quest
+                Assert.Equal("Mage gained experience", menu.Foreground<RewardsDialog>().GetComponentInChildren<QuestRewardIntro>().GetComponentInChildren<TextMeshProUGUI>().text);
+                // the intro hides; the player taps to see every reward at once
                 var rewards = menu.Foreground<RewardsDialog>().GetComponentInChildren<CurrenciesRewardWidget>();
                 ((IPointerDownHandler)rewards).OnPointerDown(new PointerEventData(EventSystem.current));
                 Assert.Equal("x20", rewards.GetComponentInChildren<CurrencyRewardCell>().GetComponentInChildren<TextMeshProUGUI>().text);

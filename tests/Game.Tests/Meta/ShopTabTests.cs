@@ -1,10 +1,13 @@
 using System.Linq;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.Intros;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Shop;
 using Assets._SuperSpellSaga.Scripts.Meta.Definitions;
 using Assets._SuperSpellSaga.Scripts.Meta.Shop;
 using Assets._SuperSpellSaga.Scripts.UISystem.Common.Dialogs;
 using GameUtilities.Communication.Registries.impl;
+using TMPro;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
@@ -32,6 +35,8 @@ namespace Game.Tests.Meta
                 // the player taps the rune pack, then the spellbook and its details' buy button
                 Pack(shop, EShopPackageCategory.Runes).Button.onClick.Invoke();
                 menu.Start.Run(2f);
+                // the rewards dialog's shop intro shows the pack's name
+                Assert.Equal("Rune Pouch", menu.Foreground<RewardsDialog>().GetComponentInChildren<ShopRewardIntro>().GetComponentInChildren<TextMeshProUGUI>().text);
                 TapThroughRewards(menu);
                 Pack(shop, EShopPackageCategory.Spellbooks).Button.onClick.Invoke();
                 menu.Start.Run(1f);
