@@ -56,14 +56,15 @@ namespace Game.Tests.Match
 
         /// <summary>
         /// Configures the match with the game mode (a path of the shipped data) and loads the game
-        /// scene, as the menu's play button does; runs its frames until the match runs.
+        /// scene, as the menu's play button does; runs its frames until the match runs (or until the
+        /// condition given holds).
         /// </summary>
-        public MatchScene Load(string gameModePath = BotGameMode)
+        public MatchScene Load(string gameModePath = BotGameMode, Func<bool> until = null)
         {
             Assert.NotNull(start.LoadPlayer());
             GlobalContext.GetSignal<ConfigureMatchSignal>().Dispatch(Resources.Load<AGameModeDefinition>(gameModePath));
             GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Game));
-            Assert.True(FramesUntil(() => GlobalContext.GetModel<IMatchStateModel>()?.IsMatchRunning == true));
+            Assert.True(FramesUntil(until ?? (() => GlobalContext.GetModel<IMatchStateModel>()?.IsMatchRunning == true)));
             return this;
         }
 
