@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's Coroutine: a routine started by a MonoBehaviour and stepped on the
-// host's frames; another coroutine may yield it to wait for its end.
+// host's frames; another coroutine may yield it to wait for its end, and goes on as it ends (a stopped one
+// never ends), as in the engine.
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine.StandIn;

@@ -48,9 +48,9 @@ namespace UnityEngine.StandIn
             }
         }
 
-        /// <summary>Resumes the coroutines waiting on the operation as it completes, as the engine does: a
-        /// coroutine waiting on a scene load goes on before the loaded scripts' Start.</summary>
-        internal static void ResumeWaitingOn(AsyncOperation operation)
+        /// <summary>Resumes the coroutines waiting on the operation or coroutine as it completes, as the engine
+        /// does: a coroutine waiting on a scene load goes on before the loaded scripts' Start.</summary>
+        internal static void ResumeWaitingOn(YieldInstruction operation)
         {
             foreach (var coroutine in Running.Where(c => c.Waiting == operation).ToList())
             {
@@ -82,8 +82,9 @@ namespace UnityEngine.StandIn
             {
                 case WaitForSeconds _:
                     return Time.time >= coroutine.WaitUntilTime;
-                case Coroutine other:
-                    return other.Done;
+                case Coroutine _:
+                    // Goes on only as that one ends (ResumeWaitingOn); a stopped one never ends.
+                    return false;
                 case AsyncOperation operation:
                     return operation.isDone;
                 default:
@@ -118,6 +119,7 @@ namespace UnityEngine.StandIn
                     if (coroutine.Stack.Count == 0)
                     {
                         coroutine.Stop();
+                        ResumeWaitingOn(coroutine);
                         return;
                     }
                     continue;
