@@ -3,7 +3,6 @@ using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.impl;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollVisualizers;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using GameUtilities.Communication.Registries.impl;
 using Xunit;
 
@@ -29,13 +28,9 @@ namespace Game.Tests.Match
         {
             scene.Load();
             var grids = GlobalContext.GetModel<IGridModel>();
-            var botGrid = grids.GetGrid(scene.Opponent);
-            var bot = GlobalContext.GetModel<IMatchPlayerInputModel>().GetPlayerInputState(scene.Opponent);
 
-            // The thorns are kept till the bot's grid has room for a token, as in the thorns test; the
-            // grown token's view flies to its cell.
-            Assert.True(scene.ChainUntil(() => botGrid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment),
-                spell => spell.name == "Thorns", () => botGrid.Size - botGrid.GetEntryCount() > 3 || bot.CurrentSpellChain.ChainLength > 3));
+            // A token grown by the thorns on the bot's grid flies to its cell.
+            Assert.True(scene.GrowThornsOnTheBot());
             var opponentViews = grids.GridProjector.OpponentGrid;
             Assert.True(scene.FramesUntil(() => opponentViews.GetComponentsInChildren<AGridEntryVisualizer>().Any(view =>
                 view.GridEntry.Attachment is TokenEntryAttachment && view.GridEntry.IsOnGrid

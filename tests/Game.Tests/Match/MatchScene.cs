@@ -5,6 +5,7 @@ using Assets._SuperSpellSaga.Scripts.Features.Common.api;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
+using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.impl;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.GameModes;
 using Assets._SuperSpellSaga.Scripts.Features.MainMenu.Views;
 using Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.InputRules;
@@ -167,6 +168,21 @@ namespace Game.Tests.Match
                 }
                 return condition();
             }, max);
+        }
+
+        /// <summary>
+        /// Chains the thorns until a token grows on the bot's grid; says whether it grew. A token grows
+        /// only on a grid that is not full when the cast ends, a wave (3 entries) after the chain: the
+        /// thorns are kept till the bot's grid has room for more than a wave, or the bot chains more
+        /// than three entries, which leaves that room; a full grid of the player's is cleared with
+        /// another chain only when it holds no thorns.
+        /// </summary>
+        public bool GrowThornsOnTheBot()
+        {
+            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(Opponent);
+            var bot = GlobalContext.GetModel<IMatchPlayerInputModel>().GetPlayerInputState(Opponent);
+            return ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment),
+                spell => spell.name == "Thorns", () => grid.Size - grid.GetEntryCount() > 3 || bot.CurrentSpellChain.ChainLength > 3);
         }
 
         /// <summary>Runs frames until the condition holds, at most the given number; says whether it held.</summary>

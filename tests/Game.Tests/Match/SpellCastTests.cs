@@ -1,8 +1,4 @@
-using System.Linq;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls;
-using Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.impl;
-using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Models;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs;
@@ -48,15 +44,7 @@ namespace Game.Tests.Match
         public void ThornsTokenHurtsTheOpponentOverTime()
         {
             scene.Load();
-            var grid = GlobalContext.GetModel<IGridModel>().GetGrid(scene.Opponent);
-
-            // A token grows only on a grid that is not full when the cast ends, a wave (3 entries) after
-            // the chain: the thorns are kept till the bot's grid has room for more than a wave, or the bot
-            // chains more than three entries, which leaves that room; a full grid of the player's is
-            // cleared with another chain only when it holds no thorns.
-            var bot = GlobalContext.GetModel<IMatchPlayerInputModel>().GetPlayerInputState(scene.Opponent);
-            Assert.True(scene.ChainUntil(() => grid.GetEntries().Any(e => e.Attachment is TokenEntryAttachment),
-                spell => spell.name == "Thorns", () => grid.Size - grid.GetEntryCount() > 3 || bot.CurrentSpellChain.ChainLength > 3));
+            Assert.True(scene.GrowThornsOnTheBot());
             Assert.True(scene.FramesUntil(() => scene.Opponent.Hitpoints < scene.Opponent.MaxHitpoints, 300));
             scene.AssertNoException();
         }
