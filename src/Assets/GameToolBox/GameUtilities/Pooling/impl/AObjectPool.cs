@@ -83,7 +83,11 @@ namespace Assets.GameToolBox.GameUtilities.Pooling.impl
 
 				// Drops all idle instances and retries.
 				Clear();
-				return Get();
+				instance = CreateInstance();
+				if (instance == null)
+				{
+					return instance;
+				}
 			}
 
 			BeforeGet(instance);
