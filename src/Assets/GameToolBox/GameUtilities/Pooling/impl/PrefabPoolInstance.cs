@@ -83,6 +83,9 @@ namespace Assets.GameToolBox.GameUtilities.Pooling.impl
             {
                 instance = pool.Get();
             } while (instance == null);
+            // Handed-out instances leave this host's pool container, so clearing the pool does not
+            // destroy instances still in use.
+            instance.transform.SetParent(null, false);
             // Ensures the component exists so Pool can later find the right pool by its stored
             // prefab ID.
             var poolable = instance.RequireComponent<PoolableComponent>();
