@@ -28,6 +28,15 @@ namespace Assets.GameToolBox.UnityUtilities.Coroutines.impl
             }
         }
 
+        private void OnDisable()
+        {
+            if (IsPlaying)
+            {
+                Stop();
+                playOnEnable = true;
+            }
+        }
+
         public void AddToSequence(Func<IEnumerator> routine)
         {
             sequence.Add(routine);
@@ -64,6 +73,7 @@ namespace Assets.GameToolBox.UnityUtilities.Coroutines.impl
         public void Stop()
         {
             StopAllCoroutines();
+            IsPlaying = false;
         }
 
         private IEnumerator PlaySequence()
