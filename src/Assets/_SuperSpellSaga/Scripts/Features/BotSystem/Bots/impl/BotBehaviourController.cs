@@ -675,7 +675,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Bots.impl
                         case EBotReactionCastStrategy.EFFICIENT:
                             // Integer division by chain length ranks by value per tile; values
                             // within one of each other rank as equal.
-                            return predictedA / a.ChainLength - predictedB / b.ChainLength;
+                            return predictedB / b.ChainLength - predictedA / a.ChainLength;
                         case EBotReactionCastStrategy.STRONGEST:
                             return predictedB - predictedA;
                     }
