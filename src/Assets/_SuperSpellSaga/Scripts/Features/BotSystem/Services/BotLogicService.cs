@@ -69,9 +69,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.BotSystem.Services
 
                 if (activeSpell != null)
                 {
-                    // For active effects the second argument of Matches is the cast power, while
-                    // the casting branch passes the spell length.
-                    if (spellsDefinition == null || spellsDefinition.Matches(activeSpell.SpellData.Spell, activeSpell.SpellData.CastPower))
+                    // As in the casting branch, the second argument of Matches is the spell length.
+                    if (spellsDefinition == null || spellsDefinition.Matches(activeSpell.SpellData.Spell, activeSpell.SpellData.SpellLength))
                     {
                         castPower = Mathf.Max(castPower, activeSpell.SpellData.CastPower);
                     }
