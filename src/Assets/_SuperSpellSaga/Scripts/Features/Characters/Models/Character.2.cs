@@ -108,6 +108,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Characters.Models
 
         public CompleteSpellSet GetSpellSet()
         {
+            if (CurrentSpellSetCache != null)
+            {
+                completeSpellSet = CurrentSpellSetCache.GetCompleteSpellSet(CharacterDefinition);
+            }
             return completeSpellSet;
         }
 
