@@ -162,6 +162,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Core.Services {
 
             // Timers are copied into a separate list so callbacks can add or remove timers without
             // breaking the loop. A timer added during this pass first runs on the next update.
+            _timerUpdateList.Clear();
             _timerUpdateList.AddRange(_timerList);
             foreach (var timer in _timerUpdateList) {
                 bool bShouldRemove = ExecuteTimer(timer);
@@ -182,11 +183,14 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Core.Services {
                 return false;
             }
 
+            bool bRemove = !timer.Repeat;
+            if (bRemove) {
+                _timerList.Remove(timer);
+            }
+
             // Arguments are bound at run time; a mismatch with the delegate signature throws here
             // and stops the rest of this update pass.
             timer.Del.DynamicInvoke(timer.Args);
-
-            bool bRemove = !timer.Repeat;
             if (!bRemove) {
                 // ExactDelay keeps the schedule with no drift: trigger 10, delay 2, update at 10.3
                 // gives 12. Without it the next trigger would be 12.3. With ExactDelay a long
