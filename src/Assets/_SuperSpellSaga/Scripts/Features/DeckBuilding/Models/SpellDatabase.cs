@@ -52,8 +52,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.DeckBuilding.Models {
 						categories.Add(definition.Category);
 					}
 				}
-				// The cache is not cleared by Set, so categories stay as they were at the first
-				// call.
+				// The cache is cleared by Set, so categories are rebuilt after the spells
+				// change.
 				categories.Sort();
             }
 			return categories;
@@ -70,6 +70,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.DeckBuilding.Models {
 
 		public void Set(List<SpellDefinition> spellDefinitions) {
 			spells = spellDefinitions.ToArray();
+			categories = null;
+			highestCategoryLevel = -1;
         }
 
     }
