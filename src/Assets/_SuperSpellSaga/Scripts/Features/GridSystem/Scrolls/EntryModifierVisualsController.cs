@@ -22,9 +22,16 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls
 
         public override void SetData(IGridEntry data)
         {
-            // Unsubscribes from the previous entry first. Visualizers from an earlier entry stay
-            // in the map, so matching ids are not created again.
+            // Unsubscribes from the previous entry first and drops the visualizers created for it.
             Detach();
+            foreach(IVisualizer visualizer in visualizers.Values)
+            {
+                if(visualizer != null)
+                {
+                    visualizer.Detach();
+                }
+            }
+            visualizers.Clear();
             entry = data;
             entry.Attachment.ModifierMap.ModifierAddedSignal.AddListener(OnModifierAdded);
             entry.Attachment.ModifierMap.ModifierRemovedSignal.AddListener(OnModifierRemoved);
