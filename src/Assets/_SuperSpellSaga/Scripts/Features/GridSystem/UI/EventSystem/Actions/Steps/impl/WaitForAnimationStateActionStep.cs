@@ -40,6 +40,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.EventSystem.Acti
             {
                 yield return null;
             }
+            eventDispatcher.StateUpdatedSignal.RemoveListener(OnAnimationStateUpdated);
         }
 
         private void OnAnimationStateUpdated(EAnimatorStateEventTypes eventType, int stateNameHash)
