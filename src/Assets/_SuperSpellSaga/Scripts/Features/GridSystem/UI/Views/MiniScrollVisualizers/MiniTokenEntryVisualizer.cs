@@ -68,9 +68,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.MiniScroll
 			// the view is enabled midway through the token's life.
 			ObscuredInt currentTick = (int)model.CurrentTick - (int)Attachment.SpawnTick;
 			
-			// The loop ends once the elapsed ticks pass DestructionTick, so the coroutine stops by
+			// The loop ends once the elapsed ticks pass the token's lifetime, so the coroutine stops by
 			// itself when the token's life runs out.
-			while (currentTick <= (int)Attachment.DestructionTick)
+			while (currentTick <= (int)Attachment.DestructionTick - (int)Attachment.SpawnTick)
 			{
 				bool isMatchRunning = !GlobalContext.GetModel<IMatchPauseModel>().IsPaused;
 				bool tokensIsActive = GlobalContext.GetModel<ITokenModel>().UpdateTokens;
