@@ -25,6 +25,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollVisu
         {
             base.OnEntryDestroy(eventVo);
             categoryVisualizer.Pool();
+            categoryVisualizer = null;
         }
 
         protected override void SetAttachment(SpellEntryAttachment attachment)
