@@ -72,8 +72,6 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views
 			// A new attachment starts over, so the spawn animation plays again until this entry
 			// reports its position.
 			hasReachedSpawnPosition = false;
-			
-			animator.SetTrigger("ForceIdle");
 		}
 
 		#endregion
