@@ -211,7 +211,31 @@ namespace UnityEngine
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
             ControllerState state = FindState(layerIndex);
-            return new AnimatorStateInfo(stateHashes[layerIndex], state != null ? state.length : 0f);
+            return new AnimatorStateInfo(stateHashes[layerIndex], state != null ? state.length : 0f, state != null ? StringToHash("Base Layer." + state.name) : 0);
+        }
+
+        /// <summary>
+        /// Transitions are taken at once here, with no blend, so a layer is never in one.
+        /// </summary>
+        public bool IsInTransition(int layerIndex)
+        {
+            return false;
+        }
+
+        /// <summary>
+        /// The state a blending transition leads to: none here (see IsInTransition).
+        /// </summary>
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layerIndex)
+        {
+            return new AnimatorStateInfo();
+        }
+
+        /// <summary>
+        /// The clips of the state a blending transition leads to: none here (see IsInTransition).
+        /// </summary>
+        public AnimatorClipInfo[] GetNextAnimatorClipInfo(int layerIndex)
+        {
+            return new AnimatorClipInfo[0];
         }
 
         /// <summary>

@@ -14,7 +14,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchArena.Views
             base.OnStateEnter(animator, stateInfo, layerIndex);
             // Assumes the state has at least one clip and that the Animator's object has a
             // SkeletonAnimation. The Spine animation must share the clip's name.
-            var clip = animator.GetCurrentAnimatorClipInfo(layerIndex)[0].clip;
+            var entering = animator.IsInTransition(layerIndex)
+                && animator.GetNextAnimatorStateInfo(layerIndex).fullPathHash == stateInfo.fullPathHash;
+            var clip = (entering ? animator.GetNextAnimatorClipInfo(layerIndex) : animator.GetCurrentAnimatorClipInfo(layerIndex))[0].clip;
             var anim = animator.GetComponent<SkeletonAnimation>();
             anim.state.SetAnimation(0, clip.name, clip.isLooping);
         }
