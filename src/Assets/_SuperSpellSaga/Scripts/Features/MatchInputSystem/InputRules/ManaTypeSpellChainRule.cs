@@ -10,7 +10,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchInputSystem.InputRules
 	{
 		public bool IsSpellChainValid(ISpellChain chain, bool isCompleted)
 		{
-			// Throws on an empty chain because First is read before any length check.
+			// An empty chain is not valid; First is only read once entries exist.
+			if (chain.ChainLength == 0) return false;
 			var type = chain.First.Attachment.ManaType;
 
 			foreach (var entry in chain.Entries)
