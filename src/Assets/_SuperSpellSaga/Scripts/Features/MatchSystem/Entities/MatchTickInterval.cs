@@ -22,7 +22,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Entities
         public MatchTickInterval(ObscuredInt startTick, ObscuredInt tickInterval) : this(tickInterval)
         {
             IsRunning = true;
-            GlobalContext.GetService<MatchTickService>().ExecuteInTick(startTick, Tick);
+            NextTick = startTick;
+            GlobalContext.GetService<MatchTickService>().ExecuteInTick(NextTick, Tick);
         }
 
         public MatchTickInterval(ObscuredInt tickInterval)
@@ -53,7 +54,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Entities
         {
             IsRunning = false;
             // Only the pending callback at NextTick is removed. With the startTick constructor,
-            // NextTick is still unset before the first tick.
+            // NextTick holds startTick before the first tick.
             GlobalContext.GetService<MatchTickService>().RemoveCallback(NextTick, Tick);
         }
 
