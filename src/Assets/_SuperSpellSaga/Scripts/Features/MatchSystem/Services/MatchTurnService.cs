@@ -146,7 +146,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Services
             var currentTurn = model.CurrentTurn;
             if (callbacks.TryGetValue(currentTurn, out var action))
             {
-                action();
+                action?.Invoke();
                 callbacks.Remove(currentTurn);
             }
         }
