@@ -77,9 +77,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets
 		{
 			foreach (CurrencyWidget currencyWidget in currencyWidgets)
 			{
-				// Every slot must already have a Currency set; a slot without one cannot be
-				// compared here.
-				if (currencyWidget.Currency.RewardType == currencyType)
+				// A slot without a Currency set is skipped.
+				if (currencyWidget.Currency != null && currencyWidget.Currency.RewardType == currencyType)
 				{
 					return currencyWidget;
 				}
