@@ -53,8 +53,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets
 
 		public void AnimateAmount(int amountDelta, float duration)
 		{
-			// This compares the delta with the shown total, not with zero.
-			if (currentShownAmount == amountDelta)
+			// A zero delta leaves nothing to animate.
+			if (amountDelta == 0)
 			{
 				return;
 			}
