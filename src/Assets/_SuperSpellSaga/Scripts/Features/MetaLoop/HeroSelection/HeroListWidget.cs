@@ -85,7 +85,16 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection
         private void BuildList(List<Character> heroes)
         {
             int count = heroes.Count;
-            // Any previous cells are not destroyed here; the list reference is replaced.
+            // Previous cells are destroyed before the list reference is replaced.
+            if (cells != null)
+            {
+                HideSelection();
+                foreach (HeroListCellRenderer oldCell in cells)
+                {
+                    oldCell.transform.SetParent(null, false);
+                    UnityEngine.Object.Destroy(oldCell.gameObject);
+                }
+            }
             cells = new List<HeroListCellRenderer>(count);
             // Sorts a copy so the caller's list order is left unchanged.
             List<Character> list = new List<Character>(heroes);
