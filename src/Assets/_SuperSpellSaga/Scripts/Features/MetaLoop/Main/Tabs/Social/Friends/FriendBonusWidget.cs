@@ -160,7 +160,11 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Social.Frie
 				return;
 			}
 
-			this.CleanupHandler(GlobalContext.GetModel<IGameState>().Profile.PublicProfile);
+			if (GlobalContext.GetModel<IGameState>().Profile.PublicProfile != null)
+			{
+				this.CleanupHandler(GlobalContext.GetModel<IGameState>().Profile.PublicProfile);
+			}
+
 			GlobalContext.GetSignal<FriendBonusCollectedSignal>().RemoveListener(this.OnFriendBonusCollected);
 		}
 
