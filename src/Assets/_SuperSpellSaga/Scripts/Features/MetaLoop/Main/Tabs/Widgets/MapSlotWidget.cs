@@ -111,14 +111,15 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets
 		}
 
 		/// <summary>
-		/// The field is not nulled after Destroy; the null test in SetSlotReward relies on Unity's
-		/// destroyed-object check.
+		/// The field is nulled after Destroy, since Destroy is deferred until the end of the frame
+		/// and the null test in SetSlotReward must not reuse a widget about to be destroyed.
 		/// </summary>
 		private void ReleaseRewardWidget()
 		{
 			if (rewardWidget != null)
 			{
 				Destroy(rewardWidget.gameObject);
+				rewardWidget = null;
 			}
 		}
 
