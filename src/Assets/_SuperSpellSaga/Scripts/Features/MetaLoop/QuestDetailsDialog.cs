@@ -95,6 +95,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
         {
             base.DestroyView();
             slotListWidget.OnSlotSelected -= OnSlotSelected;
+            heroSelectionWidget.OnHeroClicked -= OnHeroSelected;
+            startButton.ClickCallback -= OnStartButtonClicked;
+            currencyButton.ClickCallback -= OnCurrencyButtonClicked;
+            collectButton.ClickCallback -= OnCollectButtonClicked;
             ClearTimer();
         }
 
