@@ -64,6 +64,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
         {
             // Cells go back to the pool cleared so a reused cell carries no hero or click state
             // from its last use.
+            Deselect();
             foreach (QuestHeroCellRenderer cell in cells)
             {
                 cell.ClearCell();
