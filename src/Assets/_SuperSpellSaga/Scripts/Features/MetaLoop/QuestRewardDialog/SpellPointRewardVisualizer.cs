@@ -109,7 +109,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.QuestRewardDialog
                 this.oldAmountProgressbar.SetProgress(0f);
                 this.spellPointProgressbar.SetProgress(0);
 
-                this.spellPointProgressTxt.SetText(new LocalizedNumber(this.oldPointAmount));
+                this.spellPointProgressTxt.SetText(new LocalizedNumber(this.newPointAmount));
             }
             else
             {
