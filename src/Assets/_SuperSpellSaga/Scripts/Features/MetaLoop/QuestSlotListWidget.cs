@@ -68,7 +68,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
             for(int i = 1; i < slots.Count; i++)
             {
                 QuestHeroSlotWidget slot = slots[i];
-                if(slot.AssignedHero != null)
+                if(slot.SlotActive && slot.AssignedHero != null)
                 {
                     totalBonus += SuperSpellTypes.GetSupportSlotBonus((int)slot.AssignedHero.Level);
                 }
