@@ -58,6 +58,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards
             StopAllCoroutines();
 
             SetupShow(reward);
+            amount = reward.Amount;
             SetAmount(reward.Amount);
             animator.Play(IdleState);
         }
