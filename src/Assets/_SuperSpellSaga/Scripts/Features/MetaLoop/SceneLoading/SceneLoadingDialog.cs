@@ -79,7 +79,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SceneLoading
         protected override void OnOpen()
         {
             base.OnOpen();
-            if (GetContext<SceneLoadingDialogContext>().ShouldUpdate)
+            var context = GetContext<SceneLoadingDialogContext>();
+            if (context != null && context.ShouldUpdate)
             {
                 StartCoroutine(UpdateProgress());
             }
