@@ -185,6 +185,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop
             }
             else
             {
+                SetSelectable(false);
                 spellLevelTxt.SetLocalizedText(new LocalizedNumber(spellLevel));
                 spellPointsTxt.text = string.Empty;
                 levelProgressBar.SetProgress(0f);
