@@ -111,7 +111,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellTree.View
             yield return new WaitForEndOfFrame();
             // This is the clip's length in seconds on layer 0. If layer 0 has no clip playing, the
             // array is empty and this throws.
-            float animationDuration = animator.GetCurrentAnimatorClipInfo(0).Length;
+            float animationDuration = animator.GetCurrentAnimatorClipInfo(0)[0].clip.length;
             yield return new WaitForSeconds(animationDuration);
         }
 
