@@ -202,8 +202,13 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SpellUpgrade
                 yield return delayYield;
             }
 
-            // This requires at least one value. With an empty list the index is -1 and throws, and
-            // the sequence never advances.
+            // With an empty list there is no last widget, so the sequence advances directly.
+            if (valuesToShow.Count == 0)
+            {
+                OnAllValuesShown();
+                yield break;
+            }
+
             var lastWidget = valuesToShow[valuesToShow.Count - 1];
             lastWidget.Show(OnAllValuesShown);
         }
