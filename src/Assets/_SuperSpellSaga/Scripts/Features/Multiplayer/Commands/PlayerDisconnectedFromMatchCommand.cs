@@ -29,10 +29,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Commands
                 var superSpellPlayer = GlobalContext.GetModel<IPlayerModel>().GetPlayer(playerClient.PlayerProfile.PlayerId);
                 GlobalContext.GetSignal<AttachBotToPlayerSignal>()
                     .Dispatch(superSpellPlayer, GlobalContext.GetService<BotDefintionService>().GetAppropriatedBotByPlayer(superSpellPlayer));
-                // After the bot takes over, the client leaves Photon and continues offline, so
-                // later RPCs go nowhere.
-                PhotonNetwork.Disconnect();
-                PhotonNetwork.offlineMode = true;
+                // The client stays in the room, so the dropped player's return reaches
+                // PlayerReconnectedToMatchCommand.
             }
         }
     }
