@@ -97,6 +97,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Matchmaking.Compon
 
             // Stops any earlier session's coroutines so two sessions never drive the same events.
             StopAllCoroutines();
+            status = EMatchmakingStatus.NONE;
             matchmakingRoutine = StartCoroutine(RunStartMatchmaking(localPlayerProfile));
             return true;
         }
@@ -105,6 +106,14 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Matchmaking.Compon
         {
             //disconnect from server first 
             yield return StartCoroutine(RunDisconnectFromServer());
+
+            if (status == EMatchmakingStatus.ABORTING)
+            {
+                status = EMatchmakingStatus.ENDED;
+                onMatchmakingAborted.Invoke();
+                PhotonNetwork.offlineMode = true;
+                yield break;
+            }
 
             //prepare enviroment
             CleanUp();
@@ -354,7 +363,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Multiplayer.Matchmaking.Compon
                 // maxDuration. E.g. min 5, max 15 at t=10 gives 0.5 per check, about every 0.5 s.
                 // Equal min and max would divide by zero.
                 ObscuredFloat botMatchChance = (Time.time - startTime - minDuration) / (maxDuration - minDuration);
-                if (UnityEngine.Random.Range(0f, 1f) < botMatchChance)
+                bool roomFull = PhotonNetwork.inRoom && PhotonNetwork.room.PlayerCount == gameMode.RequiredPlayerCount;
+                if (!roomFull && UnityEngine.Random.Range(0f, 1f) < botMatchChance)
                 {
                     //timeout! Start a botmatch!
                     DoStartBotmatch();
