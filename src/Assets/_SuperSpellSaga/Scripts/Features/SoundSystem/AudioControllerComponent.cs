@@ -52,6 +52,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 		/// </summary>
 		private AudioPlayerHandle handle;
 
+		private int delayedPlaysPending;
+
+		private int delayedPlaysToSkip;
+
 		#endregion
 
 
@@ -87,6 +91,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 
 		protected virtual void Stop()
 		{
+			delayedPlaysToSkip = delayedPlaysPending;
 			if (handle != null)
 			{
 				GlobalContext.GetService<AudioPlayerService>().StopSound(handle);
@@ -105,14 +110,26 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 
 			if (delay > 0.01f)
 			{
-				// A delayed play still fires after Stop or OnDestroy, because the timer is not
-				// cancelled.
-				GlobalContext.GetService<TimerService>().AddTimer(DelayedPlay, delay);
+				// A delayed play is skipped if Stop or OnDestroy happens before the timer fires.
+				delayedPlaysPending++;
+				GlobalContext.GetService<TimerService>().AddTimer(OnDelayElapsed, delay);
 			}
 			else
 			{
 				DelayedPlay();
 			}
+		}
+
+		private void OnDelayElapsed()
+		{
+			delayedPlaysPending--;
+			if (delayedPlaysToSkip > 0)
+			{
+				delayedPlaysToSkip--;
+				return;
+			}
+
+			DelayedPlay();
 		}
 
 		private void DelayedPlay()
