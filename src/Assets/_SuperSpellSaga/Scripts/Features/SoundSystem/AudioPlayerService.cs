@@ -182,23 +182,26 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
             }
 
             var categoryVolumeModifier = GetAudioVolumeModifier(category);
+            var volume = audioDefinition.Volume;
             audioSource.clip = audioDefinition.AudioClip;
             audioSource.pitch = audioDefinition.Pitch;
             // Example: definition 0.8, Effect 0.5, master 0.5 gives 0.8 × 0.25 = 0.2.
-            audioSource.volume = audioDefinition.Volume * categoryVolumeModifier;
+            audioSource.volume = volume * categoryVolumeModifier;
             audioSource.Play();
             audioSource.loop = loop;
             
             // Ids start at 1 and only grow, so every handle is distinct for the life of the
             // service.
-            var audioPlayerHandle = new AudioPlayerHandle(++nextAudioHandlerId, category, audioDefinition.Volume);
+            var audioPlayerHandle = new AudioPlayerHandle(++nextAudioHandlerId, category, volume);
             activeAudioSources.Add(audioPlayerHandle, audioSource);
 
             // Looping sounds get no timer and stay active until StopSound or StopAllSounds.
             if (loop == false)
             {
                 var timerService = GlobalContext.GetService<TimerService>();
-                timerService.AddTimer(audioPlayerHandleDel, audioDefinition.AudioClip.length, false, -1f, false, audioPlayerHandle);
+                var absPitch = Mathf.Abs(audioSource.pitch);
+                var playDuration = absPitch > 0f ? audioDefinition.AudioClip.length / absPitch : audioDefinition.AudioClip.length;
+                timerService.AddTimer(audioPlayerHandleDel, playDuration, false, -1f, false, audioPlayerHandle);
             }
 
             return audioPlayerHandle;
@@ -289,7 +292,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
                 sweepAudioHandleSet.Add(handle);
             }
 
-            new LinearFloatSweep<AudioPlayerHandle>(SweepAudioVolume, handle, audioSource.volume, targetVolume, duration, 0.2f).StartFadeOut();
+            new LinearFloatSweep<AudioPlayerHandle>(SweepAudioVolume, handle, handle.Volume, targetVolume, duration, 0.2f).StartFadeOut();
         }
 
         public void SetAudioTrackPosition(AudioPlayerHandle handle, float time)
