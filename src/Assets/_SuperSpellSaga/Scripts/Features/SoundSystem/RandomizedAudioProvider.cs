@@ -55,10 +55,14 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
                 return this.AudioClips[0];
             }
 
+            if (!System.Array.Exists(this.AudioClips, clip => clip != this.lastPlayed))
+            {
+                return this.AudioClips[0];
+            }
+
             AAudioDefinition audioDefinition = null;
 
-            // Needs at least two distinct entries. If every entry is the same reference as
-            // lastPlayed, the loop never ends.
+            // At least one entry differs from lastPlayed here, so the loop ends.
             do
             {
                 audioDefinition = this.AudioClips[Random.Range(0, this.AudioClips.Length)];
