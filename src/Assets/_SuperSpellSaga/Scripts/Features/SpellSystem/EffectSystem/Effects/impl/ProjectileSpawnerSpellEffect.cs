@@ -53,7 +53,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effec
         {
             // The counter is set to the full target count before any clone runs, so a clone that
             // finishes at once cannot drop it to zero early. With no targets, FinishExecution is
-            // never called.
+            // called directly after the projectile is destroyed.
             runningSpellEffectCount = castVo.Targets.Count;
             foreach (var target in castVo.Targets)
             {
@@ -67,6 +67,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effec
                 targetReachedEffectInstance.Execute(castVoInstance);
             }
             visualizer.DestroyProjectile();
+            if (castVo.Targets.Count == 0)
+                FinishExecution();
         }
 
         #endregion
