@@ -5,10 +5,10 @@ using UnityEngine;
 namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.VOs
 {
     /// <summary>
-    /// The file name and menu path are the same as the all-players asset, yet this one inverts the
+    /// Selector asset that inverts the
     /// current targets.
     /// </summary>
-    [CreateAssetMenu(fileName = "TargetSelector_AllPlayers", menuName = "SuperSpellSaga/Spells/Targets/All Players", order = 1)]
+    [CreateAssetMenu(fileName = "TargetSelector_Inverting", menuName = "SuperSpellSaga/Spells/Targets/Inverting", order = 1)]
     public class InvertingTargetSelectorDefinition : ASpellTargetSelectorDefinition
     {
         protected override ISpellTargetSelector CreateTargetSelector()
