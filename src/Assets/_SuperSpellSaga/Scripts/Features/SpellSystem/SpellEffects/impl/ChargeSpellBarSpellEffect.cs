@@ -38,6 +38,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl
                 dropSignal.Dispatch(castVo.Caster, position);
             }
             castVo.Caster.EarnXp(chargeAmount);
+            base.Execute(castVo);
         }
 
         public override ISpellEffect Clone()
