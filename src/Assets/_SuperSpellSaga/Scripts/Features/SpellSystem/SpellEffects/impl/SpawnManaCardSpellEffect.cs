@@ -66,8 +66,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl
 
         public override ISpellEffect Clone()
         {
-            // The spawn coordinates are not passed on, so clones spawn with null coordinates.
-            return new SpawnManaCardSpellEffect(manaDefinitions, count, spawnSource);
+            // The spawn coordinates are passed on, so clones spawn at the same coordinates.
+            return new SpawnManaCardSpellEffect(manaDefinitions, count, spawnSource, spawnCoordinates);
         }
 
         #endregion
