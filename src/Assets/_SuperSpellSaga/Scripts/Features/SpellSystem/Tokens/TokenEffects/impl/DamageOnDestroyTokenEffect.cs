@@ -28,8 +28,12 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.Tokens.TokenEffect
 		{
 			base.AttachTo(token);
 
-			// The listener subscribed here is not removed in this class.
 			token.GridEntry.EventSignal.AddListener(OnEventOccured);
+		}
+
+		protected override void Detach()
+		{
+			token.GridEntry.EventSignal.RemoveListener(OnEventOccured);
 		}
 
 		private void OnEventOccured(IGridEntryEventVO eventVo)
