@@ -244,6 +244,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.VOs
                 else
                 {
                     LOGGER.LogError("Tried to put spell '{0}' with category '{1}' in slot '{2}' with category '{3}'!", spell.SpellDefinition, spell.SpellDefinition.Category, spell.SlotIndex, slot.Category);
+                    spell.SlotIndex = -1;
                 }
             }
 
