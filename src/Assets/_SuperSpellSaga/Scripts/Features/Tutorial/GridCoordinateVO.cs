@@ -28,7 +28,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial
 
         public static GridCoordinateVO operator -( GridCoordinateVO coordA, GridCoordinateVO coordB )
         {
-            return new GridCoordinateVO( coordB.X - coordA.X, coordB.Y - coordA.Y );
+            return new GridCoordinateVO( coordA.X - coordB.X, coordA.Y - coordB.Y );
         }
 
         /// <summary>
