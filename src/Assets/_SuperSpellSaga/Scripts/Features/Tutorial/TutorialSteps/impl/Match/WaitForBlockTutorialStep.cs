@@ -23,19 +23,30 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.Ma
         public IEnumerator Execute(ITutorialController controller)
         {
             var wasBlocked = false;
+            var isListening = false;
 
-            // The listener is added only once, so if the first block hits the wrong side this step
-            // never finishes.
-            GlobalContext.GetSignal<SpellBlockedSignal>().AddListenerOnce(block =>
-            {
-                if (block.DamageVo.Target.IsLocalPlayer == isLocalPlayer)
-                {
-                    wasBlocked = true;
-                }
-            });
-			
+            // The listener is added only once per signal, so it is added again while the awaited
+            // side has not been blocked yet.
             while (!wasBlocked)
             {
+                if (!isListening)
+                {
+                    isListening = true;
+                    GlobalContext.GetSignal<SpellBlockedSignal>().AddListenerOnce(block =>
+                    {
+                        isListening = false;
+                        if (block.DamageVo.Target.IsLocalPlayer == isLocalPlayer)
+                        {
+                            wasBlocked = true;
+                        }
+                    });
+                }
+
+                if (wasBlocked)
+                {
+                    break;
+                }
+
                 yield return null;
             }
         }
