@@ -72,6 +72,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl
             if (IsRunning)
             {
                 openTutorialSteps.Clear();
+                StopCoroutine(tutorialCoroutine);
                 FinishTutorial();
             }
 
