@@ -24,8 +24,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl.TutorialSteps
         public IEnumerator Execute(ITutorialController controller)
         {
             spellCasted = false;
-            // Listens once: if the first cast comes from the other side, the flag stays false and
-            // the step keeps waiting.
+            // Listens once: if the cast comes from the other side, the listener is registered again
+            // and the step keeps waiting.
             GlobalContext.GetSignal<SpellCastStartedSignal>().AddListenerOnce(OnSpellCastStarted);
 
             while (!spellCasted)
@@ -37,6 +37,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.impl.TutorialSteps
         private void OnSpellCastStarted(SpellCastVO castVo)
         {
             spellCasted = castVo.Caster.IsLocalPlayer == localPlayer;
+            if (!spellCasted)
+            {
+                GlobalContext.GetSignal<SpellCastStartedSignal>().AddListenerOnce(OnSpellCastStarted);
+            }
         }
     }
 }
