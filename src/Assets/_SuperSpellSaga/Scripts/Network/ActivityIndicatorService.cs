@@ -46,8 +46,13 @@ namespace Assets._SuperSpellSaga.Scripts.Network
         public IPromise StopIndicator()
         {
             Promise returnedPromise = new Promise();
-            // A second stop before the first resolves replaces this resolver, so the earlier
-            // promise is never resolved.
+            // A second stop before the first resolves replaces this resolver; the earlier
+            // resolver is resolved together with the new promise.
+            IPromiseResolver previous = this.promise;
+            if(previous != null)
+            {
+                returnedPromise.Then(() => previous.Resolve(null));
+            }
             this.promise = new PromiseResolver(returnedPromise);
             this.disable = true;
             DisableIndicator();
@@ -60,6 +65,11 @@ namespace Assets._SuperSpellSaga.Scripts.Network
         public IPromise<T> StopIndicator<T>(T custom)
         {
             Promise<T> returnedPromise = new Promise<T>();
+            IPromiseResolver previous = this.promise;
+            if(previous != null)
+            {
+                returnedPromise.Then(value => previous.Resolve(null));
+            }
             this.promise = new PromiseResolver<T>(returnedPromise, custom);
             this.disable = true;
             DisableIndicator();
