@@ -306,7 +306,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network
                     return false;
                 });
 
-                return mapSlot.ActiveMapReward;
+                return mapSlot == null ? null : mapSlot.ActiveMapReward;
             }
 
             return null;
@@ -350,7 +350,7 @@ namespace Assets._SuperSpellSaga.Scripts.Network
 
                 // An empty reward id from the server leaves the existing local reward untouched
                 // rather than clearing it.
-                if (string.IsNullOrEmpty(backendMapSlot.mapReward.id))
+                if (backendMapSlot.mapReward == null || string.IsNullOrEmpty(backendMapSlot.mapReward.id))
                 {
                     continue;
                 }
