@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using BestHTTP;
 using GameUtilities.Communication.Registries.impl;
 using GameUtilities.Communication.Services.api;
@@ -154,7 +155,7 @@ namespace Assets._SuperSpellSaga.Scripts.Notifications
             notificationData["template_id"] = templateId;
             // The "U" format gives universal full date and time; for example, a delay of 3600
             // fires one hour after the current UTC time.
-            notificationData["send_after"] = DateTime.Now.ToUniversalTime().AddSeconds(delay).ToString("U");
+            notificationData["send_after"] = DateTime.Now.ToUniversalTime().AddSeconds(delay).ToString("U", CultureInfo.InvariantCulture);
             if (lastActive)
             {
                 notificationData["delayed_option"] = "last-active";
