@@ -59,9 +59,11 @@ namespace Assets._SuperSpellSaga.Scripts
                 offset.z *= directionalStrengths.z;
                 transform.localPosition = origin + offset;
 
-                remainingDuration -= Time.deltaTime;
+                float waitStart = Time.time;
 
                 yield return waitYield;
+
+                remainingDuration -= Time.time - waitStart;
             }
 
             IsShaking = false;
