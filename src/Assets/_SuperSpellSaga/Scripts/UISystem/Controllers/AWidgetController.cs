@@ -20,7 +20,11 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Controllers
         {
             if (widget == null)
             {
-                widget = GetComponent<T>() ?? GetComponentInChildren<T>();
+                widget = GetComponent<T>();
+                if (widget == null)
+                {
+                    widget = GetComponentInChildren<T>();
+                }
             }
             // Initialize runs before registration, so RegisterAtWidget always sees an initialized
             // widget.
