@@ -69,8 +69,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Controllers
 
             GlobalContext.GetSignal<BeforeChangingSceneSignal>().AddListener(OnChangingScene);
 
-            // Preloaded instances are not passed to Initialize here, unlike scene children and
-            // instantiated dialogs.
+            // Preloaded instances are initialized like scene children and instantiated dialogs.
             if (preloadSceneDialogs)
             {
                 PreloadSceneDialogs();
@@ -244,6 +243,8 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Controllers
             foreach (var dialog in sceneDialogProvider.GetDialogs())
             {
                 var instance = Instantiate(dialog, transform, false);
+                instance.Initialize(this);
+                instance.gameObject.layer = this.gameObject.layer;
                 cachedDialogs.Add(instance.GetType(), instance);
             }
         }
@@ -448,11 +449,21 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Controllers
 
         void OnFullScreenDialogBecameVisible()
         {
+            // The opened dialog is the top-most fullscreen one; another dialog may have been
+            // opened on top of it in the meantime.
+            var opened = activeDialog;
+            int below = dialogStack.Count - 1;
+            while (!opened.IsFullscreen && below >= 0)
+            {
+                opened = dialogStack[below];
+                below--;
+            }
+
             // Removed after the first call, so later OnOpened events of this dialog do not hide
             // the background again.
-            activeDialog.Renderer.OnOpened.RemoveListener(OnFullScreenDialogBecameVisible);
+            opened.Renderer.OnOpened.RemoveListener(OnFullScreenDialogBecameVisible);
 
-            for (int i = dialogStack.Count - 1; i >= 0; i--)
+            for (int i = below; i >= 0; i--)
             {
                 var rear = dialogStack[i];
                 rear.BecomeInvisible();
