@@ -78,8 +78,9 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Controllers
 
         private IEnumerator PerformToast(RunningToast toast)
         {
-            yield return StartCoroutine(toast.Widget.Show());
+            yield return toast.Widget.Show();
             runningToasts.Remove(toast);
+            widgetPool.Pool(toast.Widget);
         }
 
         private class RunningToast
