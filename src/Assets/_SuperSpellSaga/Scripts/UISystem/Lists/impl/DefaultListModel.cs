@@ -35,6 +35,10 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.Lists.impl
         /// </summary>
         public void SetElements(List<T> elements)
         {
+            if (ReferenceEquals(elements, this.elements))
+            {
+                this.elements = new List<T>(elements);
+            }
             Clear();
             if (elements == null)
             {
