@@ -91,6 +91,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
             // -1 means nothing is focused. Without it, the default 0 would make FocusTab(0) return
             // early, and tab 0 would never be positioned or told it has focus.
             FocusedTabIndex = -1;
+            CollectTabPanels();
             UpdateLayout();
             FocusTab(0);
         }
@@ -200,6 +201,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
 
                 if (FocusedTabIndex == tabIndex)
                 {
+                    FocusedTabIndex = -1;
                     FocusClosestTab();
                 }
             }
@@ -218,6 +220,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
             }
 
             tabPanels.Clear();
+            FocusedTabIndex = -1;
             UpdateLayout();
         }
 
@@ -253,6 +256,12 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
             content.anchoredPosition = localPosition;
             UpdateFocusedTab(index);
             InformFocusedTab();
+            // Culling needs the panels' canvas groups, which they get only when AddTab initializes
+            // them while playing; in edit mode the collected panels stay as they are.
+            if (Application.isPlaying)
+            {
+                CullTabs();
+            }
         }
 
         /// <summary>
@@ -289,7 +298,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
                 runningTweener = content.DOAnchorPos(localPosition, scrollDuration).SetEase(scrollEase)
                                         .OnUpdate(OnScrollUpdate).OnComplete(OnScrollCompleted);
             }
-            else
+            else if (tabPanels.Count > 0)
             {
                 ScrollToClosestTab();
             }
