@@ -157,7 +157,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
             }
             else if (movementType == ScrollRect.MovementType.Elastic)
             {
-                var distance = Mathf.Abs(tabView.ContentPosition[axis] - newContentPosition);
+                var distance = newContentPosition - tabView.ContentPosition[axis];
 
                 var minPosition = -(tabView.ContentRect.size[axis] - tabView.ViewportRect.size[axis]);
                 var maxPosition = 0f;
@@ -170,7 +170,7 @@ namespace Assets._SuperSpellSaga.Scripts.UISystem.TabViews
                     var overStretching = Mathf.Abs(newContentPosition - minPosition);
                     var damping1 = GetDamping(overStretching, tabView.ViewportRect.size[axis]);
 
-                    newContentPosition = tabView.ContentPosition[axis] - (distance * damping1);
+                    newContentPosition = tabView.ContentPosition[axis] + (distance * damping1);
                 }
                 else if (newContentPosition > maxPosition)
                 {
