@@ -270,9 +270,22 @@ namespace Galbezo.Network.Connection
                     }
                     else
                     {
-                        var bytes  = Base64.Decode(response.Data);
+                        object result;
+                        try
+                        {
+                            var bytes  = Base64.Decode(response.Data);
+                            
+                            result = this.serializer.Deserialize(bytes, requestData.ResponseType);
+                        }
+                        catch (Exception e)
+                        {
+                            requestData.Promise.Reject(new BackendException(e.Message, EBackendErrorCode.Error, e));
+                            
+                            SendNextQueueEntry();
+                            return;
+                        }
                         
-                        requestData.Promise.Resolve(this.serializer.Deserialize(bytes, requestData.ResponseType));
+                        requestData.Promise.Resolve(result);
                     }
                     
                     SendNextQueueEntry();
@@ -282,7 +295,9 @@ namespace Galbezo.Network.Connection
             else
             {
                 LOGGER.LogInfo("Request State: {0} - Exception: {1} - Exception-Type: {2}",
-                    request.State, request.Exception.Message, request.Exception.GetType());
+                    request.State,
+                    request.Exception != null ? request.Exception.Message : "none",
+                    request.Exception != null ? request.Exception.GetType().ToString() : "none");
             }
             
             // Connection timeouts are always retried. Full request timeouts are retried only for
@@ -305,10 +320,20 @@ namespace Galbezo.Network.Connection
                 else
                 {
                     requestData.Promise.Reject(
-                        new BackendException(request.Exception.Message,EBackendErrorCode.TimeOut, request.Exception));
+                        new BackendException(request.Exception != null ? request.Exception.Message : "Request timed out",
+                                             EBackendErrorCode.TimeOut, request.Exception));
                     
                     SendNextQueueEntry();
                 }
+            }
+            else if (request.State == HTTPRequestStates.TimedOut)
+            {
+                // A timed-out request other than GET is not re-sent and has no response to read.
+                requestData.Promise.Reject(
+                    new BackendException(request.Exception != null ? request.Exception.Message : "Request timed out",
+                                         EBackendErrorCode.TimeOut, request.Exception));
+
+                SendNextQueueEntry();
             }
             else if (request.Exception == null)
             {
