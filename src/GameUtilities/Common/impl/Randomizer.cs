@@ -17,6 +17,11 @@ namespace GameUtilities.Common.impl
 		private int seed;
 
 		/// <summary>
+		/// Whether a seed has been set on the PRNG.
+		/// </summary>
+		private bool seedSet;
+
+		/// <summary>
 		/// The items the randomizer can choose from.
 		/// </summary>
 		private readonly List<T> items;
@@ -34,7 +39,7 @@ namespace GameUtilities.Common.impl
 		public Randomizer()
 		{
 			items = new List<T>();
-			// Starts with a default-seeded Random. Only a changed Seed replaces it.
+			// Starts with a default-seeded Random. Only setting Seed replaces it.
 			random = new Random();
 		}
 
@@ -74,10 +79,11 @@ namespace GameUtilities.Common.impl
 			}
 			set
 			{
-				// Only a different value rebuilds the PRNG, so the sequence restarts from that
-				// seed.
-				if (value != seed)
+				// The first set or a different value rebuilds the PRNG, so the sequence restarts
+				// from that seed.
+				if (!seedSet || value != seed)
 				{
+					seedSet = true;
 					seed = value;
 					random = new Random(seed);
 				}
