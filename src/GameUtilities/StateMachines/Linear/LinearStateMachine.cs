@@ -112,6 +112,7 @@ namespace GameUtilities.StateMachines.Linear
                 // Unsubscribes the previous state so a late Finish on it cannot advance the
                 // sequence.
                 ActiveState.StateFinishedEvent -= OnStateFinished;
+                ActiveState.ExitState();
             }
 
             ActiveState = state;
