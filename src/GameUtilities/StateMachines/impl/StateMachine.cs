@@ -89,8 +89,7 @@ namespace GameUtilities.StateMachines.impl
 
                 State = EStateMachineStates.Running;
 
-                // Throws KeyNotFoundException if the default state was removed after being set,
-                // because DefaultState is not cleared on removal.
+                // The default state is reassigned when it is removed, so it is always registered here.
                 activeState = states[DefaultState];
                 activeState.State.EnterState();
             }
@@ -129,15 +128,14 @@ namespace GameUtilities.StateMachines.impl
                 // only when the state reports it has finished.
                 foreach (var transitionVo in activeState.Transitions)
                 {
-                    // Every matching transition is tried in insertion order, and the source state
-                    // is re-read each time, so a second match after a switch starts from the new
-                    // state.
+                    // The first matching transition in insertion order is taken.
                     if (transitionVo.Transition.InterruptPreviousState && transitionVo.Transition.AreRequirementsFullfilled())
                     {
                         stateSwitch.SourceState = activeState.State;
                         stateSwitch.TargetState = transitionVo.TargetState;
 
                         transitionVo.Transition.TransitToState(stateSwitch);
+                        break;
                     }
                 }
             }
@@ -195,7 +193,25 @@ namespace GameUtilities.StateMachines.impl
                 // handler before the entry is dropped.
                 stateVo.Dispose();
 
-                return states.Remove(state);
+                var removed = states.Remove(state);
+
+                foreach (var otherVo in states.Values)
+                {
+                    for (var i = otherVo.Transitions.Count - 1; i >= 0; i--)
+                    {
+                        if (otherVo.Transitions[i].TargetState == state)
+                        {
+                            otherVo.Transitions.RemoveAt(i);
+                        }
+                    }
+                }
+
+                if (DefaultState == state)
+                {
+                    DefaultState = states.Keys.FirstOrDefault();
+                }
+
+                return removed;
             }
 
             return false;
@@ -300,6 +316,7 @@ namespace GameUtilities.StateMachines.impl
                     stateSwitch.TargetState = transitionVo.TargetState;
 
                     transitionVo.Transition.TransitToState(stateSwitch);
+                    break;
                 }
             }
         }
