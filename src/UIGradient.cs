@@ -25,8 +25,8 @@ public class UIGradient : UIBehaviour, IMaterialModifier
         set
         {
             startColor = value;
-            // Setters queue a graphic rebuild so new values reach the material.
-            CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(Graphic);
+            // Setters mark the material dirty so new values reach the material.
+            Graphic.SetMaterialDirty();
         }
     }
 
@@ -36,7 +36,7 @@ public class UIGradient : UIBehaviour, IMaterialModifier
         set
         {
             endColor = value;
-            CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(Graphic);
+            Graphic.SetMaterialDirty();
         }
     }
 
@@ -46,7 +46,7 @@ public class UIGradient : UIBehaviour, IMaterialModifier
         set
         {
             startOffset = value;
-            CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(Graphic);
+            Graphic.SetMaterialDirty();
         }
     }
 
@@ -56,7 +56,7 @@ public class UIGradient : UIBehaviour, IMaterialModifier
         set
         {
             endOffset = value;
-            CanvasUpdateRegistry.RegisterCanvasElementForGraphicRebuild(Graphic);
+            Graphic.SetMaterialDirty();
         }
     }
 
