@@ -42,7 +42,7 @@ namespace UnityUtilities.Common
         protected virtual bool IsSceneIndependent => true;
         private void Awake()
         {
-            if (instance == null)
+            if (instance == null || instance == this)
             {
                 instance = (T) this;
 
