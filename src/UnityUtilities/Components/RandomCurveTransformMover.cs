@@ -77,8 +77,8 @@ namespace UnityUtilities.Components
                     Vector3 velocity = newPosition - previousPosition;
                     if (velocity != Vector3.zero)
                     {
-                        // Rotates this component's transform rather than the mover passed in.
-                        transform.rotation = Quaternion.LookRotation(velocity, transform.up);
+                        // Rotates the mover passed in.
+                        mover.rotation = Quaternion.LookRotation(velocity, transform.up);
                     }
                     break;
             }
