@@ -26,9 +26,9 @@ namespace UnityUtilities.UI.impl
         {
             base.OnProgressUpdated();
 
-            // The width runs from minimalBarWidth at 0 to the full container width at 1. A
+            // The length along the axis runs from minimalBarWidth at 0 to the full container length at 1. A
             // 200-wide container with a minimum of 20 at 0.5 gives 180 * 0.5 + 20 = 110.
-            var maxWidth = container.rect.width - minimalBarWidth;
+            var maxWidth = (axis == RectTransform.Axis.Horizontal ? container.rect.width : container.rect.height) - minimalBarWidth;
 
             var barWidth = maxWidth*Progress + minimalBarWidth;
 
