@@ -43,9 +43,15 @@ namespace _SuperSpellSaga.Scripts.Helpers
       {
          RegisterPivot(name, transform);
          var goObserver = transform.RequireComponent<GameObjectObserver>();
-         // The listener removes by name, so if another transform has since taken the same name,
-         // destroying this one also removes that entry.
-         goObserver.OnDestroySignal.AddListener(() => { UnregisterPivot(name); });
+         // The listener removes the name only while it still maps to this transform.
+         goObserver.OnDestroySignal.AddListener(() =>
+         {
+            Transform current;
+            if (pivots.TryGetValue(name, out current) && ReferenceEquals(current, transform))
+            {
+               UnregisterPivot(name);
+            }
+         });
       }
    }
 }
