@@ -19,6 +19,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.impl
             {
                 GlobalContext.GetSignal<CancelActiveSpellEffectSignal>().Dispatch(target.Player);
             }
+            base.Execute(castVo);
         }
 
         public override ISpellEffect Clone()
