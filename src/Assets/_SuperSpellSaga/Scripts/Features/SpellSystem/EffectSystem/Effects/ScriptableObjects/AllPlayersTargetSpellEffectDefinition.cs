@@ -9,7 +9,7 @@ using UnityEngine;
 
 namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Effects.ScriptableObjects
 {
-    [CreateAssetMenu(fileName = "SpellEffect_ActiveShield", menuName = "SuperSpellSaga/Spells/Targets/All Players", order = 1)]
+    [CreateAssetMenu(fileName = "SpellEffect_AllPlayersTargetSpellEffectDefinition", menuName = "SuperSpellSaga/Spells/Targets/Damage All Players", order = 1)]
     public class AllPlayersTargetSpellEffectDefinition : ASpellEffectDefinition
     {
         [SerializeField]
