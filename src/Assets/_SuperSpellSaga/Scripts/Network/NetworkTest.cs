@@ -149,8 +149,8 @@ namespace Assets._SuperSpellSaga.Scripts.Network
             if (response == null)
             {
                 Debug.Log(string.Format("Response is NULL - Exception Message: {0} - Exception Type: {1} - Request State: {2}",
-                                         request.Exception.Message,
-                                         request.Exception.GetType(),
+                                         request.Exception != null ? request.Exception.Message : "none",
+                                         request.Exception != null ? request.Exception.GetType().ToString() : "none",
                                          request.State));
             }
             else if (response.IsSuccess)
