@@ -145,7 +145,18 @@ namespace Galbezo.Network.DevTest
             }
             else
             {
-                promiseResolver.Resolve(this.serializer.Deserialize(responseBytes, type));
+                object response;
+                try
+                {
+                    response = this.serializer.Deserialize(responseBytes, type);
+                }
+                catch (Exception exception)
+                {
+                    promiseResolver.Reject(exception);
+                    return;
+                }
+
+                promiseResolver.Resolve(response);
             }
         }
 
