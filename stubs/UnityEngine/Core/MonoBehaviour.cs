@@ -13,7 +13,8 @@ namespace UnityEngine
         internal bool EnableSent;
         internal bool Started;
 
-        /// <summary>Starts a coroutine: it runs at once up to its first yield, then on the host's frames.</summary>
+        /// <summary>Starts a coroutine: it runs at once up to its first yield, then on the host's frames. As in the
+        /// engine, a routine that ends before its first yield gives no handle (null), so yielding it waits a frame.</summary>
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null)
@@ -27,7 +28,7 @@ namespace UnityEngine
             }
             var coroutine = new Coroutine(this, routine);
             Coroutines.Start(coroutine);
-            return coroutine;
+            return coroutine.Done ? null : coroutine;
         }
 
         public void StopCoroutine(Coroutine routine)
