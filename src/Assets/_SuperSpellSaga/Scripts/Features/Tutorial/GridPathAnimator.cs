@@ -94,9 +94,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial
 
             visualsContainer.position = gridVisualizer.GetWorldPosition( startCoordinate );
 
-            yield return StartCoroutine( visuals.OnStart() );
+            yield return visuals.OnStart();
             
-            yield return StartCoroutine( visuals.OnCoordinateReached() );
+            yield return visuals.OnCoordinateReached();
 
             for ( int i = 1; i < coordinates.Count; i++ )
             {
@@ -119,10 +119,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial
                     yield return null;
                 }
                 
-                yield return StartCoroutine( visuals.OnCoordinateReached() );
+                yield return visuals.OnCoordinateReached();
             }
             
-            yield return StartCoroutine( visuals.OnEnd() );
+            yield return visuals.OnEnd();
 
             runningCoroutine = null;
         }
