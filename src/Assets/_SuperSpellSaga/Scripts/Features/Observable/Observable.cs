@@ -50,8 +50,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Observable
 
             if (obj is Observable<T>)
             {
-                var value1 = obj as Observable<T>;
-                return Value.Equals(value1.Value);
+                var other = obj as Observable<T>;
+                return Value.Equals(other.Value);
             }
 
             return Value.Equals(obj);

@@ -34,16 +34,16 @@ namespace Assets._SuperSpellSaga.Scripts.Meta.Rewards
         /// </summary>
         public int GetRewardAmount( ERewardType rewardType )
         {
-            int num = 0;
+            int amount = 0;
             foreach( var reward in Rewards )
             {
                 if( reward.RewardType == rewardType )
                 {
-                    num += reward.Amount;
+                    amount += reward.Amount;
                 }
             }
 
-            return num;
+            return amount;
         }
 
         /// <summary>

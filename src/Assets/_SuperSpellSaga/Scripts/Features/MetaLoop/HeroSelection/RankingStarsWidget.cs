@@ -25,16 +25,16 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.HeroSelection
 		{
 			// For example, a value of 5 gives 2 full stars and 1 half star, with the rest empty.
 			// Values above twice the number of containers are capped by the container count.
-			int num = Mathf.FloorToInt(rankingValue / 2f);
-			int num2 = num + rankingValue % 2;
+			int fullStars = Mathf.FloorToInt(rankingValue / 2f);
+			int filledStars = fullStars + rankingValue % 2;
 			for (int i = 0; i < starContainers.Length; i++)
 			{
 				Sprite sprite = emptyStar;
-				if (i < num)
+				if (i < fullStars)
 				{
 					sprite = fullStar;
 				}
-				else if (i < num2)
+				else if (i < filledStars)
 				{
 					sprite = halfStar;
 				}

@@ -49,7 +49,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social
 			List<LeaderboardListEntryVO> list = new List<LeaderboardListEntryVO>(playerList.Count);
 			// Ranks start at 1 and follow the incoming order, so the caller must pass players
 			// already sorted; three players become ranks 1, 2, 3.
-			int num = 1;
+			int rank = 1;
 			using (List<Friend>.Enumerator enumerator = playerList.GetEnumerator())
 			{
 				while (enumerator.MoveNext())
@@ -58,7 +58,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Social
 					LeaderboardListEntryVO item = new LeaderboardListEntryVO
 					{
 						Friend = current,
-						Rank = num++
+						Rank = rank++
 					};
 					list.Add(item);
 				}

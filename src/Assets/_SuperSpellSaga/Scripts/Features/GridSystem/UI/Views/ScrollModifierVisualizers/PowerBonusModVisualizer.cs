@@ -32,13 +32,13 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.UI.Views.ScrollModi
                 modifierMap.GetModifiers(muls);
                 visuals.SetActive(true);
                 // Starts at 1 so multipliers combine by product: 2 and 1.5 give "x3".
-                float num = 1;
+                float multiplier = 1;
                 foreach(SpellPowerModifierGridEntryModifier mul in muls)
                 {
-                    num *= (float)mul.Multiplier;
+                    multiplier *= (float)mul.Multiplier;
                 }
                 // Uses default float formatting, so 1.25 shows as "x1.25".
-                buffTxt.text = "x" + num;
+                buffTxt.text = "x" + multiplier;
             }
             else
             {
