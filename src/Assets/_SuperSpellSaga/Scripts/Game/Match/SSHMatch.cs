@@ -130,7 +130,7 @@ namespace Assets._SuperSpellSaga.Scripts.Game.Match
         private void SwitchTurn()
         {
             this.matchStateModel.CurrentTurn++;
-            this.matchStateModel.TicksOfTurn = (int)0;
+            this.matchStateModel.TicksOfTurn = 0;
         }
 
         void StartTurn()

@@ -54,7 +54,7 @@ namespace Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Views
 			var instance = Object.Instantiate(prefab, this.characterAnchor, false);
 			
 			// A high order on the UI layer draws the preview over the panel graphics.
-			instance.SetSortingLayer("UI", (short)1000);
+			instance.SetSortingLayer("UI", 1000);
 		}
 	}
 }

@@ -1,5 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using GameUtilities.Communication.Commands.api;
@@ -10,14 +11,14 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Commands
     public class RestartMatchCommand : ICommand
     {
         /// <summary>
-        /// Connection mode 0 sends the player back to matchmaking; any other mode reloads the game
+        /// The offline connection mode sends the player back to matchmaking; any other mode reloads the game
         /// scene directly.
         /// </summary>
         public void Execute()
         {
             var configurationModel = GlobalContext.GetModel<IMatchConfigurationModel>();
 
-            if((int)configurationModel.GameMode.ConnectionMode == 0)
+            if(configurationModel.GameMode.ConnectionMode == EConnectionModes.Offline)
                 GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Matchmaking));
             else
                 GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Game));

@@ -1,5 +1,6 @@
 using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration;
+using Assets._SuperSpellSaga.Scripts.Features.MatchConfiguration.Helpers;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using GameUtilities.Communication.Commands.api;
@@ -13,9 +14,9 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Commands
         {
             var configurationModel = GlobalContext.GetModel<IMatchConfigurationModel>();
 
-            // Same routing as a restart: connection mode 0 goes through matchmaking, other modes
+            // Same routing as a restart: the offline connection mode goes through matchmaking, other modes
             // load the game scene.
-            if((int)configurationModel.GameMode.ConnectionMode == 0)
+            if(configurationModel.GameMode.ConnectionMode == EConnectionModes.Offline)
                 GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Matchmaking));
             else
                 GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Game));
