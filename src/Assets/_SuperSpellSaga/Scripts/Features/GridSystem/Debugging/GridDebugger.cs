@@ -96,8 +96,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Debugging
                 Debug.LogWarning($"No candidates found!");
                 return;
             }
-            IGridEntry lastorDefault = candidateList[Random.Range(0, candidateList.Count)];
-            GlobalContext.GetSignal<DestroyGridEntrySignal>().Dispatch(lastorDefault,
+            IGridEntry randomCandidate = candidateList[Random.Range(0, candidateList.Count)];
+            GlobalContext.GetSignal<DestroyGridEntrySignal>().Dispatch(randomCandidate,
                         new GridEntryDestroyEventVO(EDestructionSources.Effect, localPlayer, manaType));
         }
 
@@ -211,8 +211,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Debugging
             List<ISpellCard> cards = new List<ISpellCard>();
             player.CardDeck.GetCards(cards);
 
-            int mmissing = grid.Size - grid.GetEntryCount();
-            for (int i = 0; i < mmissing; i++)
+            int missing = grid.Size - grid.GetEntryCount();
+            for (int i = 0; i < missing; i++)
             {
                 IGridEntryAttachment attachment =
                     new SpellEntryAttachment(cards[Random.Range(0, cards.Count)]);

@@ -63,7 +63,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Controllers {
             // Categories are visited from highest level to lowest, so higher-level categories take
             // the spell slots first and lower ones get what is left.
             foreach (var category in this.GetOrderedSpellCategories()) {
-                if (category.Level <= (waveVo.Player as SuperSpellPlayer).Level) {
+                if (category.Level <= waveVo.Player.Level) {
                     var maxSpellCount = columnSpellCount - waveSpells.Count;
                     var waveIndex = this.GetAndMarkNextWaveIndex(category, maxSpellCount);
                     if (waveIndex >= 0) {
@@ -200,7 +200,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Controllers {
 
         private SpellCategoryDefinition GetCurrentSpellCategory(GridWaveVO waveVo) {
             foreach (var category in this.GetOrderedSpellCategories()) {
-                if (category.Level == (waveVo.Player as SuperSpellPlayer).Level) {
+                if (category.Level == waveVo.Player.Level) {
                     return category;
                 }
             }

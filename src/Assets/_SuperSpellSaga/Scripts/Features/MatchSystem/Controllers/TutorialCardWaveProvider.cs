@@ -35,8 +35,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Controllers {
                 // Scripted waves are built eagerly into a list, unlike the deck provider, which
                 // yields tiles lazily.
                 List<GridEntrySpawnVO> spawnVos = new List<GridEntrySpawnVO>();
-                foreach (var vO in tutorialWaveVO) {
-                    spawnVos.Add(this.CreateSpawnVo(vO, waveVo.Player as SuperSpellPlayer));
+                foreach (var entrySpawnVo in tutorialWaveVO) {
+                    spawnVos.Add(this.CreateSpawnVo(entrySpawnVo, waveVo.Player));
                 }
                 return spawnVos;
             }
