@@ -85,7 +85,7 @@ namespace Game.Tests.Match
             // A fuller grid, so that entries stand on the chain and have to fall into its cells.
             IGridEntry[] chain = null;
             Assert.True(scene.FramesUntil(() => grid.GetEntryCount() >= 12 && (chain = MatchScene.FindChain(scene.Me)) != null, 300));
-            var cells = chain.Select(e => (X: (int)e.Coordinates.X, Y: (int)e.Coordinates.Y)).ToArray();
+            var cells = chain.Select(e => (X: e.Coordinates.X, Y: e.Coordinates.Y)).ToArray();
 
             MatchScene.Chain(chain);
 

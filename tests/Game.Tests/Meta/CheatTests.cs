@@ -76,7 +76,7 @@ namespace Game.Tests.Meta
                 var profile = GlobalContext.GetModel<IGameState>().Profile;
                 Assert.NotEqual(menu.Profile.PlayerId.ToString(), profile.PlayerId.ToString());
                 Assert.False(string.IsNullOrEmpty(profile.PlayerTag));
-                Assert.Equal(-1, (int)profile.TutorialProgress.Value);
+                Assert.Equal(-1, profile.TutorialProgress.Value);
                 Assert.IsType<TutorialGameModeDefinition>(configured);
                 Assert.Equal(Scenes.Game.SceneName, SceneManager.GetActiveScene().name);
             }

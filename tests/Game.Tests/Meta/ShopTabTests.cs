@@ -44,7 +44,7 @@ namespace Game.Tests.Meta
                 menu.Start.Run(2f);
                 TapThroughRewards(menu);
 
-                Assert.Equal(5, (int)menu.Profile.Characters.Single(hero => hero.CharacterDefinition.Id == 2).Runes.Value);
+                Assert.Equal(5, menu.Profile.Characters.Single(hero => hero.CharacterDefinition.Id == 2).Runes.Value);
                 Assert.Equal(10, (int)menu.Profile.ActiveCharacter.SpellTree.GetSpell(1).SpellPoints);
                 Assert.Equal(10, (int)menu.Profile.HardCurrency);
 

@@ -65,7 +65,7 @@ namespace Game.Tests.Meta
 
                 // the winner leads with the 50 stage points won, the player has none yet
                 var cells = leaderboard.GetComponentsInChildren<LeaderboardListCellRenderer>();
-                Assert.Equal(new[] { otherTag, (string)menu.Profile.PlayerTag }, cells.Select(cell => (string)cell.CellData.Friend.Tag));
+                Assert.Equal(new[] { otherTag, (string)menu.Profile.PlayerTag }, cells.Select(cell => cell.CellData.Friend.Tag));
                 Assert.Equal(new[] { "50", "0" }, cells.Select(cell => cell.GetComponentsInChildren<TMP_Text>().Single(text => text.name == "StagePoints").text));
             }
         }

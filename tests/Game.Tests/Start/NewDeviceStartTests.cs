@@ -24,7 +24,7 @@ namespace Game.Tests.Start
                 start.Run(2f);
 
                 var profile = GlobalContext.GetModel<IGameState>().Profile;
-                Assert.Equal(-1, (int)profile.TutorialProgress.Value);
+                Assert.Equal(-1, profile.TutorialProgress.Value);
                 Assert.False(string.IsNullOrEmpty(profile.PlayerTag));
                 Assert.Equal(500, (int)profile.SoftCurrency);
                 Assert.Equal(50, (int)profile.HardCurrency);

@@ -72,7 +72,7 @@ namespace Game.Tests.Tutorial
 
             Assert.True(result.Winner.IsLocalPlayer);
             Assert.Equal(0, (int)tutorial.RemainingTutorialSteps);
-            Assert.Equal(1, (int)ObscuredPrefs.GetInt("tutorial_level_index", -1));
+            Assert.Equal(1, ObscuredPrefs.GetInt("tutorial_level_index", -1));
             scene.AssertNoException();
         }
     }
