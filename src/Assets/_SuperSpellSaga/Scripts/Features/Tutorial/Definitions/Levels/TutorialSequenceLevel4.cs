@@ -102,7 +102,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.Definitions.Levels
 			yield return new SetBotPauseTutorialStep(true);
 			// The 1.5 s delay runs while input is still allowed, before the hint panel opens.
 			yield return new DelayTutorialStep (1.5f);
-			// Input is not turned back on here or anywhere later in this sequence.
+			// Input comes back on when the hint below, after its input delay, waits for the player.
 			yield return new SetPlayerInputAllowedTutorialStep(false);
 			yield return new GuidedUiTutorialStep (uiPanel, title, text, context, textImage, null, null, null);
 			yield return new DelayTutorialStep (0.25f);
