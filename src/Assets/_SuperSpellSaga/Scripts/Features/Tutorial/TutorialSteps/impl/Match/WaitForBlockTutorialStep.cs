@@ -15,6 +15,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.Ma
     {
         private readonly bool isLocalPlayer;
 
+        private bool wasBlocked;
+
         public WaitForBlockTutorialStep(bool isLocalPlayer)
         {
             this.isLocalPlayer = isLocalPlayer;
@@ -22,32 +24,23 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Tutorial.TutorialSteps.impl.Ma
 
         public IEnumerator Execute(ITutorialController controller)
         {
-            var wasBlocked = false;
-            var isListening = false;
+            wasBlocked = false;
+            // Listens once: if the block lands on the other side, the listener is added again and
+            // the step keeps waiting.
+            GlobalContext.GetSignal<SpellBlockedSignal>().AddListenerOnce(OnSpellBlocked);
 
-            // The listener is added only once per signal, so it is added again while the awaited
-            // side has not been blocked yet.
             while (!wasBlocked)
             {
-                if (!isListening)
-                {
-                    isListening = true;
-                    GlobalContext.GetSignal<SpellBlockedSignal>().AddListenerOnce(block =>
-                    {
-                        isListening = false;
-                        if (block.DamageVo.Target.IsLocalPlayer == isLocalPlayer)
-                        {
-                            wasBlocked = true;
-                        }
-                    });
-                }
-
-                if (wasBlocked)
-                {
-                    break;
-                }
-
                 yield return null;
+            }
+        }
+
+        private void OnSpellBlocked(DamageBlockVO block)
+        {
+            wasBlocked = block.DamageVo.Target.IsLocalPlayer == isLocalPlayer;
+            if (!wasBlocked)
+            {
+                GlobalContext.GetSignal<SpellBlockedSignal>().AddListenerOnce(OnSpellBlocked);
             }
         }
     }
