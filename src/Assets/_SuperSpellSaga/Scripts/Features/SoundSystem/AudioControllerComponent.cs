@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Assets._SuperSpellSaga.Scripts.Features.Core.Services;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MatchSystem.VOs;
@@ -52,9 +53,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 		/// </summary>
 		private AudioPlayerHandle handle;
 
-		private int delayedPlaysPending;
-
-		private int delayedPlaysToSkip;
+		/// <summary>
+		/// The timers of the delayed plays that have not started yet; Stop removes them.
+		/// </summary>
+		private readonly List<TimerHandle> delayedPlays = new List<TimerHandle>();
 
 		#endregion
 
@@ -91,7 +93,11 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 
 		protected virtual void Stop()
 		{
-			delayedPlaysToSkip = delayedPlaysPending;
+			foreach (TimerHandle delayedPlay in delayedPlays)
+			{
+				GlobalContext.GetService<TimerService>().RemoveTimer(delayedPlay);
+			}
+			delayedPlays.Clear();
 			if (handle != null)
 			{
 				GlobalContext.GetService<AudioPlayerService>().StopSound(handle);
@@ -111,25 +117,18 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 			if (delay > 0.01f)
 			{
 				// A delayed play is skipped if Stop or OnDestroy happens before the timer fires.
-				delayedPlaysPending++;
-				GlobalContext.GetService<TimerService>().AddTimer(OnDelayElapsed, delay);
+				TimerHandle delayedPlay = null;
+				delayedPlay = GlobalContext.GetService<TimerService>().AddTimer(() =>
+				{
+					delayedPlays.Remove(delayedPlay);
+					DelayedPlay();
+				}, delay);
+				delayedPlays.Add(delayedPlay);
 			}
 			else
 			{
 				DelayedPlay();
 			}
-		}
-
-		private void OnDelayElapsed()
-		{
-			delayedPlaysPending--;
-			if (delayedPlaysToSkip > 0)
-			{
-				delayedPlaysToSkip--;
-				return;
-			}
-
-			DelayedPlay();
 		}
 
 		private void DelayedPlay()
