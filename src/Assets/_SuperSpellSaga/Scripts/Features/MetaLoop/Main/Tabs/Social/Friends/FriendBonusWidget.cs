@@ -160,9 +160,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Social.Frie
 				return;
 			}
 
-			if (GlobalContext.GetModel<IGameState>().Profile.PublicProfile != null)
+			var publicProfile = GlobalContext.GetModel<IGameState>().Profile.PublicProfile;
+			if (publicProfile != null)
 			{
-				this.CleanupHandler(GlobalContext.GetModel<IGameState>().Profile.PublicProfile);
+				this.CleanupHandler(publicProfile);
 			}
 
 			GlobalContext.GetSignal<FriendBonusCollectedSignal>().RemoveListener(this.OnFriendBonusCollected);
