@@ -302,11 +302,11 @@ namespace Galbezo.Network.Connection
             
             // Connection timeouts are always retried. Full request timeouts are retried only for
             // GET, so other methods are not re-sent after the server may already have received
-            // them.
-            if (request.State == HTTPRequestStates.ConnectionTimedOut || 
-                (request.State == HTTPRequestStates.TimedOut && request.MethodType == HTTPMethods.Get))
+            // them; a timeout has no response to read.
+            if (request.State == HTTPRequestStates.ConnectionTimedOut || request.State == HTTPRequestStates.TimedOut)
             {
-                if (requestData.LeftRetryCount > 0)
+                if (requestData.LeftRetryCount > 0 &&
+                    (request.State == HTTPRequestStates.ConnectionTimedOut || request.MethodType == HTTPMethods.Get))
                 {
                     LOGGER.LogInfo("Re-Sending Request to {0}, LeftRetryCount: {1}",
                                    request.Uri, requestData.LeftRetryCount);
@@ -325,15 +325,6 @@ namespace Galbezo.Network.Connection
                     
                     SendNextQueueEntry();
                 }
-            }
-            else if (request.State == HTTPRequestStates.TimedOut)
-            {
-                // A timed-out request other than GET is not re-sent and has no response to read.
-                requestData.Promise.Reject(
-                    new BackendException(request.Exception != null ? request.Exception.Message : "Request timed out",
-                                         EBackendErrorCode.TimeOut, request.Exception));
-
-                SendNextQueueEntry();
             }
             else if (request.Exception == null)
             {
