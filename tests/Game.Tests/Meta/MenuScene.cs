@@ -38,11 +38,14 @@ namespace Game.Tests.Meta
         /// <summary>The scene's dialog controller, which finds its dialogs in the shipped dialog providers.</summary>
         public DialogController Dialogs => UnityEngine.Object.FindObjectOfType<DialogController>();
 
-        /// <summary>Loads the menu scene as the game does, and runs its frames until the main dialog is open.</summary>
-        public void Load()
+        /// <summary>
+        /// Loads the menu scene as the game does, and runs its frames until the main dialog is open
+        /// (or for the seconds given).
+        /// </summary>
+        public void Load(float seconds = 0.5f)
         {
             GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Menu));
-            Start.Run(0.5f);
+            Start.Run(seconds);
         }
 
         /// <summary>The foreground dialog, of the type asked for.</summary>

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using System.Linq;
-using Assets._SuperSpellSaga.Scripts.Constants;
 using Assets._SuperSpellSaga.Scripts.Features.LocalPlayer.Signals;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.PlayerProfile;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.SetPlayerName;
-using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.Signals;
-using Assets._SuperSpellSaga.Scripts.Features.SceneManagement.VOs;
 using Assets._SuperSpellSaga.Scripts.UISystem.Signals;
 using GameUtilities.Communication.Registries.impl;
 using TMPro;
@@ -24,8 +21,7 @@ namespace Game.Tests.Meta
         {
             using (var menu = new MenuScene())
             {
-                GlobalContext.GetSignal<LoadSceneSignal>().Dispatch(new LoadSceneVO(Scenes.Menu));
-                menu.Start.Run(1f / 15f);
+                menu.Load(1f / 15f);
                 var main = menu.Foreground<MainDialog>();
 
                 // the player taps the profile button before the main dialog's opening is over
