@@ -107,5 +107,26 @@ namespace Game.Tests.Toolbox
 
             Assert.False(GlobalContext.UninstallContext("twice"));
         }
+
+        [Fact]
+        public void UninstallingAContextLeavesTheBindingsThatAnEarlierContextMadeOfTheSameTypes()
+        {
+            var first = new ScoreConfig();
+            Assert.True(GlobalContext.InstallContext(new GameContext("first", first)));
+            try
+            {
+                Assert.True(GlobalContext.InstallContext(new GameContext("second", new ScoreConfig())));
+                var service = GlobalContext.GetService<ScoreService>();
+                Assert.True(GlobalContext.UninstallContext("second"));
+
+                Assert.Same(first.Model, GlobalContext.GetModel<IScoreModel>());
+                Assert.False(first.Model.Disposed);
+                Assert.Same(service, GlobalContext.GetService<ScoreService>());
+            }
+            finally
+            {
+                GlobalContext.UninstallContext("first");
+            }
+        }
     }
 }

@@ -86,14 +86,21 @@ namespace GameUtilities.Communication.Registries.impl
         void IBinder.BindModel<T>(T model)
         {
             // Recorded under typeof(T), the generic argument, not the runtime type. Registry.Bind
-            // keys the same way.
-            this.modelBindings.Add(typeof(T));
+            // keys the same way. A type that another binder holds already is not recorded, so
+            // Unbind leaves that binder's instance in place.
+            if (!this.modelRegistry.HasBinding<T>())
+            {
+                this.modelBindings.Add(typeof(T));
+            }
             this.modelRegistry.Bind(model);
         }
 
         void IBinder.BindService<T>(T service)
         {
-            this.serviceBindings.Add(typeof(T));
+            if (!this.serviceRegistry.HasBinding<T>())
+            {
+                this.serviceBindings.Add(typeof(T));
+            }
             this.serviceRegistry.Bind(service);
         }
     }
