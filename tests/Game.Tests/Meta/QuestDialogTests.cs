@@ -1,10 +1,13 @@
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Common.Widgets;
+using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards;
 using Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Rewards.RewardWidgets;
 using Assets._SuperSpellSaga.Scripts.Meta.Map;
 using TMPro;
 using UnityEngine.EventSystems;
 using Xunit;
+using Object = UnityEngine.Object;
 using static Game.Tests.Meta.Taps;
 
 namespace Game.Tests.Meta
@@ -31,6 +34,8 @@ namespace Game.Tests.Meta
                 Assert.Equal(520, (int)menu.Profile.SoftCurrency);
                 // the server fills the slot again with a quest not started yet
                 Assert.Equal(MapReward.ERewardStates.NotStarted, menu.Profile.MapSlots[0].ActiveMapReward.GetState());
+                // the slot's widget, kept for the new quest, no longer shows the Mage who went on the old one
+                Assert.All(Object.FindObjectsOfType<QuestSlotRewardWidget>(), widget => Assert.False(widget.GetComponentInChildren<HeroAnchor>().HasHero));
                 // the rewards dialog's quest intro names the Mage, who went on the quest
                 Assert.Equal("Mage gained experience", menu.Foreground<RewardsDialog>().GetComponentInChildren<QuestRewardIntro>().GetComponentInChildren<TextMeshProUGUI>().text);
                 // the intro hides; the player taps to see every reward at once

@@ -63,6 +63,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.MetaLoop.Main.Tabs.Widgets
 				return;
 
 			this.reward = reward;
+			// A reused widget drops the previous quest's hero, so the new reward shows its own.
+			heroAnchor.DestroyHero();
 
 			notStartedTxt.SetText(new LocalizedText(reward.RewardDefinition.GetDescription(reward).MapDescription));
 			
