@@ -56,12 +56,12 @@ namespace Assets._SuperSpellSaga.Scripts.Features.Core.Services
         }
 
         /// <summary>
-        /// The randomizer gets this generator's seed, so randomizers made here share one starting
-        /// seed.
+        /// The randomizer's seed is drawn from this generator, so each randomizer made here gives
+        /// another order while generators of the same seed still make the same ones.
         /// </summary>
         public Randomizer<T> CreateRandomizer<T>()
         {
-            return new Randomizer<T>{Seed = (int)Seed };
+            return new Randomizer<T>{Seed = Range(int.MinValue, int.MaxValue) };
         }
 
         public Randomizer<T> CreateRandomizer<T>(IEnumerable<T> data)

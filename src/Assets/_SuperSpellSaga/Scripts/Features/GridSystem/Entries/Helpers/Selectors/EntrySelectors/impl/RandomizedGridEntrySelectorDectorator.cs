@@ -11,7 +11,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Sel
     using MatchArena.Models;
 
     /// <summary>
-    /// Shuffles the wrapped selector's entries using the owner's seed. This shuffles the whole
+    /// Shuffles the wrapped selector's entries with a seed drawn from the owner's randomizer, so
+    /// each call shuffles differently while both clients draw the same. This shuffles the whole
     /// result list, including entries that were there before the call.
     /// </summary>
     public class RandomizedGridEntrySelectorDectorator : IGridEntrySelector {
@@ -28,7 +29,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Entries.Helpers.Sel
             var randomizer = GlobalContext.GetModel<IMatchRandomizeModel>().GetRandomizer(grid.Owner);
 
             // Shuffle
-            this.Shuffle(result, randomizer.Seed);
+            this.Shuffle(result, randomizer.Range(int.MinValue, int.MaxValue));
         }
 
         /// <summary>
