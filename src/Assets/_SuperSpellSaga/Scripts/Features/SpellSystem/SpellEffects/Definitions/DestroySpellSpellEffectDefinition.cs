@@ -37,8 +37,8 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.Defin
         private EDestructionSources source = EDestructionSources.Effect;
         
         /// <summary>
-        /// Destroys up to amount random cards that pass both the mana type filter and the meta
-        /// filter.
+        /// Destroys up to amount random spell cards that pass both the mana type filter and the
+        /// meta filter.
         /// </summary>
         public override ISpellEffect GetEffect()
         {
@@ -50,7 +50,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.SpellEffects.Defin
             filter.Add(new MetaInformationGridEntryFilter(meta));
             
             // Filtering runs before the cap, so amount counts only matching cards.
-            IGridEntrySelector gridSelector = new MaximalAmountGridEntrySelectorDecorator(new FilteredGridEntrySelectorDecorator(new RandomGridEntrySelector(), filter), amount);
+            IGridEntrySelector gridSelector = new MaximalAmountGridEntrySelectorDecorator(new FilteredGridEntrySelectorDecorator(new RandomizedGridEntrySelectorDectorator(new SpellGridEntrySelector()), filter), amount);
             
             // Wrapped in a one-step sequence, like the other destroy definitions.
             return new SpellEffectSequence(new DestroyGridEntriesSpellEffect(gridSelector,  manaType, source));
