@@ -138,9 +138,8 @@ namespace Assets._SuperSpellSaga.Scripts.Game.Match
 
         void TryReconnect()
         {
-            // The count rises once per timer call and once more after each attempt, so
-            // MAX_RECONNECTION_TRIES of 16 is reached after about 8 attempts, which is roughly 2.4
-            // s at 0.3 s intervals.
+            // The count rises once per timer call, so MAX_RECONNECTION_TRIES of 16 is reached after
+            // 16 attempts, which is roughly 4.8 s at 0.3 s intervals.
             this.reconnectionCount++;
 
             if (PhotonNetwork.connectedAndReady)
@@ -157,7 +156,6 @@ namespace Assets._SuperSpellSaga.Scripts.Game.Match
             {
                 LOGGER.LogInfo("New Reconnect attempt...");
                 PhotonNetwork.ReconnectAndRejoin();
-                reconnectionCount++;
 
             }
             catch (Exception e)
