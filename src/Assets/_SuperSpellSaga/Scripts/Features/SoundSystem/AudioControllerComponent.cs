@@ -67,19 +67,31 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SoundSystem
 		{
 			if (stopOnSceneChanged)
 			{
-				// These listeners are added and never removed, and they stop whichever handle is
-				// current when the signal fires.
-				GlobalContext.GetSignal<BeforeChangingSceneSignal>().AddListener(() => { GlobalContext.GetService<AudioPlayerService>().StopSound(handle); });
+				// These listeners are removed in OnDestroy, and they stop whichever handle is current
+				// when the signal fires.
+				GlobalContext.GetSignal<BeforeChangingSceneSignal>().AddListener(OnBeforeChangingScene);
 			}
 
 			if (stopOnFinishMatch)
 			{
-				GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(result => { GlobalContext.GetService<AudioPlayerService>().StopSound(handle); });
+				GlobalContext.GetSignal<MatchFinishedSignal>().AddListener(OnMatchFinished);
 			}
+		}
+
+		private void OnBeforeChangingScene()
+		{
+			GlobalContext.GetService<AudioPlayerService>().StopSound(handle);
+		}
+
+		private void OnMatchFinished(MatchResultVO result)
+		{
+			GlobalContext.GetService<AudioPlayerService>().StopSound(handle);
 		}
 
 		private void OnDestroy()
 		{
+			GlobalContext.GetSignal<BeforeChangingSceneSignal>().RemoveListener(OnBeforeChangingScene);
+			GlobalContext.GetSignal<MatchFinishedSignal>().RemoveListener(OnMatchFinished);
 			if (stopOnDestroy)
 			{
 				Stop();
