@@ -30,8 +30,10 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Visua
                 LOGGER.LogWarning("ProjectileComponent is null for gameObject: {0}", gameObject.name);
                 return;
             }
-            // Only the start event is hooked; the sound is stopped in OnDestroy, not on arrival.
+            // The sound is stopped on arrival, so a pooled projectile does not keep it playing, and
+            // in OnDestroy.
             component.OnProjectileStarted.AddListener(OnProjectileStarted);
+            component.OnProjectileArrived.AddListener(OnProjectileArrived);
         }
 
         private void OnDestroy()
@@ -41,8 +43,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.SpellSystem.EffectSystem.Visua
 
         private void OnProjectileStarted()
         {
-            // The handle is overwritten on every start, so if it fires again before destroy, the
-            // earlier sound can no longer be stopped here.
+            // The handle is overwritten on every start; the earlier sound was stopped on arrival.
             projectileAudioHandle = GlobalContext.GetService<AudioPlayerService>()
                 .PlaySound(projectileSound.AudioProvider.GetAudioClip(), projectileSound.Repeat);
         }
