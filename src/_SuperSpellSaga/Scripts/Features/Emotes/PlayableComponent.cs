@@ -19,10 +19,8 @@ namespace _SuperSpellSaga.Scripts.Features.Emotes
         {
             if (IsPlaying)
             {
-                IsPlaying = false;
-                // Stop signals finished only when something was playing, so repeated calls
-                // dispatch once.
-                onPlayingFinishedSignal.Dispatch();
+                // Stop finishes only when something was playing, so repeated calls dispatch once.
+                Finish();
             }
         }
 
