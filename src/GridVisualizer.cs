@@ -158,8 +158,11 @@ public class GridVisualizer : MonoBehaviour, IPlayerView
 
     private void OnGridEntryReplaced(ReplaceGridEntryVO vo)
     {
-        // Replacements are handled for every player, with no owner check.
-        CreateVisualizer(vo.GridEntry);
+        // Replace signals are global too, so other players' entries are ignored.
+        if (vo.Player == this.owner)
+        {
+            CreateVisualizer(vo.GridEntry);
+        }
     }
 
     private void CreateVisualizer(IGridEntry entry)
