@@ -20,12 +20,12 @@ namespace Assets._SuperSpellSaga.Scripts.Features.GridSystem.Scrolls.Helpers
         public TokenDefinition AllowedTokenType { get; set; }
 
         /// <summary>
-        /// Accepts only when the entry itself is a TokenEntryAttachment and its Definition equals
-        /// AllowedTokenType. Anything else, including null, is rejected.
+        /// Accepts only when the entry's attachment is a TokenEntryAttachment and its Definition
+        /// equals AllowedTokenType. Anything else, including null, is rejected.
         /// </summary>
         public bool Accepts(IGridEntry data)
         {
-            var attachment = data as TokenEntryAttachment;
+            var attachment = data?.Attachment as TokenEntryAttachment;
 
             return attachment != null && attachment.Definition == AllowedTokenType;
         }
