@@ -31,7 +31,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views {
     }
 
     public void SetToLeftSide() {
-      this.mirrorContainer.localScale = new Vector3(1, 1, 1);
+      this.mirrorContainer.localScale = new Vector3(-1, 1, 1);
       // Mirrors the offset around the parent origin and shifts by the panel width to keep the
       // panel's pivot edge. Example: x 40 and width 100 give -140.
       panel.localPosition = new Vector3(-originalXPosition.x - panel.rectTransform().rect.width, originalXPosition.y, originalXPosition.z);
@@ -43,7 +43,7 @@ namespace Assets._SuperSpellSaga.Scripts.Features.PlayerSystem.UI.Views {
     
 
     public void SetToRightSide() {
-      this.mirrorContainer.localScale = new Vector3(-1, 1, 1);
+      this.mirrorContainer.localScale = new Vector3(1, 1, 1);
       this.panel.localPosition = new Vector3(originalXPosition.x, originalXPosition.y, originalXPosition.z);
 
       spellIcon.transform.position = iconAnchor.position;
