@@ -1,3 +1,4 @@
+using System;
 using Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Services;
 using GameUtilities.Communication.Configs.api;
 using GameUtilities.Communication.Registries.api;
@@ -7,6 +8,7 @@ namespace Assets._SuperSpellSaga.Scripts.Components.Matchmaking.Config
     /// <summary>
     /// Registers one MatchmakingService instance for the whole context.
     /// </summary>
+    [Serializable]
     public class MatchmakingConfig : IConfigEntry
     {
         public void Bind(IBinder binder)
