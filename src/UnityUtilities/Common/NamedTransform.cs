@@ -19,5 +19,17 @@ namespace UnityUtilities.Common
 		{
 			NamedSingletonRegistry<Transform>.Bind( instanceName, transform );
 		}
+
+		/// <summary>
+		/// Unbinds the name only while it still maps to this transform, so a newer instance that
+		/// bound the same name stays found.
+		/// </summary>
+		private void OnDestroy()
+		{
+			if (ReferenceEquals(NamedSingletonRegistry<Transform>.Get(instanceName), transform))
+			{
+				NamedSingletonRegistry<Transform>.Unbind(instanceName);
+			}
+		}
 	}
 }

@@ -21,6 +21,11 @@ namespace GameUtilities.Communication.Registries.impl
 			NamedSingletonRegistry<T>.entries[name] = instance;
 		}
 
+		public static void Unbind(string name)
+		{
+			NamedSingletonRegistry<T>.entries.Remove(name);
+		}
+
 		public static T Get(string name)
 		{
 			return Get(name, default(T));
